@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class OnApplicationController : MonoBehaviour 
+{
+	void OnApplicationPause(bool _bPauseStatus)
+	{
+		// Pauses only during play, when the app goes to the background.
+		if(_bPauseStatus && Manager.Instance.GameState == DEFS.GAMESTATE.INGAME)
+		{
+			Manager.Instance.PauseManager.Pause();
+		}
+	}
+	
+	void OnApplicationQuit() 
+	{
+	}	
+}

@@ -1,0 +1,71 @@
+using UnityEngine;
+
+public class PowerUp2xScore : MonoBehaviour {
+
+	public tk2dSprite m_oSpritePowerUp;
+	public tk2dSprite m_oSpritePowerUpBox;
+	public tk2dTextMesh m_oTextCoin;
+	int m_iQuantity;
+	bool m_bIsUsed;
+	Color m_cColorSpriteOrigin;
+	Color m_cColorSpriteAlpha;
+
+	public void Initialize() {
+		
+		// The price comes from DEFS and is shown on the button as text.
+		m_iQuantity = DEFS.POWERUP_2XSCORE;
+		
+		// Must run before Reset, because Reset restores the colours captured here; before that
+		// they are still default.
+		m_cColorSpriteOrigin = m_oSpritePowerUp.color;
+		m_cColorSpriteAlpha = new Color(m_cColorSpriteOrigin.r, m_cColorSpriteOrigin.g, m_cColorSpriteOrigin.b, 0.5f);
+		m_oTextCoin.text = Helpers.ProcessIntValue(m_iQuantity);
+	}
+	
+	public void Reset() {
+		
+		m_bIsUsed = false;
+		m_oSpritePowerUp.color = m_cColorSpriteOrigin;
+		m_oSpritePowerUpBox.color = m_cColorSpriteOrigin;
+		
+		m_oTextCoin.color = m_cColorSpriteOrigin;
+		m_oTextCoin.color2 = m_cColorSpriteOrigin;
+	}
+	
+	public void UsePowerUp() {
+		
+		// One purchase per round; only Reset clears this flag.
+		if(m_bIsUsed)
+			return;
+		
+		// A false result means the coins were not enough, so the player goes to the coin shop
+		// instead.
+		bool RemoveCoinsResult = Manager.Instance.RemoveCoins(m_iQuantity);
+		if(RemoveCoinsResult) {
+			m_bIsUsed = true;
+			Manager.Instance.Score2x();
+			EffectUse();
+
+			// The mission counter is saved right away, so the use still counts if the round is
+			// left.
+			DEFS_MISSIONS.USE_POWERUPS++;
+			Manager.Instance.SafeCurrentMissions();
+		}
+		else {
+			Manager.Instance.ShopCoinsManager.Show();
+		}
+	}
+	
+	public void EffectUse() {
+
+		float fDuration = 0.15f;
+		
+		// GoKit's default ease is global, so it is set again before every tween.
+		Go.defaultEaseType = GoEaseType.Linear;
+		
+		Go.addTween(new GoTween(m_oSpritePowerUp, fDuration, new GoTweenConfig().colorProp("color", m_cColorSpriteAlpha)));
+		Go.addTween(new GoTween(m_oSpritePowerUpBox, fDuration, new GoTweenConfig().colorProp("color", m_cColorSpriteAlpha)));
+		Go.addTween(new GoTween(m_oTextCoin, fDuration, new GoTweenConfig().colorProp("color", m_cColorSpriteAlpha)));
+		Go.addTween(new GoTween(m_oTextCoin, fDuration, new GoTweenConfig().colorProp("color2", m_cColorSpriteAlpha)));
+	}
+}
