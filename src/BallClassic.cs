@@ -167,8 +167,8 @@ public class BallClassic : MonoBehaviour
 			return;
 		}
 
-		if ((Singleton<Manager>.Instance.GameState == (int)DEFS.GAME_STATE.MATCH_2V2_FINISHED) ||
-		    (Singleton<Manager>.Instance.GameState == (int)DEFS.GAME_STATE.MY_CHALLENGE_FINISHED)) {
+		if ((Singleton<Manager>.Instance.GameState == 3) ||
+		    (Singleton<Manager>.Instance.GameState == 4)) {
 			
 			return;
 		}

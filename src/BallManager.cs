@@ -1487,7 +1487,7 @@ public class BallManager : MonoBehaviour
 			// the normal waves.
 			if(DataCache.NEXT_STEP_TUTO >= 6)
 			{
-				Singleton<Manager>.Instance.GameState = DEFS.GAME_STATE.PAUSE;
+				Singleton<Manager>.Instance.GameState = (int)DEFS.GAME_STATE.PAUSE;
 				Singleton<Manager>.Instance.ShowUIPlayerPause();
 				Singleton<Manager>.Instance.ResetGameScore();
 				DEFS_MISSIONS.Reset();
@@ -1719,7 +1719,7 @@ public class BallManager : MonoBehaviour
 	{	
 	    while (m_lfListSequenceTime.Count != 0)
 	    {		
-			if(Singleton<Manager>.Instance.GameState == DEFS.GAME_STATE.OVER)
+			if(Singleton<Manager>.Instance.GameState == (int)DEFS.GAME_STATE.END)
 			{
 				ResetValues();
 				yield break;
@@ -1755,7 +1755,7 @@ public class BallManager : MonoBehaviour
 		// This chains the next wave. Once the queue is empty, LaunchUpdate runs again after
 		// m_fTimeToInvocke. ResetValues cancels that invoke and stops this coroutine, which breaks
 		// the loop.
-		if(Singleton<Manager>.Instance.GameState != DEFS.GAME_STATE.OVER)
+		if(Singleton<Manager>.Instance.GameState != (int)DEFS.GAME_STATE.END)
 		{
 			Invoke("LaunchUpdate", m_fTimeToInvocke);
 		}

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using DarkTonic.MasterAudio;
 
 public class BallRugby : MonoBehaviour
 {
@@ -150,7 +151,7 @@ public class BallRugby : MonoBehaviour
 						return ;
 				}
 				
-				if(Singleton<Manager>.Instance.GameState == DEFS.GAME_STATE.GAMEOVER || Singleton<Manager>.Instance.GameState == DEFS.GAME_STATE.LEVELCOMPLETED)
+				if(Singleton<Manager>.Instance.GameState == 3 || Singleton<Manager>.Instance.GameState == 4)
 				{
 						return ;
 				}

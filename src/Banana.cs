@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using DarkTonic.MasterAudio;
 
 public class Banana : MonoBehaviour
 {	
@@ -176,7 +177,7 @@ public class Banana : MonoBehaviour
 		
 		// Kicks are ignored once the round is won or lost and before the banana has entered the
 		// screen.
-		if(Manager.Instance.GameState == Manager.GAME_STATE.LOSE || Manager.Instance.GameState == Manager.GAME_STATE.WIN)
+		if(Manager.Instance.GameState == 3 || Manager.Instance.GameState == 4)
 			return;
 		
 		if( !IsActive )

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using DarkTonic.MasterAudio;
 
 public class BeachBall : MonoBehaviour {
 
@@ -176,7 +177,7 @@ public class BeachBall : MonoBehaviour {
 		if (!DataCache.ENABLE_HIT) {
 			return;
 		}
-		if (Singleton<Manager>.Instance.GameState ==  DEFS.GAME_STATE.ENDING_GAME ||  Singleton<Manager>.Instance.GameState == DEFS.GAME_STATE.SHOW_NEW_RECORD) {
+		if (Singleton<Manager>.Instance.GameState ==  3 ||  Singleton<Manager>.Instance.GameState == 4) {
 			return;
 		}
 		if(!m_bIsActive) {

@@ -230,7 +230,6 @@ public class BottleJB : MonoBehaviour
 				break;
 			}
 			
-			case DEFS.TYPE_KICK.KICK_P:	
 			default:
 			{
 				if(m_vPosition.x < Singleton<Manager>.Instance.Player.transform.localPosition.x)

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using DarkTonic.MasterAudio;
 
 /// <summary>
 /// Falling object the player kicks. It waits off-screen until it first enters the bounds, then
@@ -251,7 +252,6 @@ public class Clock : MonoBehaviour
 				}
 		    	break;
 			
-		    case DEFS.TYPE_KICK.KICK_I:
 		    default:
 				{
 				

@@ -1,4 +1,5 @@
 using UnityEngine;
+using DarkTonic.MasterAudio;
 
 /// <summary>
 /// Pooled coin that falls under gravity, loses speed on each floor bounce, starts flickering after

@@ -1,4 +1,5 @@
 using UnityEngine;
+using DarkTonic.MasterAudio;
 
 /// <summary>
 /// Referee foul meter. Count 1 and 2 light whistles, 3 ends the game, and 0 or -1 use the extra
@@ -119,8 +120,8 @@ public class FailBar : MonoBehaviour
     public void Fail( Transform _tParent, DEFS.FAIL _eFail)
     {
         // Fouls are ignored once the game is won or lost, and during the immunity window below.
-        if ( Singleton<Manager>.Instance.GameState == DEFS.GAME_STATES.GAME_LOOSE ||
-            Singleton<Manager>.Instance.GameState == DEFS.GAME_STATES.GAME_WIN)
+        if ( Singleton<Manager>.Instance.GameState == 3 ||
+            Singleton<Manager>.Instance.GameState == 4)
         {
             return;
         }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using DarkTonic.MasterAudio;
 
 /// <summary>
 /// Thrown object that flies under gravity, bounces on the floor, tumbles and is knocked away by a

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using MiniJSON;
+using DarkTonic.MasterAudio;
 
 /// <summary>
 /// Main menu: animates panels in stages with GoKit tweens and opens the game, closet or upgrade

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using DarkTonic.MasterAudio;
 
 
 public class Manager : Singleton<Manager>
@@ -833,7 +834,7 @@ public class Manager : Singleton<Manager>
 
         m_oGameCenterButton.SetSprite("OptionsGooglePlayOn");
 
-        m_iGameState = (int)GAMESTATES.MAINMENU;
+        m_iGameState = (int)DEFS.GAME_STATE.START;
 
         
 

@@ -80,7 +80,7 @@ public class Naked : MonoBehaviour
 	public void StartNaked()
 	{
 		// A launch happens only when the security check reports false and the game is not over.
-		if(!Manager.Instance.Security.EnableSecurity() && Manager.Instance.GameState != DEFS.GAMESTATE.GAMEOVER)
+		if(!Manager.Instance.Security.EnableSecurity() && Manager.Instance.GameState != (int)DEFS.GAME_STATE.END)
 		{
 			StartLaunch();
 			m_iHitFinished++;

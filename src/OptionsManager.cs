@@ -1,4 +1,5 @@
 using UnityEngine;
+using DarkTonic.MasterAudio;
 
 /// <summary>
 /// Options panel, credits screen and sound toggle; m_bIsCurrentAnimation keeps input from

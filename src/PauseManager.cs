@@ -62,17 +62,17 @@ public class PauseManager : MonoBehaviour
 	
 	public void Pause()
 	{
-		if(m_oManager.GameState == DEFS.GAMESTATE.INGAME)
+		if(m_oManager.GameState == (int)DEFS.GAME_STATE.RUNNING)
 		{
-			m_oManager.GameState = DEFS.GAMESTATE.PAUSE;
+			m_oManager.GameState = (int)DEFS.GAME_STATE.PAUSE;
 			m_oManager.BallManager.HighlightOffAllObjects();
 			// A time scale of zero freezes all scaled time; Pause is called again to resume.
 			Time.timeScale = 0;
 			Show();
 		}
-		else if(m_oManager.GameState == DEFS.GAMESTATE.PAUSE)
+		else if(m_oManager.GameState == (int)DEFS.GAME_STATE.PAUSE)
 		{
-			m_oManager.GameState = DEFS.GAMESTATE.INGAME;
+			m_oManager.GameState = (int)DEFS.GAME_STATE.RUNNING;
 			Time.timeScale = 1;
 			m_oManager.BallManager.HighlightOnAllObjects();
 			Hide();

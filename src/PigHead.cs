@@ -217,7 +217,6 @@ public class PigHead : MonoBehaviour {
 				}
 				break;
 			}
-			case DEFS.TYPE_KICK.KICK_R:
 			default:
 			{
 				if(m_vPosition.x < Singleton<Manager>.Instance.Player.transform.localPosition.x)

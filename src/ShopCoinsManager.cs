@@ -78,7 +78,7 @@ public class ShopCoinsManager : MonoBehaviour
 
 	public void Show()
 	{
-		if(Manager.Instance.GameState == GameState.InGame)
+		if(Manager.Instance.GameState == (int)DEFS.GAME_STATE.RUNNING)
 		{
 			// In game, the pending launch is cancelled here and scheduled again only after Hide
 			// finishes, through EndHide.
@@ -336,7 +336,7 @@ public class ShopCoinsManager : MonoBehaviour
 			return;
 
 		// Opening from pause also defers the game launch until the panel has hidden.
-		if(Manager.Instance.GameState == GameState.Pause)
+		if(Manager.Instance.GameState == (int)DEFS.GAME_STATE.PAUSE)
 		{
 			Manager.Instance.GameController.CancelInvokesLaunchGame();
 			EndHide = InvokesLaunch;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using DarkTonic.MasterAudio;
 
 /// <summary>
 /// Slides the shop panel and red arrow in and out, and switches between the submenu, the upgrades

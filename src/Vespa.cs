@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using Thinksquirrel.Utilities;
+using DarkTonic.MasterAudio;
 
 /// <summary>
 /// Falling scooter obstacle. It becomes hittable only after it has entered the screen, and it
@@ -136,7 +137,7 @@ public class Vespa : MonoBehaviour
             return;
 
         // Hits are ignored while the ball is teleporting or regressing.
-        if (Manager.Instance.GameState == DEFS.STATE_BALL.TELEPORT || Manager.Instance.GameState == DEFS.STATE_BALL.REGRESS)
+        if (Manager.Instance.GameState == 3 || Manager.Instance.GameState == 4)
             return;
 
         if (!m_bIsActive)

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using DarkTonic.MasterAudio;
 
 /// <summary>
 /// Pooled wheel that is launched, bounces on the floor while active, and after a kick flies off
@@ -150,7 +151,7 @@ public class VespaWheel : MonoBehaviour {
 		}
 
 		/**** GAME OVER ****/
-		if (Singleton<Manager>.Instance.GameState == DEFS.STATE_GAME.PAUSE || Singleton<Manager>.Instance.GameState == DEFS.STATE_GAME.END ){
+		if (Singleton<Manager>.Instance.GameState == 3 || Singleton<Manager>.Instance.GameState == 4 ){
 			return;
 		}
 		

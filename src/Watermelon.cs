@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using System.Collections;
+using DarkTonic.MasterAudio;
 
 /// <summary>
 /// Ball driven by its own per-frame integration: UpdateMotion must be called from outside each
