@@ -175,7 +175,7 @@ public class Banana : MonoBehaviour
 		if( !DataCache.ENABLE_HIT )
 			return;
 		
-		// Kicks are ignored once the round is won or lost and before the banana has entered the
+		// Kicks are ignored while the game is paused or over and before the banana has entered the
 		// screen.
 		if(Manager.Instance.GameState == 3 || Manager.Instance.GameState == 4)
 			return;

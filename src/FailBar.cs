@@ -119,7 +119,7 @@ public class FailBar : MonoBehaviour
     //--------------------------------------------------------------------------
     public void Fail( Transform _tParent, DEFS.FAIL _eFail)
     {
-        // Fouls are ignored once the game is won or lost, and during the immunity window below.
+        // Fouls are ignored while the game is paused or over, and during the immunity window below.
         if ( Singleton<Manager>.Instance.GameState == 3 ||
             Singleton<Manager>.Instance.GameState == 4)
         {

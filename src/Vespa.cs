@@ -136,7 +136,7 @@ public class Vespa : MonoBehaviour
         if (!DataCache.ENABLE_HIT)
             return;
 
-        // Hits are ignored while the ball is teleporting or regressing.
+        // Hits are ignored while the game is paused or over.
         if (Manager.Instance.GameState == 3 || Manager.Instance.GameState == 4)
             return;
 
