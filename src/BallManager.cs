@@ -759,9 +759,7 @@ public class BallManager : MonoBehaviour
 			}
 		}
 
-		// The beach ball loop is bounded by the watermelon pool size, not MAX_Q_BEACH_BALL. The
-		// two sizes must agree, or the loop indexes outside m_oBeachBallArray.
-		for(int i = 0; i < DEFS.MAX_Q_WATERMELON; i++)
+		for(int i = 0; i < DEFS.MAX_Q_BEACH_BALL; i++)
 		{
 			BeachBall oBall = m_oBeachBallArray[i];
 			if(!oBall.IsDead)
@@ -882,7 +880,7 @@ public class BallManager : MonoBehaviour
 			}
 		}
 		
-		for(int i = 0; i < DEFS.MAX_Q_WATERMELON; i++)
+		for(int i = 0; i < DEFS.MAX_Q_BEACH_BALL; i++)
 		{
 			BeachBall oBall = m_oBeachBallArray[i];
 			if(!oBall.IsDead)

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public struct  Mission
+public class  Mission
 {
 	// Enum for mision type.
 	public DEFS.MISSION_TYPES m_eMissionType;
@@ -11,8 +11,7 @@ public struct  Mission
 	// mission has level.
 	public int  m_iLevel;
 	/// <summary>
-	/// This is the upper bound for m_iLevel, enforced only by LevelUp. A default-constructed
-	/// Mission has 0 here, so LevelUp would pin its level at 0.
+	/// This is the upper bound for m_iLevel, enforced only by LevelUp.
 	/// </summary>
 	public int  m_ilimited;
 	public Mission(DEFS.MISSION_TYPES _eMissionType, int _iQuantity, DEFS.REWARD_TYPE _eRewardType, int _iRewardQuantity, int _iLevel, int _iLimited = 50)
@@ -25,9 +24,7 @@ public struct  Mission
 		m_ilimited = _iLimited;
 	}
 	/// <summary>
-	/// Mission is a struct, so calling this on a copy, such as a foreach variable or a value read
-	/// from a property, leaves the stored mission unchanged. With limit 50 and level 50, the level
-	/// stays at 50.
+	/// With limit 50 and level 50, the level stays at 50.
 	/// </summary>
 	public void  LevelUp()
 	{

@@ -768,9 +768,9 @@ public class MissionsManager : MonoBehaviour
 
     private void NewMissions()
     {
-        // The window moves forward three slots before the old missions are cleared. The scan below
-        // then starts just past the board that was finished.
-        DEFS_MISSIONS.m_iIndexCurrnetMissions += 3;
+        // The window moves forward three slots, wrapping at 45, before the old missions are cleared.
+        // The scan below then starts just past the board that was finished.
+        DEFS_MISSIONS.m_iIndexCurrnetMissions = (DEFS_MISSIONS.m_iIndexCurrnetMissions + 3) % 45;
 
         // Level-up runs on the finished missions before the list is cleared. The same Mission
         // objects stay in the Missions pool, so the raised level is seen when the scan reaches

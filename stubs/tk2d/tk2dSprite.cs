@@ -106,6 +106,7 @@ public class tk2dSpriteCollectionData : MonoBehaviour
 	public int Count { get { return spriteDefinitions.Length; } }
 }
 
+[Serializable]
 public class tk2dSpriteDefinition
 {
 	public string name;

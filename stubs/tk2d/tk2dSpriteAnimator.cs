@@ -2,6 +2,7 @@
 using System;
 using UnityEngine;
 
+[Serializable]
 public class tk2dSpriteAnimationClip
 {
 	public string name;
