@@ -29,8 +29,16 @@ public partial class GameHost
 	public static bool IsScript(Type t) => t.Namespace == null && Scripts.Contains(t.Name) && t.Assembly == Game;
 
 	static List<(FieldInfo f, object v)> statics;
-	static object Fresh(object v) => v is Array a ? a.Clone()
+	static object Fresh(object v) => v is Array a ? Items((Array)a.Clone())
 		: v is System.Collections.IList && v.GetType().IsGenericType ? Activator.CreateInstance(v.GetType(), v) : v;
+	// The game's own objects in a static table (the missions, whose levels rise) are copied too.
+	static Array Items(Array a)
+	{
+		for (int i = 0; a.Rank == 1 && i < a.Length; i++)
+			if (a.GetValue(i) is object x && !(x is Object) && IsScript(x.GetType())) a.SetValue(Copy.Invoke(x, null), i);
+		return a;
+	}
+	static readonly MethodInfo Copy = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 
 	// As a fresh process: the engine emptied, the game's statics as they were at the process's first start, the
 	// settings applied; then the start scene (SetPlatform) loads GameScene and the scene's Start messages run.
@@ -182,8 +190,9 @@ public partial class GameHost
 				case "tap": Tap(f(1), f(2)); break;
 				case "swipe": Swipe(f(1), f(2), f(3), f(4)); break;
 				case "swipe-at": SwipeAt(a[1]); break;
+				case "app-pause": Engine.SendToAll("OnApplicationPause", bool.Parse(a[1])); break;   // the app sent to / back from the background
 				case "show": Debug.Output.Write(Show()); break;
-				case "quit": Engine.SendToAll("OnApplicationQuit"); return false;
+				case "quit": Engine.SendToAll("OnApplicationQuit"); PlayerPrefs.Save(); return false;   // Unity writes PlayerPrefs on quit
 				default: Debug.Log("unknown command: " + line.Trim()); break;
 			}
 		}

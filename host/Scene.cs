@@ -14,7 +14,7 @@ public partial class GameHost
 {
 	// "Class.field" pattern, then its rule: Type = add that component; . = on the owner's own object; =Key = the same
 	// object as Key; ^Key = child of Key; @x,y,z = local position (W, H: half the view's width and height);
-	// ! = inactive at load; %Property=value = an inspector value; ~a,b = the animator's clips.
+	// ! = inactive at load; %Property=value = an inspector value (an array: its length); ~a,b = the animator's clips.
 	// Keys are "Class.field", the anchors LC LL LR UL UR UC, C (the camera) and Prefabs.Name.
 	const string Rules = @"
 UL ^C @-W,H,0
@@ -42,6 +42,7 @@ Manager\.m_goButtonPause tk2dSprite BoxCollider2D tk2dUIItem ^LR @-8,-12,0 !
 Manager\.m_oCoinsCounterText ^MainMenuManager.m_oCointCount
 Manager\.m_oEndPanel\w+ ^EndGameManager.m_oEndGame
 Manager\.m_o(SpriteSoundButton|GameCenterButton) ^OptionsManager.m_oOptions
+Manager\.m_oUpdatesScorePost ^ShopUpdatesManager.m_oUpdates %m_oAllsSuares=5
 Manager\.m_oUpdates\w+ ^ShopUpdatesManager.m_oUpdates
 MainMenuManager\.m_oPlayer =Manager.m_oPlayerGameObject
 MainMenuManager\.m_oCointCount tk2dSprite ^UR @-36,15,0 !
@@ -69,7 +70,10 @@ OptionsManager\.m_oUpdate ^OptionsManager.m_oOptions
 ShopCoinsManager\.m_oShopCoin tk2dSprite @0,-210,-5 !
 ShopCoinsManager\.m_oBuy\w+ ^ShopCoinsManager.m_oShopCoin
 ShopManager\.m_oShop tk2dSprite @270,-14,0 !
-ShopManager\.m_oContainer\d\d[A-D] tk2dSprite ^ShopManager.m_oShop
+ShopManager\.m_oContainer(\d\d)[A-D] tk2dSprite ^ShopManager.m_tContainerItem$1
+ShopManager\.m_(tContainerItem|oName|oPadlock|oTic)(\d\d) ^ShopManager.m_oContainer$2
+ShopManager\.m_tm(\d\d)Name\d\d ^ShopManager.m_oName$1
+ShopManager\.m_tmPrice(\d\d) ^ShopManager.m_oPadlock$1
 ShopManager\.m_\w+ ^ShopManager.m_oShop
 ShopUpdatesManager\.m_oShopUpdate tk2dSprite @0,-210,0 !
 ShopUpdatesManager\.m_o(SubMenu|Updates|Staff|Button\w+) ^ShopUpdatesManager.m_oShopUpdate
@@ -86,6 +90,7 @@ PowerUpPlayManager\.m_oPowerUpBlind BoxCollider2D ^PowerUpPlayManager.m_oPowerUp
 PowerUp\w+\.m_oTextCoin @0,-8,0
 MissionsManager\.m_oMissions tk2dSprite BoxCollider
 MissionsManager\.m_oBoxColider =MissionsManager.m_oMissions
+MissionsManager\.m_(o(Text|Price|Progress|Line)|tCoin)0\d ^MissionsManager.m_oPaper
 MissionsManager\.m_\w+ ^MissionsManager.m_oMissions
 FailBar\.m_oFailX tk2dSprite ^LC !
 (FailBar|ComboBar|CornerFXManager|FenceManager|GroundManager|PlayerHUD)\.m_o\w+ tk2dSprite
@@ -250,9 +255,18 @@ Prefabs\.Trail\w*
 				FieldInfo f = p == null ? c.GetType().GetField(kv[0], all) : null;
 				Type t = p?.PropertyType ?? f?.FieldType;
 				if (t == null) continue;
-				object v = t == typeof(Vector3) ? Vec(kv[1]) : Convert.ChangeType(kv[1], t, IC);
+				object v = t == typeof(Vector3) ? Vec(kv[1]) : t.IsArray ? Cut((Array)(p?.GetValue(c) ?? f.GetValue(c)), int.Parse(kv[1]))
+					: Convert.ChangeType(kv[1], t, IC);
 				if (p != null) p.SetValue(c, v); else f.SetValue(c, v);
 			}
+		}
+
+		// An inspector array of another length: the first n elements of the filled one.
+		static Array Cut(Array a, int n)
+		{
+			Array b = Array.CreateInstance(a.GetType().GetElementType(), n);
+			Array.Copy(a, b, n);
+			return b;
 		}
 
 		static Vector3 Vec(string s)

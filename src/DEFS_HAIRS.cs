@@ -10,12 +10,12 @@ public static class DEFS_HAIRS
 	/// </summary>
 	public  static Hair DefaultHair = new Hair(0,0, new Color32((Byte)10,(Byte)10,(Byte)10,(Byte)255),false); // default hair is Bold with black color
 	/// <summary>
-	/// Must hold at least as many slots as Hairs has entries, because Sort writes one entry per
-	/// hair by the same index. Hairs currently has 121 entries: 1 lone entry plus 20 sets of 6
-	/// colours each. Adding a hair without growing this array makes Sort throw
-	/// IndexOutOfRangeException.
+	/// Must hold exactly as many slots as Hairs has entries, because Sort writes one entry per
+	/// hair by the same index and an unused slot would be sorted in as a second bald. Hairs has
+	/// 120 entries: 1 lone entry, 5 colours of set 0, then 19 sets of 6 colours. Adding a hair
+	/// without growing this array makes Sort throw IndexOutOfRangeException.
 	/// </summary>
-	public static HairShort[] HairsShort = new HairShort[121];
+	public static HairShort[] HairsShort = new HairShort[120];
 	/// <summary>
 	/// Entries are laid out as one lone entry, then sets of six colours. Within a set the price and
 	/// style number are shared, and each set costs 100 more than the one before it. For example,

@@ -171,9 +171,7 @@ public static class DEFS_MISSIONS {
 		BUY_STAFF_SHOES 								= 0;
 		BUY_STAFF_BAND									= 0;
 		BUY_STAFF_SECURITY								= 0;
-		// Reset sets this to true while its field initializer is false, so the value a player
-		// starts with differs between before and after the first Reset.
-		IS_BUY_SOMETHING_AT_THE_STORE					= true;
+		IS_BUY_SOMETHING_AT_THE_STORE					= false;
 		IS_BUY_HAIR										= false;
 		IS_BUY_HAIR_FACIAL								= false;
 		IS_BUY_SKIN										= false;

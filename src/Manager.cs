@@ -1436,8 +1436,8 @@ public class Manager : Singleton<Manager>
     }
 
     /// <summary>
-    /// Records are copied into the player data before saving. The end panel shows the record score,
-    /// not this run's score.
+    /// Records are copied into the player data before saving. The end panel shows this run's hits
+    /// and score.
     /// </summary>
     public void SaveScore()
     {
@@ -1447,12 +1447,12 @@ public class Manager : Singleton<Manager>
         if (Application.systemLanguage == SystemLanguage.Spanish)
         {
             m_oEndPanelHitText.text = "Golpeos: " + Helpers.ProcessIntValue(m_iCurrentHits);
-            m_oEndPanelScoreText.text = "Puntos: " + Helpers.ProcessIntValue(m_iRecordScore);
+            m_oEndPanelScoreText.text = "Puntos: " + Helpers.ProcessIntValue(m_iScore);
         }
         else
         {
             m_oEndPanelHitText.text = "Hits: " + Helpers.ProcessIntValue(m_iCurrentHits);
-            m_oEndPanelScoreText.text = "Score: " + Helpers.ProcessIntValue(m_iRecordScore);
+            m_oEndPanelScoreText.text = "Score: " + Helpers.ProcessIntValue(m_iScore);
         }
 
         m_oPlayerData.SaveData();

@@ -187,7 +187,7 @@ public class MissionsManager : MonoBehaviour
         for (int i = 0; i < DEFS_MISSIONS.CurrentMissions.Count; i++)
         {
             bool bCompleted = false;
-            int iQuantity = DEFS_MISSIONS.CurrentMissions[i].m_iQuantity;
+            int iQuantity = DEFS_MISSIONS.CurrentMissions[i].m_iQuantity * DEFS_MISSIONS.CurrentMissions[i].m_iLevel;
             int iProgress = -1;
 
             // Only the exact-count and range missions are judged at game end. Every other type
@@ -245,7 +245,6 @@ public class MissionsManager : MonoBehaviour
         }
 
         DEFS_MISSIONS.HIT_BALLS_IN_GAME = 0;
-        DEFS_MISSIONS.MAX_HITS_PLAYER_IN_AIR = 0;
     }
 
     public void CheckCompledMission()
@@ -540,10 +539,6 @@ public class MissionsManager : MonoBehaviour
         m_oMissions.SetActive(true);
         m_iCurrentAnimation = 0;
         CheckCompledMission();
-        // The per-game checks run after the running checks, so their results for the exact-count
-        // and range missions overwrite the earlier flags. FinishedGame also resets the per-game
-        // counters, so this must happen once per game.
-        FinishedGame();
         
         for (int i = m_oMissionsCompletedArray.Length, j = 0; j < i; j++)
         {

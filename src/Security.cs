@@ -23,7 +23,7 @@ public class Security : MonoBehaviour {
         m_bCurrentUses = TotalUses;
     }
     public bool EnableSecurity() {
-        if (m_bCurrentUses > 0) {
+        if (!m_bStopSecurity) {
             return true;
         }
         return false;

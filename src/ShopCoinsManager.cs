@@ -78,10 +78,10 @@ public class ShopCoinsManager : MonoBehaviour
 
 	public void Show()
 	{
-		if(Manager.Instance.GameState == (int)DEFS.GAME_STATE.RUNNING)
+		if(Manager.Instance.GameState == (int)DEFS.GAME_STATE.INTRO)
 		{
-			// In game, the pending launch is cancelled here and scheduled again only after Hide
-			// finishes, through EndHide.
+			// In the power-up window, the pending launch is cancelled here and scheduled again only
+			// after Hide finishes, through EndHide.
 			Manager.Instance.ShopCoinsManager.EndHide = InvokesLaunch;
 			Manager.Instance.GameController.CancelInvokesLaunchGame();
 		}

@@ -780,12 +780,14 @@ public class ShopManager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Returns whether the coins were taken. The price is read with the same index passed on to
-	/// BuyEquipo.
+	/// Returns whether the coins were taken. The price list is in display order, so the price is
+	/// read at the display position of the original index that is passed on to BuyEquipo.
 	/// </summary>
 	bool Buy(int _iIndex)
 	{
-		bool bAvailableCoins = Singleton<Manager>.Instance.RemoveCoins(m_iCurrentPrice[_iIndex]);
+		int iShort = 0;
+		while (ShortToOriginalArray(iShort) != _iIndex) iShort++;
+		bool bAvailableCoins = Singleton<Manager>.Instance.RemoveCoins(m_iCurrentPrice[iShort]);
 		
 		if (bAvailableCoins)
 		{
@@ -851,17 +853,17 @@ public class ShopManager : MonoBehaviour
 			return;
 		}
 		
-		// Slot 0 of this page as a short-list position, turned into an original index. Ownership,
-		// selection and price below are all looked up with that original index.
+		// Slot 0 of this page as a short-list position. An empty slot returns; a filled one is turned
+		// into an original index, used for ownership, selection and Buy below.
 		int iNumberButtonSelected = m_iPage * 6;
-		
-		iNumberButtonSelected = ShortToOriginalArray(iNumberButtonSelected);
 		
 		//Por si no hay nada en este cointener
 		if (iNumberButtonSelected >= m_iCurrentPrice.Length)
 		{
 			return;
 		}
+		
+		iNumberButtonSelected = ShortToOriginalArray(iNumberButtonSelected);
 		
 		// Items already owned are only equipped. Otherwise Buy charges coins, and if the player is
 		// short it opens the coin shop instead.
@@ -884,13 +886,13 @@ public class ShopManager : MonoBehaviour
 		// Same flow as Button01, for slot 1 of the page.
 		int iNumberButtonSelected = m_iPage * 6 + 1;
 		
-		iNumberButtonSelected = ShortToOriginalArray(iNumberButtonSelected);
-		
 		//Por si no hay nada en este cointener
 		if (iNumberButtonSelected >= m_iCurrentPrice.Length)
 		{
 			return;
 		}
+		
+		iNumberButtonSelected = ShortToOriginalArray(iNumberButtonSelected);
 		
 		if (m_bCurrentPurchased[iNumberButtonSelected])
 		{
@@ -911,13 +913,13 @@ public class ShopManager : MonoBehaviour
 		// Same flow as Button01, for slot 2 of the page.
 		int iNumberButtonSelected = m_iPage * 6 + 2;
 		
-		iNumberButtonSelected = ShortToOriginalArray(iNumberButtonSelected);
-		
 		//Por si no hay nada en este cointener
 		if (iNumberButtonSelected >= m_iCurrentPrice.Length)
 		{
 			return;
 		}
+		
+		iNumberButtonSelected = ShortToOriginalArray(iNumberButtonSelected);
 		
 		if (m_bCurrentPurchased[iNumberButtonSelected])
 		{
@@ -938,13 +940,13 @@ public class ShopManager : MonoBehaviour
 		// Same flow as Button01, for slot 3 of the page.
 		int iNumberButtonSelected = m_iPage * 6 + 3;
 		
-		iNumberButtonSelected = ShortToOriginalArray(iNumberButtonSelected);
-		
 		//Por si no hay nada en este cointener
 		if (iNumberButtonSelected >= m_iCurrentPrice.Length)
 		{
 			return;
 		}
+		
+		iNumberButtonSelected = ShortToOriginalArray(iNumberButtonSelected);
 		
 		if (m_bCurrentPurchased[iNumberButtonSelected])
 		{
@@ -965,13 +967,13 @@ public class ShopManager : MonoBehaviour
 		// Same flow as Button01, for slot 4 of the page.
 		int iNumberButtonSelected = m_iPage * 6 + 4;
 		
-		iNumberButtonSelected = ShortToOriginalArray(iNumberButtonSelected);
-		
 		//Por si no hay nada en este cointener
 		if (iNumberButtonSelected >= m_iCurrentPrice.Length)
 		{
 			return;
 		}
+		
+		iNumberButtonSelected = ShortToOriginalArray(iNumberButtonSelected);
 
 		if (m_bCurrentPurchased[iNumberButtonSelected])
 		{
@@ -992,13 +994,13 @@ public class ShopManager : MonoBehaviour
 		// Same flow as Button01, for slot 5 of the page.
 		int iNumberButtonSelected = m_iPage * 6 + 5;
 		
-		iNumberButtonSelected = ShortToOriginalArray(iNumberButtonSelected);
-		
 		//Por si no hay nada en este cointener
 		if (iNumberButtonSelected >= m_iCurrentPrice.Length)
 		{
 			return;
 		}
+		
+		iNumberButtonSelected = ShortToOriginalArray(iNumberButtonSelected);
 		
 		if (m_bCurrentPurchased[iNumberButtonSelected])
 		{
