@@ -16,15 +16,7 @@ public class GameplayTests
 	// A saved profile (coins and other keys as given), the title tapped, Play pressed: the power-up window is open.
 	static GameHost Begin(string name, params (string key, int value)[] keys)
 	{
-		string prefs = Path.Combine(Path.GetTempPath(), "gameplay-tests-" + name + ".txt");
-		File.Delete(prefs);
-		GameHost.Start(new HostSettings { Prefs = prefs });
-		foreach (var (k, v) in keys) PlayerPrefs.SetInt(k, v);
-		PlayerPrefs.Save();
-		GameHost h = GameHost.Start(new HostSettings { Prefs = prefs });
-		h.Wait(1);
-		h.Press("MainMenuManager.SkipIntro");
-		h.Wait(1.5f);
+		GameHost h = Profile.Menu("gameplay-" + name, () => { foreach (var (k, v) in keys) PlayerPrefs.SetInt(k, v); });
 		h.Press("MainMenuManager.StartGame");
 		h.Wait(1);
 		return h;

@@ -1,7 +1,6 @@
 // J8 missions, J9 end screen, J10 the ad for coins; then the mission rules: per-game missions, levels and the index
 // wrap over many boards, the time-of-day missions.
 using System;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -14,7 +13,7 @@ public class MissionTests
 	[Fact]
 	public void AFinishedBoardPaysItsRewardsAndIsReplacedAndSaved()
 	{
-		GameHost h = Profile("board", () => { PlayerPrefs.SetInt("15", 9); PlayerPrefs.SetInt("35", 1); });
+		GameHost h = Profile.Menu("mission-board", () => { PlayerPrefs.SetInt("15", 9); PlayerPrefs.SetInt("35", 1); });
 		MissionsManager mm = Manager.Instance.MissionsManager;
 		Play(h, "MainMenuManager.StartGame");
 		h.Wait(3);
@@ -30,12 +29,12 @@ public class MissionTests
 		Assert.Equal(2, Manager.Instance.GameState);
 		Assert.Equal(coins, Manager.Instance.GetCurrentCoins());
 		Assert.True(h.SwipeAt("Ball"));
-		WaitFor(h, () => mm.m_oMissions.activeSelf);
+		Profile.WaitFor(h, () => mm.m_oMissions.activeSelf);
 		coins = Manager.Instance.GetCurrentCoins();
 		Assert.Contains("text m_oProgress02: \"10/10\"", h.Show());
 		TapBoard(h);   // after the cross-outs: the paper swap
 		TapBoard(h);   // then the end screen
-		WaitFor(h, () => Manager.Instance.EndGameManager.m_oEndGame.activeSelf);
+		Profile.WaitFor(h, () => Manager.Instance.EndGameManager.m_oEndGame.activeSelf);
 		Assert.Equal(coins + 85, Manager.Instance.GetCurrentCoins());
 		Assert.Equal(new[] { "Hit 2 bananas.", "Hit 2 motorcycle wheel.", "Active rage 3 times." },
 			new[] { mm.m_oText01.text, mm.m_oText02.text, mm.m_oText03.text });
@@ -55,7 +54,7 @@ public class MissionTests
 	[InlineData("MainMenuManager.Back")]
 	public void EndScreenShowsTheRecordAndItsButtonsLeadToTheirScreens(string button)
 	{
-		GameHost h = Profile("end-" + button, null);
+		GameHost h = Profile.Menu("mission-end-" + button);
 		GooglePlayManager.Calls.Clear();
 		Play(h, "MainMenuManager.StartGame");
 		h.Wait(3);
@@ -85,7 +84,7 @@ public class MissionTests
 	[Fact]
 	public void EveryThirdEndOffersTheAdThatPays100Coins()
 	{
-		GameHost h = Profile("ad", null);
+		GameHost h = Profile.Menu("mission-ad");
 		ViewForCoinsManager ad = Manager.Instance.ViewForCoinsManager;
 		for (int game = 1; game <= 3; game++)
 		{
@@ -117,7 +116,7 @@ public class MissionTests
 	[InlineData(8, 0, 1, "hits", 5, true)]
 	public void PerGameMissionsAreJudgedOnThisGamesCounts(int index, int row, int level, string count, int n, bool done)
 	{
-		GameHost h = Profile("per-game", () =>
+		GameHost h = Profile.Menu("mission-per-game", () =>
 		{
 			PlayerPrefs.SetInt("14", index);
 			PlayerPrefsX.SetIntArray("41", Enumerable.Range(0, 45).Select(i => i == index + row ? level : 1).ToArray());
@@ -140,7 +139,7 @@ public class MissionTests
 	[Fact]
 	public void LevelsRiseAndTheIndexWrapsOverManyBoards()
 	{
-		Profile("wrap", null);
+		Profile.Menu("mission-wrap");
 		MissionsManager mm = Manager.Instance.MissionsManager;
 		MethodInfo next = typeof(MissionsManager).GetMethod("NewMissions", BindingFlags.Instance | BindingFlags.NonPublic);
 		for (int board = 1; board <= 30; board++)
@@ -172,40 +171,27 @@ public class MissionTests
 	[InlineData(43, "58", true)]
 	public void TimeOfDayMissionsFollowTheClockAndStayDone(int index, string key, bool saved)
 	{
-		GameHost h = Profile("time", () => { PlayerPrefs.SetInt("14", index); PlayerPrefs.SetInt(key, saved ? 1 : 0); });
+		GameHost h = Profile.Menu("mission-time", () => { PlayerPrefs.SetInt("14", index); PlayerPrefs.SetInt(key, saved ? 1 : 0); });
 		int hour = DateTime.Now.Hour;
 		Play(h, "MainMenuManager.StartGame");
 		h.SwipeAt("tk2dUIItem");
 		Assert.Equal(saved || (index == 14 ? hour <= 14 : hour >= 15), Manager.Instance.MissionsManager.m_oLine02.activeSelf);
 	}
 
-	static GameHost Profile(string name, Action saved)
-	{
-		string prefs = Path.Combine(Path.GetTempPath(), "mission-tests-" + name + ".txt");
-		File.Delete(prefs);
-		GameHost.Start(new HostSettings { Prefs = prefs });
-		saved?.Invoke();
-		PlayerPrefs.Save();
-		GameHost h = GameHost.Start(new HostSettings { Prefs = prefs });
-		h.Wait(1);
-		h.Press("MainMenuManager.SkipIntro");
-		h.Wait(1.5f);
-		return h;
-	}
 
 	// Play (or Retry), past the power-up window, until the game runs.
 	static void Play(GameHost h, string button)
 	{
 		h.Press(button);
-		WaitFor(h, () => Manager.Instance.PowerUpPlayManager.m_oPowerUp.activeSelf);
+		Profile.WaitFor(h, () => Manager.Instance.PowerUpPlayManager.m_oPowerUp.activeSelf);
 		h.Press("GameController.SkipPowerups");
-		WaitFor(h, () => Manager.Instance.GameState == 2);
+		Profile.WaitFor(h, () => Manager.Instance.GameState == 2);
 	}
 
 	// The game runs out, the board shows its missions and is tapped away (twice for a full board) for what comes next.
 	static void EndOfGame(GameHost h)
 	{
-		WaitFor(h, () => Manager.Instance.MissionsManager.m_oMissions.activeSelf);
+		Profile.WaitFor(h, () => Manager.Instance.MissionsManager.m_oMissions.activeSelf);
 		while (Manager.Instance.MissionsManager.m_oMissions.activeSelf)
 			TapBoard(h);
 		h.Wait(1);
@@ -213,14 +199,9 @@ public class MissionTests
 
 	static void TapBoard(GameHost h)
 	{
-		WaitFor(h, () => Manager.Instance.MissionsManager.m_oBoxColider.enabled);
+		Profile.WaitFor(h, () => Manager.Instance.MissionsManager.m_oBoxColider.enabled);
 		h.Press("MissionsManager.Next");
 		h.Wait(0.5f);
 	}
 
-	static void WaitFor(GameHost h, Func<bool> done)
-	{
-		for (int i = 0; i < 60 * 60 && !done(); i++) h.Frame();
-		Assert.True(done());
-	}
 }

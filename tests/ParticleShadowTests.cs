@@ -1,5 +1,4 @@
 // The game's particle pools and floor shadows, through the callers that use them in play.
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -8,13 +7,7 @@ public class ParticleShadowTests
 {
 	static GameHost Play()
 	{
-		string prefs = Path.Combine(Path.GetTempPath(), "particle-shadow-tests-prefs.txt");
-		File.Delete(prefs);
-		GameHost.Start(new HostSettings { Prefs = prefs });   // a first run saves a profile; the next has no tutorial
-		GameHost h = GameHost.Start(new HostSettings { Prefs = prefs });
-		h.Wait(1);
-		h.Press("MainMenuManager.SkipIntro");
-		h.Wait(1.5f);
+		GameHost h = Profile.Menu("particle-shadow");
 		h.Press("MainMenuManager.StartGame");
 		h.Wait(1);
 		h.Press("GameController.SkipPowerups");

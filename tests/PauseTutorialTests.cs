@@ -14,16 +14,7 @@ public class PauseTutorialTests
 	}
 
 	// A saved profile (the first run is the tutorial), then a second run at the main menu.
-	static GameHost Menu(string name)
-	{
-		string p = Prefs(name);
-		GameHost.Start(new HostSettings { Prefs = p });
-		GameHost h = GameHost.Start(new HostSettings { Prefs = p });
-		h.Wait(1);
-		h.Press("MainMenuManager.SkipIntro");
-		h.Wait(1.5f);
-		return h;
-	}
+	static GameHost Menu(string name) => Profile.Menu("pause-" + name);
 
 	static void Play(GameHost h)
 	{

@@ -8,17 +8,12 @@ using Xunit;
 
 public class ShopTests
 {
-	static string Prefs(string name) => Path.Combine(Path.GetTempPath(), "shop-tests-" + name + ".txt");
+	static string Prefs(string name) => Profile.Prefs("shop-" + name);
 
 	// A saved profile at the main menu, given coins the game's own way.
 	static GameHost Menu(string name, int coins = 0)
 	{
-		File.Delete(Prefs(name));
-		GameHost.Start(new HostSettings { Prefs = Prefs(name) });   // a first run saves a new profile
-		GameHost h = GameHost.Start(new HostSettings { Prefs = Prefs(name) });
-		h.Wait(1);
-		h.Press("MainMenuManager.SkipIntro");
-		h.Wait(1.5f);
+		GameHost h = Profile.Menu("shop-" + name);
 		Manager.Instance.AddCoins(coins);
 		return h;
 	}
@@ -31,11 +26,6 @@ public class ShopTests
 		if (then != null) h.Press(then);
 	}
 
-	static void WaitFor(GameHost h, Func<bool> done)
-	{
-		for (int i = 0; i < 240 && !done(); i++) h.Wait(0.25f);
-		Assert.True(done());
-	}
 
 	static bool BallInPlay => Engine.Objects.Any(g => g.activeInHierarchy && g.GetComponent<Ball>() != null);
 
@@ -160,7 +150,7 @@ public class ShopTests
 		h.Press("MainMenuManager.StartGame");
 		h.Wait(1);
 		h.Press("GameController.SkipPowerups");
-		WaitFor(h, () => BallInPlay);
+		Profile.WaitFor(h, () => BallInPlay);
 		h.Wait(0.5f);
 		Assert.True(h.SwipeAt("Ball"));
 		Assert.Equal("280", Manager.Instance.ScoreText.text);   // 200 x (1 + level 2 / 5)
@@ -268,10 +258,10 @@ public class ShopTests
 		h.Press("MainMenuManager.StartGame");
 		h.Wait(1);
 		h.Press("GameController.SkipPowerups");
-		WaitFor(h, () => BallInPlay);
+		Profile.WaitFor(h, () => BallInPlay);
 		h.Wait(0.5f);
 		h.SwipeAt("Ball");
-		WaitFor(h, () => Manager.Instance.m_oEndGameManager.m_oEndGame.activeSelf);
+		Profile.WaitFor(h, () => Manager.Instance.m_oEndGameManager.m_oEndGame.activeSelf);
 		h.Wait(1.5f);
 		int coins = Coins - 1000 - 1000;
 		Open(h, "EndGameManager.Closet", "ShopManager.Button04");

@@ -1,5 +1,4 @@
 // J1, J2: start-up reaches the main menu; Play starts a game with objects flying.
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -8,13 +7,7 @@ public class StartTests
 	[Fact]
 	public void StartUpShowsTheMenuAndPlayStartsAGame()
 	{
-		string prefs = Path.Combine(Path.GetTempPath(), "start-tests-prefs.txt");
-		File.Delete(prefs);
-		GameHost.Start(new HostSettings { Prefs = prefs });   // a first run saves a new profile
-		GameHost h = GameHost.Start(new HostSettings { Prefs = prefs });
-		h.Wait(1);
-		h.Press("MainMenuManager.SkipIntro");
-		h.Wait(1.5f);
+		GameHost h = Profile.Menu("start");
 		string menu = h.Show();
 		Assert.Contains("text m_oTextTapToPlay01: \"Tap\\nto play\"", menu);
 		Assert.Contains("text m_oCoinsCounterText: \"0\"", menu);
