@@ -56,7 +56,7 @@ public class Bird : MonoBehaviour {
 
 	public void UpdateFpsAnimationsWithSlowMotion()
 	{
-		m_oSprite.gameObject.GetComponent<tk2dSpriteAnimator>().ClipFps = DataCache.FPS_STANDARD*DataCache.SLOW_MOTION;
+		gameObject.GetComponent<tk2dSpriteAnimator>().ClipFps = DataCache.FPS_STANDARD*DataCache.SLOW_MOTION;
 	}
 
 

@@ -18,4 +18,21 @@ public class StartTests
 		Assert.True(h.SwipeAt("Ball"));
 		Assert.Equal("1", Manager.Instance.CurrentHitsText.text);
 	}
+
+	[Fact]
+	public void ASlowDeviceStartsAGameToo()
+	{
+		GameHost h = Profile.Menu("start-slow");
+		DataCache.SLOW_DEVICE = true;   // as on a one-core device: no bird flights, fewer particles
+		Application.LoadLevel("GameScene");
+		h.Wait(1);
+		h.Press("MainMenuManager.SkipIntro");
+		h.Wait(1.5f);
+		h.Press("MainMenuManager.StartGame");
+		h.Wait(1);
+		Assert.True(Manager.Instance.PowerUpPlayManager.m_oPowerUp.activeSelf);
+		h.Press("GameController.SkipPowerups");
+		h.Wait(1);
+		Assert.Equal(2, Manager.Instance.GameState);
+	}
 }

@@ -1,5 +1,5 @@
-// Stand-in for the engine's player loop (host-facing, see notes/engine-contract.md): frames, script messages,
-// Invoke, coroutines, scene loading, Instantiate and Destroy.
+// Stand-in for the engine's player loop, with the host-facing side (Step, BeginLoad/EndLoad, MarkAsset, SendToAll,
+// Reset): frames, script messages, Invoke, coroutines, scene loading, Instantiate and Destroy.
 using System;
 using System.Collections;
 using System.Collections.Generic;
