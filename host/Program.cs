@@ -1,8 +1,5 @@
 // The host's console: settings from options or environment variables, then one command per line from standard input.
 using System;
-using System.IO;
-using System.Linq;
-using System.Text.RegularExpressions;
 using UnityEngine;
 
 static class Program
@@ -24,27 +21,8 @@ static class Program
 			Height = int.Parse(size[1]),
 			Cores = int.Parse(Opt("--cores", "HOST_CORES", "2")),
 		};
-		Debug.Output = new OneLine(Console.Out);
 		GameHost h = GameHost.Start(s);
 		for (string l; (l = Console.ReadLine()) != null && h.Run(l);) { }
 		return 0;
-	}
-}
-
-// Like Unity's console: an exception that a message threw is one line, its type, message and first game frame.
-sealed class OneLine : TextWriter
-{
-	readonly TextWriter o;
-	public OneLine(TextWriter o) { this.o = o; }
-	public override System.Text.Encoding Encoding => o.Encoding;
-	public override void Write(char c) => o.Write(c);
-	public override void Write(string s) => o.Write(s);
-	public override void WriteLine(string s)
-	{
-		string[] l = (s ?? "").Split('\n');
-		if (l.Length < 2 || !l[1].TrimStart().StartsWith("at ")) { o.WriteLine(s); return; }
-		string at = l.Skip(1).FirstOrDefault(x => x.TrimStart().StartsWith("at ") && x.Contains("/src/"));
-		string head = l[0].Trim().Substring(l[0].LastIndexOf('.', Math.Max(0, l[0].IndexOf(':'))) + 1);
-		o.WriteLine(head + (at == null ? "" : " (" + Regex.Replace(at.Trim(), " in .*/src/", " in src/") + ")"));
 	}
 }

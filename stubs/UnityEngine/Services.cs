@@ -195,6 +195,13 @@ namespace UnityEngine
 		static TextWriter output;
 		public static TextWriter Output { get => output ?? Console.Out; set => output = value; }
 		public static void Log(object message) => Output.WriteLine(message?.ToString() ?? "Null");
-		public static void LogException(Exception exception) => Log(exception);
+		// As the engine's console shows it in one line: type, message and the first frame in a game script (src/).
+		public static void LogException(Exception exception)
+		{
+			var at = new System.Diagnostics.StackTrace(exception, true).GetFrames()
+				.FirstOrDefault(f => (f.GetFileName() ?? "").Replace('\\', '/').Contains("/src/"));
+			Log(exception.GetType().Name + ": " + exception.Message + (at == null ? "" : " (at " + at.GetMethod().DeclaringType.Name
+				+ "." + at.GetMethod().Name + "() in src/" + Path.GetFileName(at.GetFileName()) + ":line " + at.GetFileLineNumber() + ")"));
+		}
 	}
 }
