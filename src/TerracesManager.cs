@@ -1285,8 +1285,9 @@ public class TerracesManager : MonoBehaviour {
 		}
 
 		// The order in which sides join the draw follows the order terraces appear in
-		// ShowTerraces: centre, then left, then right.
-		if(m_iLevelTerrace > 0)
+		// ShowTerraces: centre, then left, then right. A centre with no seat to fill (level 1 with
+		// the band) stays out of the draw.
+		if(m_iLevelTerrace > 0 && !IsTerraceFull(m_llCenterSpectator))
 		{m_lsAllTerrace.Add(eTerrace.CENTER);}
 		if(m_iLevelTerrace > 1)
 		{m_lsAllTerrace.Add(eTerrace.LEFT);}

@@ -301,6 +301,23 @@ public class GameplayTests
 		Assert.Equal(!bombFirst, IsActive(bomb));
 	}
 
+	// Bleachers level 1 builds the centre, left and right stands; the band bought takes the centre's only row, so the
+	// centre is full from the start and the fans the kicks call for are seated left and right, with nothing thrown.
+	[Fact]
+	public void WithTheBandOnTheFirstBleachersLevelTheFullCentreIsLeftOutOfTheDraw()
+	{
+		GameHost h = Begin("band", ("44", 1), ("48", 5));
+		Run(h);
+		var log = new StringWriter();
+		TextWriter was = Debug.Output;
+		Debug.Output = log;
+		try { for (int i = 0; i < 10; i++) Kick(h, Launch(DEFS.BALL_TYPES.BALL_STANDARD)); }
+		finally { Debug.Output = was; }
+		Assert.DoesNotContain("Exception", log.ToString());
+		Assert.Equal("10", M.CurrentHitsText.text);
+		Assert.Equal(5 + 8, M.TerracesManager.CurrentSpectatorsShow);   // the band, and two fans at each of calls 1, 3, 6, 10
+	}
+
 	[Fact]
 	public void MissesWithinTheFoulImmunityCountOnce()
 	{
