@@ -78,6 +78,8 @@ public class MissionTests
 			_ => Manager.Instance.MainMenuManager.m_oPlay,
 		};
 		Assert.True(screen.activeInHierarchy);
+		if (button == "MainMenuManager.Back")   // the menu shows its coin counter, with the profile's coins
+			Assert.Contains("text m_oCoinsCounterText: \"" + PlayerPrefs.GetInt("8") + "\"", h.Show());
 	}
 
 	// J10: the third game's end offers the ad; the finished ad gives 100 coins, Pull closes the offer for the end screen.

@@ -26,12 +26,16 @@ public static class Go
 
 	internal static void Step(float dt)
 	{
+		List<AbstractGoTween> done = new List<AbstractGoTween>();
 		foreach (AbstractGoTween t in tweens.ToArray())
 		{
-			if (!tweens.Contains(t) || !t.Advance(dt * t.timeScale)) continue;
+			if (!t.Advance(dt * t.timeScale)) continue;
 			tweens.Remove(t);
-			if (t.onComplete != null) t.onComplete(t);
+			done.Insert(0, t);
 		}
+		// Newest first, so of two tweens ending on one frame the older one's callback runs last.
+		foreach (AbstractGoTween t in done)
+			if (t.onComplete != null) t.onComplete(t);
 	}
 }
 
