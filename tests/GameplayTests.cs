@@ -308,12 +308,8 @@ public class GameplayTests
 	{
 		GameHost h = Begin("band", ("44", 1), ("48", 5));
 		Run(h);
-		var log = new StringWriter();
-		TextWriter was = Debug.Output;
-		Debug.Output = log;
-		try { for (int i = 0; i < 10; i++) Kick(h, Launch(DEFS.BALL_TYPES.BALL_STANDARD)); }
-		finally { Debug.Output = was; }
-		Assert.DoesNotContain("Exception", log.ToString());
+		string log = Profile.Log(() => { for (int i = 0; i < 10; i++) Kick(h, Launch(DEFS.BALL_TYPES.BALL_STANDARD)); });
+		Assert.DoesNotContain("Exception", log);
 		Assert.Equal("10", M.CurrentHitsText.text);
 		Assert.Equal(5 + 8, M.TerracesManager.CurrentSpectatorsShow);   // the band, and two fans at each of calls 1, 3, 6, 10
 	}

@@ -29,4 +29,15 @@ static class Profile
 		for (int i = 0; i < 60 * 60 && !done(); i++) h.Frame();
 		Assert.True(done());
 	}
+
+	// What the game logs while play runs: the console text, for tests that check nothing was thrown.
+	public static string Log(Action play)
+	{
+		var log = new StringWriter();
+		TextWriter was = Debug.Output;
+		Debug.Output = log;
+		try { play(); }
+		finally { Debug.Output = was; }
+		return log.ToString();
+	}
 }

@@ -1,6 +1,5 @@
 // J13 closet, J14 stadium upgrades, J15 staff, J17 coin shop, J18 options, J19 progress kept between runs.
 using System;
-using System.IO;
 using System.Linq;
 using DarkTonic.MasterAudio;
 using UnityEngine;
@@ -76,10 +75,7 @@ public class ShopTests
 		GameHost h = Menu("tab", all);
 		Open(h, "MainMenuManager.ShowCloset", tab);
 		h.Wait(0.5f);
-		var log = new StringWriter();
-		TextWriter was = Debug.Output;
-		Debug.Output = log;
-		try
+		string log = Profile.Log(() =>
 		{
 			for (bool more = true; more; )
 			{
@@ -96,9 +92,8 @@ public class ShopTests
 				}
 				if (more = Shop.m_oArrowRight.activeSelf) h.Press("ShopManager.Next");
 			}
-		}
-		finally { Debug.Output = was; }
-		Assert.DoesNotContain("Exception", log.ToString());
+		});
+		Assert.DoesNotContain("Exception", log);
 		Assert.Equal(0, Coins);
 		bool[] owned = tab.Contains("Shirt") ? Manager.Instance.GetPurchasedTeams() : tab.Contains("Skin") ? Manager.Instance.GetPurchasedSkins()
 			: tab.Contains("Facial") ? Manager.Instance.GetPurchasedFacialHairs() : Manager.Instance.GetPurchasedHairs();
