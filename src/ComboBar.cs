@@ -392,6 +392,9 @@ public class ComboBar : MonoBehaviour
 			yield return 0;
 			fTime += Time.deltaTime;
 		} 
+		// The loop stops short of the target, and a move shorter than a frame stops at its start.
+		m_vValueBar.x = m_fTimeMoveAnimatiomMethodToX;
+		m_oComboBarCap.scale = m_vValueBar;
 
 		yield return null;
 	}

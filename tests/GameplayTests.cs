@@ -210,6 +210,17 @@ public class GameplayTests
 		Assert.False(Lit(M.FailBar.m_oFail01));
 	}
 
+	// From empty each kick fills a step of 0.01 of the cap's 0.25; the second kick's move, 0.24 to 0.23, takes 0.012 s:
+	// less than a frame, and the bar must still land on it.
+	[Fact]
+	public void KicksMoveTheComboBarByTheirSteps()
+	{
+		GameHost h = Begin("bar-step");
+		Run(h);
+		for (int i = 0; i < 2; i++) { Kick(h, Launch(DEFS.BALL_TYPES.BALL_STANDARD)); h.Wait(1); }
+		Assert.Equal(0.23, M.ComboBar.m_oComboBarCap.scale.x, 4);
+	}
+
 	[Fact]
 	public void ThreeFailsEndTheGameSaveTheRecordAndRetryPlaysAgain()
 	{
