@@ -38,6 +38,7 @@ public class ComboBar : MonoBehaviour
 	/// </summary>
 	private GameObject[] m_oGameObjectArrayCombo = new GameObject[9];
 	private tk2dSprite[] m_oSpriteArrayCombo = new tk2dSprite[9];
+	private GoTween[] m_oTweenArrayHideCombo = new GoTween[9];
 	private int m_iIndexCurrentCombo = -1;
 	private Transform m_oCurrentTransform;
 	private int m_iCurrentCombo = 0;
@@ -127,11 +128,11 @@ public class ComboBar : MonoBehaviour
 		// adding its tweens.
 		Go.defaultEaseType = GoEaseType.BackIn;
 		
-		Go.addTween(new GoTween(m_oCurrentTransform, fTimeAnimation, new GoTweenConfig().rotation(new Vector3(0, 0, -125))));
-		// Only the position tween deactivates the label, so the rotation and scale tweens finish
-		// alongside it.
-		Go.addTween(new GoTween(m_oCurrentTransform, fTimeAnimation, new GoTweenConfig().localPosition(new Vector3(0, -125, 0)), c => oBreakCombo.SetActive(false)));
-		Go.addTween(new GoTween(m_oCurrentTransform, fTimeAnimation, new GoTweenConfig().scale(new Vector3(0, 0, 0))));
+		// One tween turns, drops and shrinks the label, then deactivates it; it is kept so that
+		// showing the label again stops it.
+		m_oTweenArrayHideCombo[m_iIndexCurrentCombo] = new GoTween(m_oCurrentTransform, fTimeAnimation, new GoTweenConfig().rotation(new Vector3(0, 0, -125)).localPosition(new Vector3(0, -125, 0)).scale(new Vector3(0, 0, 0)), c => oBreakCombo.SetActive(false));
+		Go.addTween(m_oTweenArrayHideCombo[m_iIndexCurrentCombo]);
+		StopCoroutine("UpdateCoroutine");
 		
 		m_iIndexCurrentCombo = -1;
 	}
@@ -139,6 +140,7 @@ public class ComboBar : MonoBehaviour
 	private void ShowCombo()
 	{
 		m_oGameObjectArrayCombo[m_iIndexCurrentCombo].SetActive(true);
+		Go.removeTween(m_oTweenArrayHideCombo[m_iIndexCurrentCombo]);
 		
 		Color cInitialColor = m_oSpriteArrayCombo[m_iIndexCurrentCombo].color;
 		Color cInitialColorLowAlpha = new Color(cInitialColor.r, cInitialColor.g, cInitialColor.b, m_fAlphaOut);

@@ -222,6 +222,20 @@ public class GameplayTests
 	}
 
 	[Fact]
+	public void X2ShownAgainWhileItsHideRunsStaysUp()
+	{
+		GameHost h = Begin("x2-again");
+		Run(h);
+		for (int i = 0; i < 2; i++) Kick(h, Launch(DEFS.BALL_TYPES.BALL_STANDARD));
+		h.Swipe(100, 600, 200, 650);   // nothing hit: the combo breaks and x2 starts its 0.6 s hide
+		for (int i = 0; i < 2; i++) Kick(h, Launch(DEFS.BALL_TYPES.BALL_STANDARD));
+		Assert.Equal(2, M.ComboBar.GetCombo());
+		h.Wait(1.5f);
+		Assert.True(M.ComboBar.m_oComboX2.activeSelf);
+		Assert.Equal(Vector3.one, M.ComboBar.m_oComboX2.transform.localScale);
+	}
+
+	[Fact]
 	public void ThreeFailsEndTheGameSaveTheRecordAndRetryPlaysAgain()
 	{
 		GameHost h = Begin("over");
