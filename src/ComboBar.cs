@@ -469,10 +469,14 @@ public class ComboBar : MonoBehaviour
 		
 		float fCurrentTimeColor = 0;
 		float fTimeColor = 6.5f;
+		float fLastTime = Time.time;
 		Color cColorInit = m_oComboBarBall.color;
 		while (m_bInRage)
 		{
-			fCurrentTimeColor += Time.deltaTime * DataCache.SLOW_MOTION;
+			// The time since the last pass, so the 0.1 s waits count in full and a pass right after
+			// a colour switch adds nothing.
+			fCurrentTimeColor += (Time.time - fLastTime) * DataCache.SLOW_MOTION;
+			fLastTime = Time.time;
 			
 			Color32 cColor = DEFS.COLOR_RAGE[iCurrentColor];
 			// fTimeColor works as a rate: each colour blend lasts 1/6.5, about 0.15 s of game

@@ -235,6 +235,19 @@ public class GameplayTests
 		Assert.Equal(Vector3.one, M.ComboBar.m_oComboX2.transform.localScale);
 	}
 
+	// A long frame (a hitch of 0.25 s) in rage must end: the colour cycle may not spin on it for good. The frame runs
+	// on a task, so that a hang fails the test instead of stopping the run.
+	[Fact]
+	public void ALongFrameInRageLetsTheGameGoOn()
+	{
+		GameHost h = Begin("rage-frame");
+		Run(h);
+		for (int i = 0; i < 40 && !DataCache.ENABLE_RAGE; i++) Kick(h, Launch(DEFS.BALL_TYPES.BALL_STANDARD));
+		Assert.True(DataCache.ENABLE_RAGE);
+		h.Wait(0.2f);
+		Assert.True(System.Threading.Tasks.Task.Run(() => Engine.Step(0.25f)).Wait(5000));
+	}
+
 	[Fact]
 	public void ThreeFailsEndTheGameSaveTheRecordAndRetryPlaysAgain()
 	{
