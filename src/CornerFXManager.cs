@@ -67,7 +67,7 @@ public class CornerFXManager : MonoBehaviour
 
 		m_fCurrentTime = 0;
 		// Relaunching cancels any running fade and any pending start, so the new flash restarts at
-		// full alpha.
+		// its launch alpha.
 		StopCoroutine("UpdateCoroutine");
 
 		CancelInvoke("StartUpdateCoroutine");
@@ -96,9 +96,8 @@ public class CornerFXManager : MonoBehaviour
 			m_fCurrentTime += Time.deltaTime * DataCache.SLOW_MOTION;
 			if (m_fCurrentTime < m_fDurationTime)
 			{
-				// The fade ignores the launch alpha and starts from 1, so a faint launch colour
-				// jumps to opaque on the first frame.
-				float fAlpha = 1 - (float)m_fCurrentTime / m_fDurationTime;
+				// The fade runs from the launch alpha down to 0.
+				float fAlpha = A * (1 - (float)m_fCurrentTime / m_fDurationTime);
 				m_oCornerFXULSprite.color = new Color(R,G,B,fAlpha);
 				m_oCornerFXURSprite.color = new Color(R,G,B,fAlpha);
 				m_oCornerFXLLSprite.color = new Color(R,G,B,fAlpha);
