@@ -79,8 +79,9 @@ public class ScorePostManager : MonoBehaviour {
                 m_SpriteFace = m_oFace.GetComponent<tk2dSprite>();
                 m_oTV.SetActive(true);
                 m_oFace.SetActive(true);
-                // Each pass through level 5 adds two more endless ping-pong tweens and starts
-                // another GoodFace cycle. Earlier ones are not removed here.
+                // The two endless ping-pong tweens and the GoodFace cycle start once; a later pass
+                // through level 5 keeps them.
+                if (m_oMoveUp != null) { break; }
                 m_oMoveUp = new GoTween(m_oFace.transform, 1.5F, new GoTweenConfig()
                     .localPosition(new Vector3(0, 4f, 0), true)
                     .setIterations(-1, GoLoopType.PingPong));
