@@ -397,6 +397,7 @@ public class GameController : MonoBehaviour
             m_bCutHitStop = true;
             m_bCutHit = true;
             m_bHitInvoke = false;
+            CancelInvoke("StopCutHit");
             
             m_oTrail.Kill(m_tCurrentTrail);
             m_tCurrentTrail = m_oTrail.GetTrail();

@@ -301,6 +301,20 @@ public class GameplayTests
 		Assert.Equal(!bombFirst, IsActive(bomb));
 	}
 
+	// A swipe started soon after a tap has its own 0.3 s: the tap's time limit does not cut it short before the ball.
+	[Fact]
+	public void ASwipeRightAfterATapGetsItsFullTime()
+	{
+		GameHost h = Begin("cut");
+		Run(h);
+		MonoBehaviour ball = Launch(DEFS.BALL_TYPES.BALL_STANDARD);
+		h.Tap(100, 600);
+		h.Wait(0.25f);
+		h.Swipe(-200, 0, 40, 0, () => GameHost.ToScreen(ball.transform.position));   // reaches the ball 0.1 s in
+		Assert.False(IsActive(ball));
+		Assert.Equal(1, M.GetTotalHits());
+	}
+
 	// Bleachers level 1 builds the centre, left and right stands; the band bought takes the centre's only row, so the
 	// centre is full from the start and the fans the kicks call for are seated left and right, with nothing thrown.
 	[Fact]
