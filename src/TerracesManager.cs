@@ -531,6 +531,8 @@ public class TerracesManager : MonoBehaviour {
 		m_loCurrentGroupsTerraces.Clear();
 		m_loCurrentTerraces.Clear();
 		m_loCurrentSpriteScale.Clear();
+		m_oCurrentAllUpSpectators.Clear();
+		m_sCurrentAllUpSpectators.Clear();
 		m_bAnimationIsPlaying = false;
 
 		// New list instances are made here, so the dictionary keys added in OrderTerraces never
@@ -556,54 +558,59 @@ public class TerracesManager : MonoBehaviour {
 		// afterwards.
 		Go.defaultEaseType = GoEaseType.BackIn;
 
-		int length = m_oAllLeftSpectators.Length-1;
+		int length = m_oAllLeftSpectators.Length;
 		for(int i = 0 ; i < length ; i++)
 		{
+			int iIndex = i;
 			Go.addTween(new GoTween(m_oAllLeftSpectators[i].transform, duration, new GoTweenConfig()
 				.scale(scaleVector, false), (c) =>
 				{
-					m_oAllLeftSpectators[i].SetActive(false);
+					m_oAllLeftSpectators[iIndex].SetActive(false);
 				}));
 		}
 
-		length = m_oAllCenterSpectators.Length-1;
+		length = m_oAllCenterSpectators.Length;
 		for(int i = 0 ; i < length ; i++)
 		{
+			int iIndex = i;
 			Go.addTween(new GoTween(m_oAllCenterSpectators[i].transform, duration, new GoTweenConfig()
 				.scale(scaleVector, false), (c) =>
 				{
-					m_oAllCenterSpectators[i].SetActive(false);
+					m_oAllCenterSpectators[iIndex].SetActive(false);
 				}));
 		}
 
-		length = m_oAllRightSpectators.Length-1;
+		length = m_oAllRightSpectators.Length;
 		for(int i = 0 ; i < length ; i++)
 		{
+			int iIndex = i;
 			Go.addTween(new GoTween(m_oAllRightSpectators[i].transform, duration, new GoTweenConfig()
 				.scale(scaleVector, false), (c) =>
 				{
-					m_oAllRightSpectators[i].SetActive(false);
+					m_oAllRightSpectators[iIndex].SetActive(false);
 				}));
 		}
 
 
-		length = m_oTerracesGroupsArray.Length-1;
+		length = m_oTerracesGroupsArray.Length;
 		for(int i = 0 ; i < length ; i++)
 		{
+			int iIndex = i;
 			Go.addTween(new GoTween(m_oTerracesGroupsArray[i].transform, duration, new GoTweenConfig()
 				.scale(scaleVector, false), (c) =>
 				{
-					m_oTerracesGroupsArray[i].SetActive(false);
+					m_oTerracesGroupsArray[iIndex].SetActive(false);
 				}));
 		}
 
-		length = m_oAllUpSpectators.Length-1;
+		length = m_oAllUpSpectators.Length;
 		for(int i = 0 ; i < length ; i++)
 		{
+			int iIndex = i;
 			Go.addTween(new GoTween(m_oAllUpSpectators[i].transform, duration, new GoTweenConfig()
 				.scale(scaleVector, false), (c) =>
 				{
-					m_oAllUpSpectators[i].SetActive(false);
+					m_oAllUpSpectators[iIndex].SetActive(false);
 				}));
 		}
 	}
@@ -1498,7 +1505,7 @@ public class TerracesManager : MonoBehaviour {
 		{
 			iTotal +=  i;
 		}
-		int iPosition = UnityEngine.Random.Range(1, iTotal);
+		int iPosition = UnityEngine.Random.Range(1, iTotal + 1);
 
 		return GetIndex(iPosition);
 	}
@@ -1783,6 +1790,7 @@ public class TerracesManager : MonoBehaviour {
 	   m_oCenterSpectator20.GetComponent<tk2dSpriteAnimator>().ClipFps = DataCache.FPS_TERRACES * DataCache.SLOW_MOTION;
 	   m_oCenterSpectator21.GetComponent<tk2dSpriteAnimator>().ClipFps = DataCache.FPS_TERRACES * DataCache.SLOW_MOTION;
 	   m_oCenterSpectator22.GetComponent<tk2dSpriteAnimator>().ClipFps = DataCache.FPS_TERRACES * DataCache.SLOW_MOTION;
+	   m_oCenterSpectator23.GetComponent<tk2dSpriteAnimator>().ClipFps = DataCache.FPS_TERRACES * DataCache.SLOW_MOTION;
 
 	   m_oRightSpectator01.GetComponent<tk2dSpriteAnimator>().ClipFps = DataCache.FPS_TERRACES * DataCache.SLOW_MOTION;
 	   m_oRightSpectator02.GetComponent<tk2dSpriteAnimator>().ClipFps = DataCache.FPS_TERRACES * DataCache.SLOW_MOTION;
