@@ -41,6 +41,7 @@ public class Naked : MonoBehaviour
 	private string[] m_sArrayNakeds = {"A", "B", "C", "D", "E"};
 	private GoTween m_oCurrentGoTweenHand;
 	private GoTween m_oTweenExitNaked;
+	private GoTween m_oTweenGetPlayer;
 	private float m_fTimeExitNaked = 1.25f;
 	private float m_fTimeMoveHand = 0.15f;
 	
@@ -79,8 +80,9 @@ public class Naked : MonoBehaviour
 	
 	public void StartNaked()
 	{
-		// A launch happens only when the security check reports false and the game is not over.
-		if(!Manager.Instance.Security.EnableSecurity() && Manager.Instance.GameState != (int)DEFS.GAME_STATE.END)
+		// A launch happens only when no enemy is on screen, the security check reports false and the
+		// game is not over.
+		if(!m_bShowNaked && !Manager.Instance.Security.EnableSecurity() && Manager.Instance.GameState != (int)DEFS.GAME_STATE.END)
 		{
 			StartLaunch();
 			m_iHitFinished++;
@@ -119,6 +121,7 @@ public class Naked : MonoBehaviour
 		// anchor's local space.
 		m_tTransform.parent = Manager.Instance.Camera2DAnchorLC.transform;
 		
+		Go.removeTween(m_oTweenGetPlayer);
 		Go.removeTween(m_oCurrentGoTweenHand);
 		
 		ExitNaked(_bIsForHit);
@@ -316,7 +319,8 @@ public class Naked : MonoBehaviour
 		// The grab offset goes to the side the sprite faces: -6 when unflipped, +6 when flipped.
 		float fX =  m_vPosGetPlayer.x * (!m_sNaked.FlipX ? -1 : 1);
 		float fTime = m_fTimeAnimationJump;	
-		Go.addTween(new GoTween(m_tTransform, fTime, new GoTweenConfig().localPosition(new Vector3(fX, m_vPosGetPlayer.y, 0.0f)), (c)=>{ StartHand();}));
+		m_oTweenGetPlayer = new GoTween(m_tTransform, fTime, new GoTweenConfig().localPosition(new Vector3(fX, m_vPosGetPlayer.y, 0.0f)), (c)=>{ StartHand();});
+		Go.addTween(m_oTweenGetPlayer);
 	}
 	
 	float FindDifference(float _fN1, float _fN2)
