@@ -57,10 +57,9 @@ public class Updates : MonoBehaviour
     // Obtener precio de la actualización 
     //-----------------------------------------------------
     private int GetPrice() {
-        // The product is truncated to int before multiplying. With m_iPrice 100: level 0 gives
-        // (int)0.75 = 0, so the first upgrade costs 0; level 1 gives 1, cost 100; level 2 gives
-        // (int)2.25 = 2, cost 200; level 3 gives 3, cost 300.
-        return m_iPrice * (int)((GetLevel() + 1) * 0.75f);
+        // Only the whole product is truncated to int. With m_iPrice 250: level 0 costs 187, level 1
+        // costs 375, level 2 costs 562, level 3 costs 750.
+        return (int)(m_iPrice * (GetLevel() + 1) * 0.75f);
     }
 
     //-----------------------------------------------------

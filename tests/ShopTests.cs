@@ -130,11 +130,11 @@ public class ShopTests
 	{
 		GameHost h = Menu("upgrade", 1000);
 		Open(h, "MainMenuManager.ShowUpdates", "ShopUpdatesManager.Updates");
-		Assert.Equal("0", Manager.Instance.m_oUpdatesScorePost.m_oTextCoin.text);
+		Assert.Equal("187", Manager.Instance.m_oUpdatesScorePost.m_oTextCoin.text);   // 250 x 0.75: the first level is not free
 		h.Press("Manager.UpdateScorePost");
-		Assert.Equal("250", Manager.Instance.m_oUpdatesScorePost.m_oTextCoin.text);
+		Assert.Equal("375", Manager.Instance.m_oUpdatesScorePost.m_oTextCoin.text);
 		h.Press("Manager.UpdateScorePost");
-		Assert.Equal(750, Coins);
+		Assert.Equal(438, Coins);
 		Assert.Equal(2, Manager.Instance.ScorePostManager.Level);
 		Assert.Equal(2, PlayerPrefs.GetInt("60"));
 		Assert.Equal("UpgradeSquareCheck", Manager.Instance.m_oUpdatesScorePost.m_oAllsSuares[1].spriteName);
@@ -154,10 +154,10 @@ public class ShopTests
 	[Fact]
 	public void AnUpgradeStopsAtItsTopLevelAndIsRefusedWhenShort()
 	{
-		GameHost h = Menu("cap", 2250);
+		GameHost h = Menu("cap", 2998);
 		Open(h, "MainMenuManager.ShowUpdates", "ShopUpdatesManager.Updates");
-		for (int i = 0; i < 6; i++) h.Press("Manager.UpdateScorePost");   // 0 + 250 + 500 + 750 + 750, then the top
-		Assert.Equal(0, Coins);
+		for (int i = 0; i < 6; i++) h.Press("Manager.UpdateScorePost");   // 187 + 375 + 562 + 750 + 937, then the top
+		Assert.Equal(187, Coins);
 		Assert.Equal(5, Manager.Instance.ScorePostManager.Level);
 		Assert.False(Manager.Instance.ShopCoinsManager.IsShopCoinShow());
 		h.Press("Manager.UpdateFence");
@@ -169,14 +169,14 @@ public class ShopTests
 	[Fact]
 	public void StaffCountersAreRefilledForCoins()
 	{
-		GameHost h = Menu("staff", 2500);
+		GameHost h = Menu("staff", 2687);
 		Open(h, "MainMenuManager.ShowUpdates", "ShopUpdatesManager.Staff");
 		StaffManager staff = Manager.Instance.ShopUpdatesManager.m_oStaffManager;
 		Assert.Equal("0/6", staff.m_oUsesShoes.text);
 		h.Press("StaffManager.BuyShoes");
 		h.Press("StaffManager.BuySecurity");
 		h.Press("StaffManager.BuyShoes");   // full: nothing charged
-		Assert.Equal(500, Coins);
+		Assert.Equal(687, Coins);
 		Assert.Equal("6/6", staff.m_oUsesShoes.text);
 		Assert.Equal("10/10", staff.m_oUsesSecurity.text);
 		Assert.Equal(6, PlayerPrefs.GetInt("49"));
@@ -184,10 +184,10 @@ public class ShopTests
 		h.Press("StaffManager.BuyBand");
 		h.Press("StaffManager.BuyDamageGroud");
 		Assert.Equal("Available after improve field", staff.m_oStaffText.text);
-		Assert.Equal(500, Coins);
+		Assert.Equal(687, Coins);
 		h.Press("MainMenuManager.Back");
 		h.Press("ShopUpdatesManager.Updates");
-		h.Press("Manager.UpdateChairs");   // level 1 is free and brings the band
+		h.Press("Manager.UpdateChairs");   // level 1, 187, brings the band
 		h.Press("MainMenuManager.Back");
 		h.Press("ShopUpdatesManager.Staff");
 		h.Press("StaffManager.BuyBand");
@@ -271,18 +271,18 @@ public class ShopTests
 		h.Press("MainMenuManager.Back");
 		h.Press("ShopUpdatesManager.Updates");
 		h.Press("Manager.UpdateChairs");
-		h.Press("Manager.UpdateChairs");   // 250, the last thing before quitting
+		h.Press("Manager.UpdateChairs");   // 187 + 375, the last thing before quitting
 		int record = Manager.Instance.m_oPlayerData.RecordScore, missions = DEFS_MISSIONS.m_iIndexCurrnetMissions;
 		Assert.True(record > 0);
 		h.Run("quit");
 
 		GameHost.Start(new HostSettings { Prefs = Prefs("progress") });
-		Assert.Equal(coins - 250, Coins);
+		Assert.Equal(coins - 562, Coins);
 		Assert.Equal(Team("Cardiff"), Manager.Instance.GetSelectTeam());
 		Assert.True(Manager.Instance.GetPurchasedTeams()[Team("Cardiff")]);
 		Assert.Equal((Color)DEFS_TEAMS.Teams[Team("Cardiff")].m_cColorBase, Shirt);
 		Assert.Equal(2, Manager.Instance.TerracesManager.GetLevel());
-		Assert.Equal("500", Manager.Instance.m_oUpdatesChairs.m_oTextCoin.text);
+		Assert.Equal("562", Manager.Instance.m_oUpdatesChairs.m_oTextCoin.text);
 		Assert.Equal(6, Manager.Instance.Player.CurrentUses);
 		Assert.Equal(1, DEFS_MISSIONS.TIMES_PLAY);
 		Assert.Equal(missions, DEFS_MISSIONS.m_iIndexCurrnetMissions);
