@@ -395,12 +395,16 @@ public class PlayerData
 		m_iRecordScore = PlayerPrefs.GetInt (m_strRecordScore);
 		m_iCoins = PlayerPrefs.GetInt(m_strCoins);
 		// These arrays come back with the length they had when saved. If DEFS_TEAMS and the other
-		// tables have grown since then, they are shorter than the item tables, and indexing new
-		// items through the Unlock methods or the Purchased getters goes past their end.
+		// tables have grown since then, they are brought to the tables' length, so the new items
+		// start locked.
 		m_bPurchasedTeams = PlayerPrefsX.GetBoolArray(m_strPurchasedTeams);
 		m_bPurchasedHairs = PlayerPrefsX.GetBoolArray(m_strPurchasedHairs);
 		m_bPurchasedFacialHairs = PlayerPrefsX.GetBoolArray(m_strPurchasedFacialHairs);
 		m_bPurchasedSkins = PlayerPrefsX.GetBoolArray(m_strPurchasedSkins);
+		System.Array.Resize(ref m_bPurchasedTeams, DEFS_TEAMS.Teams.Length);
+		System.Array.Resize(ref m_bPurchasedHairs, DEFS_HAIRS.Hairs.Length);
+		System.Array.Resize(ref m_bPurchasedFacialHairs, DEFS_FACIALHAIRS.FacialHairs.Length);
+		System.Array.Resize(ref m_bPurchasedSkins, DEFS_SKINS.Skins.Length);
 		
 		// Missions and upgrades load in the middle of LoadData, after the profile fields and
 		// before the achievement flags. LoadMissions checks m_bLevelsUndefined, which only

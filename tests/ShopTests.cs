@@ -100,6 +100,25 @@ public class ShopTests
 		Assert.All(owned, Assert.True);
 	}
 
+	// A save from before an update added teams (its bought-shirt list ends before Cardiff): the closet shows the added
+	// teams locked and sells one.
+	[Fact]
+	public void ASaveFromBeforeNewTeamsWereAddedSellsTheNewOnes()
+	{
+		GameHost h = Profile.Menu("shop-older-save", () => PlayerPrefsX.SetBoolArray("9", new bool[Team("Cardiff")]));
+		Manager.Instance.AddCoins(1000);
+		string log = Profile.Log(() =>
+		{
+			Open(h, "MainMenuManager.ShowCloset");
+			Assert.True(Shop.m_oPadlock04.activeSelf);
+			h.Press("ShopManager.Button04");
+		});
+		Assert.DoesNotContain("Exception", log);
+		Assert.Equal(0, Coins);
+		Assert.Equal(DEFS_TEAMS.Teams.Length, PlayerPrefs.GetInt("9"));
+		Assert.Equal(1, PlayerPrefs.GetInt("9_" + Team("Cardiff")));
+	}
+
 	[Fact]
 	public void AnOwnedItemIsOnlyWornAndTooFewCoinsOpenTheCoinShop()
 	{
