@@ -28,7 +28,7 @@ public class EndGameManager : MonoBehaviour
     private bool m_vIsHideButtons;
     public Action m_aCallShowPanel;
     /// <summary>
-    /// While true, the retry and shop buttons are ignored so a second hide cannot start mid-tween.
+    /// While true, the retry, shop and back buttons are ignored so a second hide cannot start mid-tween.
     /// </summary>
     private bool m_vIsCurrentAnimation;
 
@@ -141,6 +141,11 @@ public class EndGameManager : MonoBehaviour
     //--------------------------------------------------------------------------
     public  void ShowMainMenu()
     {
+        if ( m_vIsCurrentAnimation)
+        {
+            return;
+        }
+
         m_vIsHideButtons = true;
         m_aCallShowPanel = Singleton<Manager>.Instance.MainMenuManager.ShowMenu;
         HideEndGame();

@@ -82,6 +82,32 @@ public class MissionTests
 			Assert.Contains("text m_oCoinsCounterText: \"" + PlayerPrefs.GetInt("8") + "\"", h.Show());
 	}
 
+	// J9: Back tapped while the end panel's arrow is still sliding in is ignored, as the panel's other buttons are; the
+	// coin shop opened just after keeps the back arrow that closes it, back to the end panel.
+	[Fact]
+	public void BackWhileTheEndPanelSlidesInIsIgnoredAndTheCoinShopKeepsItsArrow()
+	{
+		GameHost h = Profile.Menu("mission-end-early-back");
+		Play(h, "MainMenuManager.StartGame");
+		MissionsManager mm = Manager.Instance.MissionsManager;
+		Profile.WaitFor(h, () => mm.m_oMissions.activeSelf);
+		while (mm.m_oMissions.activeSelf)
+			TapBoard(h);
+		EndGameManager end = Manager.Instance.EndGameManager;
+		Profile.WaitFor(h, () => end.m_oArrowRed.activeSelf);
+		h.Wait(0.2f);
+		h.Press("MainMenuManager.Back");
+		h.Wait(0.45f);
+		h.Press("ShopCoinsManager.ShowShopCoin");
+		h.Wait(1);
+		Assert.True(Manager.Instance.ShopCoinsManager.IsShopCoinShow());
+		Assert.True(end.m_oArrowRed.activeSelf);
+		h.Press("MainMenuManager.Back");
+		h.Wait(1);
+		Assert.False(Manager.Instance.ShopCoinsManager.IsShopCoinShow());
+		Assert.True(end.m_oEndGame.activeSelf);
+	}
+
 	// J10: the third game's end offers the ad; the finished ad gives 100 coins, Pull closes the offer for the end screen.
 	[Fact]
 	public void EveryThirdEndOffersTheAdThatPays100Coins()
