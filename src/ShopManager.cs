@@ -371,11 +371,12 @@ public class ShopManager : MonoBehaviour
 	
 	/// <summary>
 	/// Slides everything out. Input stays blocked, via m_bIsPlayAnimation, until the arrow tween
-	/// finishes.
+	/// finishes; BackMenu stays blocked until the shop is shown again.
 	/// </summary>
 	void HideCloset()
 	{
 		m_bIsPlayAnimation = true;
+		m_bIsPlayAnimationArrowRed = true;
 		Singleton<Manager>.Instance.ShopCoinsManager.Block();
 		
 		// Drops a pending expression reset queued by a recent purchase in Buy.
