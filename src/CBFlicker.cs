@@ -80,6 +80,9 @@ public class CBFlicker : MonoBehaviour
 			return;
 
 		transform.gameObject.SetActive( true );
+		// The coroutine's first step runs at once: with the flag set it only hides, counting no
+		// cycle before the count is reset below, where the renderers are shown again.
+		m_bIsRendering = true;
 		StopCoroutine( "Flicker" );
 		StartCoroutine( "Flicker" );
 

@@ -82,6 +82,33 @@ public class MissionTests
 			Assert.Contains("text m_oCoinsCounterText: \"" + PlayerPrefs.GetInt("8") + "\"", h.Show());
 	}
 
+	// J9: a record mark set to blink once stays up for its blink, one RepeatFrequency shown and one hidden, then goes.
+	[Fact]
+	public void ARecordMarkSetToBlinkOnceBlinksBeforeItGoes()
+	{
+		GameHost h = Profile.Menu("mission-blink");
+		MissionsManager mm = Manager.Instance.MissionsManager;
+		EndGameManager end = Manager.Instance.EndGameManager;
+		CBFlicker mark = end.m_oNewRecordHit.GetComponent<CBFlicker>();
+		mark.RepeatTimes = 1;
+		Play(h, "MainMenuManager.StartGame");
+		h.Wait(3);
+		Assert.True(h.SwipeAt("Ball"));
+		Profile.WaitFor(h, () => mm.m_oMissions.activeSelf);
+		int frames = 0;
+		for (int i = 0; i < 60 * 10 && !end.m_oEndGame.activeSelf; i++)
+		{
+			if (mm.m_oMissions.activeSelf && mm.m_oBoxColider.enabled)
+				h.Press("MissionsManager.Next");
+			h.Frame();
+		}
+		for (int i = 0; i < 60; i++, h.Frame())
+			frames += end.m_oNewRecordHit.activeSelf ? 1 : 0;
+		Assert.True(end.m_oEndGame.activeSelf);
+		Assert.False(end.m_oNewRecordHit.activeSelf);
+		Assert.InRange(frames / 60f, 2 * mark.RepeatFrequency - 0.05f, 2 * mark.RepeatFrequency + 0.05f);
+	}
+
 	// J10: the third game's end offers the ad; the finished ad gives 100 coins, Pull closes the offer for the end screen.
 	[Fact]
 	public void EveryThirdEndOffersTheAdThatPays100Coins()
