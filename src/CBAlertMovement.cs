@@ -92,7 +92,7 @@ public class CBAlertMovement : MonoBehaviour
         // Taken from the world position in Awake, so changes to PositionIncrement after Awake do
         // not move the endpoints.
         m_vPosFinal = m_vInitPosition + m_vPositionIncrement;
-        m_vNewPosition = m_vPosFinal;
+        m_vNewPosition = m_vInitPosition;
     }
     
     void Start()
@@ -130,6 +130,7 @@ public class CBAlertMovement : MonoBehaviour
             {
                 if ( TimesFinished() )
                 {
+                    m_iCountLoop++;
                     if ( LoopFinished() )
                     {
                         Stop();
@@ -139,7 +140,6 @@ public class CBAlertMovement : MonoBehaviour
                     }
                     
                     m_iCountTimes = 0;
-                    m_iCountLoop++;
                     
                     yield return new WaitForSeconds( m_fFrecuenceLoop );
                 }

@@ -35,4 +35,34 @@ public class StartTests
 		h.Wait(1);
 		Assert.Equal(2, Manager.Instance.GameState);
 	}
+
+	// J1: the menu's "Tap to play" rests, then bounces up by its increment and back in bursts, NumberLoop of them (the
+	// scene's 0: without end); each leg waits FrecuenceTimes first, so each stay at the top is one such wait.
+	[Theory]
+	[InlineData(0, 3)]
+	[InlineData(1, 1)]
+	public void TapToPlayBouncesInItsBursts(int loops, int rises)
+	{
+		GameHost h = Profile.Menu("start-tap-" + loops);
+		Application.LoadLevel("GameScene");
+		h.Frame();
+		GameObject text = Manager.Instance.MainMenuManager.m_oTextTapToPlay01;
+		CBAlertMovement bounce = text.GetComponent<CBAlertMovement>();
+		bounce.NumberLoop = loops;
+		h.Wait(1);
+		h.Press("MainMenuManager.SkipIntro");
+		Profile.WaitFor(h, () => text.activeInHierarchy);
+		float rest = text.transform.position.y, high = rest + bounce.PositionIncrement.y * 0.75f;
+		int ups = 0, frames = 0, longest = 0;
+		for (int i = 0; i < 60 * 6; i++)
+		{
+			h.Frame();
+			bool up = text.transform.position.y > high;
+			ups += up && frames == 0 ? 1 : 0;
+			frames = up ? frames + 1 : 0;
+			longest = System.Math.Max(longest, frames);
+		}
+		Assert.Equal(rises, ups);
+		Assert.InRange(longest / 60f, bounce.FrecuenceTimes, bounce.FrecuenceTimes + 0.25f);
+	}
 }
