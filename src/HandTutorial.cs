@@ -55,7 +55,8 @@ public class HandTutorial : MonoBehaviour {
 	
 	public void Kill(){
 		m_bIsDead = true;
-		// Only drops the reference; the tween itself is not removed here and keeps its target.
+		// The endless bounce is taken out of the tween system, or it would go on moving the hidden hand.
+		Go.removeTween(m_oCurrentGoTweenHand);
 		m_oCurrentGoTweenHand = null;
 		m_oHand.SetActive(false);
 	}

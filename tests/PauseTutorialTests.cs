@@ -126,8 +126,11 @@ public class PauseTutorialTests
 			Assert.True(h.SwipeAt(c));                                    // the hand points at it; the kick counts
 		}
 		Assert.Equal("6", Manager.Instance.CurrentHitsText.text);
+		Vector3[] still = hands.Select(g => g.transform.localPosition).ToArray();
 		for (int i = 0; i < 360 && Marks() == 0; i++) h.Frame();
 		Assert.Equal(4, Marks());                                         // X marks on the four hazards
+		Assert.Equal(6, Enumerable.Range(0, hands.Length)                 // the six hidden hands bounce no more
+			.Count(i => !hands[i].activeSelf && hands[i].transform.localPosition == still[i]));
 		for (int i = 0; i < 900 && !(DataCache.ENABLE_HIT && Engine.Objects.Any(g => g.activeInHierarchy && g.GetComponent<VespaWheel>() != null)); i++)
 			h.Frame();                                                    // the vespa breaks; a hand points at its wheel
 		Assert.True(h.SwipeAt("VespaWheel"));
