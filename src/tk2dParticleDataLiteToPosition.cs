@@ -218,22 +218,22 @@ public class tk2dParticleDataLiteToPosition
 		}
 		else
 		{
-			// Each axis takes half of the Euler change in velocity, and the position moves by that
-			// averaged velocity. For example, v = 10, a = 4 and dt = 0.5 give 12 from
-			// ComputeVelocity, so the position moves 11 * 0.5 = 5.5.
+			// The position moves by the velocity halfway through the Euler change, and the velocity
+			// takes the whole change. For example, v = 10, a = 4 and dt = 0.5 give 12 from
+			// ComputeVelocity, so the position moves 11 * 0.5 = 5.5 and the velocity becomes 12.
 			float fDeltaHalf = ( ComputeVelocity (Time.deltaTime, m_vVelocity.x, m_vAcceleration.x, 
 			                                      m_vDrag.x, m_vMaxVelocity.x) - m_vVelocity.x) * 0.5f;
 			
 			float fVelocityHalfX = m_vVelocity.x + fDeltaHalf;
 			float fVelocityXDelta = fVelocityHalfX * Time.deltaTime;
-			float fVelocityX = m_vVelocity.x + fDeltaHalf;
+			float fVelocityX = fVelocityHalfX + fDeltaHalf;
 			
 			fDeltaHalf = ( ComputeVelocity (Time.deltaTime, m_vVelocity.y, m_vAcceleration.y, 
 			                                m_vDrag.y, m_vMaxVelocity.y) - m_vVelocity.y) * 0.5f;
 			
 			float fVelocityHalfY = m_vVelocity.y + fDeltaHalf;
 			float fVelocityYDelta = fVelocityHalfY * Time.deltaTime;
-			float fVelocityY = m_vVelocity.y + fDeltaHalf;
+			float fVelocityY = fVelocityHalfY + fDeltaHalf;
 			
 			m_vVelocity = new Vector2(fVelocityX, fVelocityY);
 			m_vPosition = new Vector2(m_vPosition.x + fVelocityXDelta, m_vPosition.y + fVelocityYDelta);
