@@ -400,8 +400,9 @@ public class tk2dParticleSystemLiteToPosition : tk2dBaseSprite
                 quadIndices[iIndexQuadIndices] = sprite.indices[j] + iMultiplierQuadIndices;
 				iIndexQuadIndices++;
 			}
-			// This offset assumes 4 vertices per sprite copy, the same rule UpdateParticle keeps.
-			iMultiplierQuadIndices += 4;
+			// Each sprite copy's indices are offset by the vertices of the copies before it, the same
+			// rule UpdateParticle keeps.
+			iMultiplierQuadIndices += meshVertices.Length;
 		}
         
         // Create bogus geometry
@@ -432,7 +433,7 @@ public class tk2dParticleSystemLiteToPosition : tk2dBaseSprite
 	
     public static GameObject CreateFromTexture(Texture texture, tk2dSpriteCollectionSize size, Rect region, Vector2 anchor) 
 	{
-        return CreateFromTexture<tk2dParticleSystemLite>(texture, size, region, anchor);
+        return CreateFromTexture<tk2dParticleSystemLiteToPosition>(texture, size, region, anchor);
     }
 	
     protected override void UpdateGeometry() 
@@ -679,9 +680,8 @@ public class tk2dParticleSystemLiteToPosition : tk2dBaseSprite
 	                	quadIndices[iIndexQuadIndices] = m_oSprite.indices[i] + iMultiplierQuadIndices;
 						iIndexQuadIndices++;
 					}
-					// Each particle's indices are offset by a fixed 4 vertices, so this layout
-					// only lines up when the sprite has exactly 4 vertices.
-					iMultiplierQuadIndices += 4;
+					// Each particle's indices are offset by the vertices of the particles before it.
+					iMultiplierQuadIndices += meshVertices.Length;
 					if(m_oParticleData.m_bIsAlive)
 					{
 						iCount2++;
