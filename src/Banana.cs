@@ -323,8 +323,8 @@ public class Banana : MonoBehaviour
 			if( yRotation > 90 && yRotation < 270 )
 			{
 				// In these Z bands only the sign of vx is set, never its size, so a tilted landing
-				// picks the side but keeps the damped speed; Z angles between the bands keep vx in
-				// the back-facing branch too, but that branch never reverses vy.
+				// picks the side but keeps the damped speed; Z angles between the bands keep vx and
+				// only reverse vy, as in the front-facing branch.
 				if(zRotation > 20.0f && zRotation < 70.0f)
 					m_vVelocity =  new Vector2(-velocityAbsolute, -m_vVelocity.y);
 				else
@@ -336,6 +336,8 @@ public class Banana : MonoBehaviour
 				else
 					if(zRotation > 200.0f && zRotation < 250.0f)
 						m_vVelocity =  new Vector2(-velocityAbsolute, -m_vVelocity.y);
+				else
+					m_vVelocity =  new Vector2(m_vVelocity.x, -m_vVelocity.y);
 					
 			}else{	
 					if(zRotation > 20.0f && zRotation < 70.0f)

@@ -330,6 +330,19 @@ public class GameplayTests
 		Assert.Equal(Field("m_vAcceleration").y * 0.5f, Field("m_vVelocity").y, 2);
 	}
 
+	// A banana facing back that lands with its tilt between the four bands bounces up like one facing front.
+	[Fact]
+	public void ABackFacingBananaLandingOutsideTheTiltBandsBouncesUp()
+	{
+		GameHost h = Begin("banana-bounce");
+		Run(h);
+		Banana b = (Banana)Launch(DEFS.BALL_TYPES.BANANA);
+		b.m_oCBRotate.Stop();
+		b.m_oBananaChild.transform.rotation = Quaternion.Euler(0, 180, 0);
+		for (int i = 0; i < 180 && b.m_vVelocity.y <= 0; i++) h.Frame();
+		Assert.True(b.m_vVelocity.y > 0);
+	}
+
 	[Fact]
 	public void MissesWithinTheFoulImmunityCountOnce()
 	{
