@@ -291,6 +291,7 @@ public class Player : MonoBehaviour
 		if (m_vPosition.y < this.m_fFoorPositionY)
 		{
 			m_vPosition = new Vector3(m_vPosition.x,m_fFoorPositionY,m_vPosition.z);
+			transform.localPosition = m_vPosition;
 			m_bIsOnFloor = true;
 			Singleton<Manager>.Instance.DustManager.LaunchLand(m_vPosition);
 			AnimationPlay("CharIdle");

@@ -343,6 +343,19 @@ public class GameplayTests
 		Assert.True(b.m_vVelocity.y > 0);
 	}
 
+	// After an air kick the figure falls back and stands on the floor where it stood before, not sunk below it.
+	[Fact]
+	public void AfterAnAirKickThePlayerLandsOnTheFloor()
+	{
+		GameHost h = Begin("land");
+		Run(h);
+		float standing = M.Player.transform.localPosition.y;
+		Kick(h, Launch(DEFS.BALL_TYPES.BALL_STANDARD, 30, 70));
+		Assert.True(M.Player.transform.localPosition.y > standing);
+		h.Wait(3);
+		Assert.Equal(standing, M.Player.transform.localPosition.y);
+	}
+
 	[Fact]
 	public void MissesWithinTheFoulImmunityCountOnce()
 	{
