@@ -139,6 +139,7 @@ public class Player : MonoBehaviour
 		// changed since Start.
 		m_fFoorPositionY = Singleton<Manager>.Instance.FloorPositionY + m_oPlayerBounds.center.y + (m_oPlayerBounds.size.y * 0.5f);
 		transform.localPosition = new Vector3(-30f,m_fFoorPositionY,transform.localPosition.z);
+		m_vPosition = transform.localPosition;
 		m_iChainToHits = 0;
 	}
 	private void Start()
@@ -199,8 +200,8 @@ public class Player : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only the shirt base changes. All three decorations are turned off and marked "None", but
-	/// m_eDecorations keeps its old flags.
+	/// Only the shirt base changes. All three decorations are turned off, marked "None" and
+	/// their flags cleared.
 	/// </summary>
 	public void SetEquipPremiun(string _sEquip)
 	{
@@ -213,6 +214,7 @@ public class Player : MonoBehaviour
 		m_oPlayerShirtDecoration01.SetActive(false);
 		m_oPlayerShirtDecoration02.SetActive(false);
 		m_oPlayerShirtDecoration03.SetActive(false);
+		ChangeDecoration(DEFS.SHIRT_DECORATION.NONE);
 	}
 	
 	/// <summary>
