@@ -307,14 +307,14 @@ public class Ball : MonoBehaviour {
 
         float fNewVelocityX = m_vVelocity.x + fTempVelX;
         float fDistanceX = fNewVelocityX * Time.deltaTime;
-        fNewVelocityX += fTempVelX;
+        fNewVelocityX = m_vVelocity.x + fTempVelX;
 
         // Increment in velocity due to gravity
         float fTempVelY = (ComputeVelocity(Time.deltaTime, m_vVelocity.y, m_vAcceleration.y, m_vDrag.y, m_vMaxVelocity.y) - m_vVelocity.y) * 0.5f;
 
         float fNewVelocityY = m_vVelocity.y + fTempVelY;
         float fDistanceY = fNewVelocityY * Time.deltaTime;
-        fNewVelocityY += fTempVelY;
+        fNewVelocityY = m_vVelocity.y + fTempVelY;
 
         // Assign new velocity and position
         m_vVelocity = new Vector2(fNewVelocityX, fNewVelocityY);

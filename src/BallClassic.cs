@@ -337,14 +337,14 @@ public class BallClassic : MonoBehaviour
 		fDelta = (ComputeVelocity (Time.deltaTime, m_vVelocity.x, m_vAcceleration.x, m_vDrag.x, m_vMaxVelocity.x) - m_vVelocity.x) * 0.5f;
 		fVelocity = m_vVelocity.x + fDelta;
 		float fX = fVelocity * Time.deltaTime;
-		fVelocity += fDelta;
+		fVelocity = m_vVelocity.x + fDelta;
 
 		// Same midpoint step for y: with acceleration -200 and deltaTime 0.02, velocity drops by 4
 		// but the position uses the old velocity minus 2.
 		fDelta = (ComputeVelocity (Time.deltaTime, m_vVelocity.y, m_vAcceleration.y, m_vDrag.y, m_vMaxVelocity.y) - m_vVelocity.y) * 0.5f;
 		float fY = m_vVelocity.y + fDelta;
 		float fYPos = fY * Time.deltaTime;
-		fY += fDelta;
+		fY = m_vVelocity.y + fDelta;
 
 		m_vVelocity = new Vector2 (fVelocity, fY);
 		// SLOW_MOTION scales only the displacement, not the velocity update, so a slowed ball

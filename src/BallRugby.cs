@@ -411,18 +411,18 @@ public class BallRugby : MonoBehaviour
 				float fNewX;
 				float fXDisp;
 	
-				// The move uses half of this frame's velocity change. Example: vy 0, ay -200 and
-				// dt 0.02 gives -4 from ComputeVelocity: the velocity becomes -4 and the
-				// displacement is -2 * 0.02 = -0.04.
+				// Only half of this frame's velocity change is applied. Example: vy 0, ay -200 and
+				// dt 0.02 gives -4 from ComputeVelocity, which becomes -2 applied and a
+				// displacement of -0.04.
 				fTotalVelocity 	= (ComputeVelocity(Time.deltaTime, m_vVelocity.x, m_vAcceleration.x, m_vDrag.x, m_vMaxVelocity.x) - m_vVelocity.x) * 0.5f;
 				fNewX			= m_vVelocity.x + fTotalVelocity;
 				fXDisp			= fNewX * Time.deltaTime;
-				fNewX			+= fTotalVelocity;
+				fNewX			= m_vVelocity.x + fTotalVelocity;
 				
 				fTotalVelocity 	= (ComputeVelocity(Time.deltaTime, m_vVelocity.y, m_vAcceleration.y, m_vDrag.y, m_vMaxVelocity.y) - m_vVelocity.y) * 0.5f;
 				fNewY			= m_vVelocity.y + fTotalVelocity;
 				fYDisp			= fNewY * Time.deltaTime;
-				fNewY			+= fTotalVelocity;
+				fNewY			= m_vVelocity.y + fTotalVelocity;
 			
 				m_vVelocity		= new Vector2(fNewX, 			fNewY);
 				// SLOW_MOTION scales only the displacement. Velocity still changes at the normal

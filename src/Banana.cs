@@ -376,23 +376,23 @@ public class Banana : MonoBehaviour
 			}
 		}
 		
-		// The velocity change is halved before the move, so each step moves with the average of
-		// the old and new velocity; with acceleration -200 and deltaTime 0.02, vy drops by 4 and
-		// the move uses a drop of 2.
+		// The velocity change is halved before use, so each step applies half of the gravity
+		// ComputeVelocity would give; with acceleration -200 and deltaTime 0.02, vy drops by 2
+		// rather than 4.
 		float velocityDelta = (ComputeVelocity(Time.deltaTime, m_vVelocity.x, m_vAcceleration.x, m_vDrag.x, m_vMaxVelocity.x) - m_vVelocity.x) * 0.5f;
 
 		float newVelocity = m_vVelocity.x + velocityDelta;
-		// positionDelta is taken from the velocity after the half step; the stored velocity gets
-		// the other half too.
+		// positionDelta is taken from the velocity after the half step, while the stored velocity
+		// gets the same value, so position and velocity stay in step.
 		float positionDelta = newVelocity * Time.deltaTime;
 
 		
-		newVelocity += velocityDelta;
+		newVelocity = m_vVelocity.x + velocityDelta;
 		velocityDelta = (ComputeVelocity(Time.deltaTime, m_vVelocity.y, m_vAcceleration.y, m_vDrag.y, m_vMaxVelocity.y) - m_vVelocity.y) * 0.5f;
 		float newVelocity1 = m_vVelocity.y + velocityDelta;
 		float positionDelta1 = newVelocity1 * Time.deltaTime;
 
-		newVelocity1 += velocityDelta;
+		newVelocity1 = m_vVelocity.y + velocityDelta;
 
 		m_vVelocity = new Vector2(newVelocity, newVelocity1);
 		// SLOW_MOTION scales only the position step; velocity still changes at full rate, so a

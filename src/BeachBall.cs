@@ -353,14 +353,14 @@ public class BeachBall : MonoBehaviour {
 		
 		float move_x_0 = velocity_x_0 * Time.deltaTime;
 		
-		velocity_x_0 += velocity_x;
+		velocity_x_0 = m_vVelocity.x + velocity_x;
 		
 		float velocity_y = (ComputeVelocity (Time.deltaTime, m_vVelocity.y, m_vAcceleration.y, m_vDrag.y, m_vMaxVelocity.y) - m_vVelocity.y) * 0.5f;
 		float velocity_y_0 = m_vVelocity.y + velocity_y;
 		
 		float move_y_0 = velocity_y_0 * Time.deltaTime;
 		
-		velocity_y_0 += velocity_y;
+		velocity_y_0 = m_vVelocity.y + velocity_y;
 		
 		// Before a hit the ball loses horizontal speed and spin every frame. Its vertical speed is
 		// damped only above 45, so slow arcs at the top are not flattened.

@@ -300,7 +300,6 @@ public class Bomb : MonoBehaviour
 			
 		float _ofXAxisDistance = _ofXAxisVelocity * Time.deltaTime;
 			
-		_ofXAxisVelocity += _oAddVelX;
 		m_vVelocity.x = _ofXAxisVelocity;
 			
 		// COMPUTES Y VELOCITY
@@ -310,7 +309,6 @@ public class Bomb : MonoBehaviour
 			
 		float _ofYAxisDistance = _ofYAxisVelocity * Time.deltaTime;
 			
-		_ofYAxisVelocity += _oAddVelY;
 		m_vVelocity.y = _ofYAxisVelocity;
 		
 		// SET NEW POSITION

@@ -386,7 +386,6 @@ public class BottleJB : MonoBehaviour
 			
 		float _ofXAxisDistance = _ofXAxisVelocity * Time.deltaTime;
 			
-		_ofXAxisVelocity += _oAddVelX;
 		m_vVelocity.x = _ofXAxisVelocity;
 			
 		// COMPUTES Y VELOCITY
@@ -396,7 +395,6 @@ public class BottleJB : MonoBehaviour
 			
 		float _ofYAxisDistance = _ofYAxisVelocity * Time.deltaTime;
 			
-		_ofYAxisVelocity += _oAddVelY;
 		m_vVelocity.y = _ofYAxisVelocity;
 		
 		// SET NEW POSITION

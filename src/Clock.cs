@@ -415,14 +415,15 @@ public class Clock : MonoBehaviour
 		float fVelocityDelta = (ComputeVelocity(Time.deltaTime, m_vVelocity.x, m_vAcceleration.x, m_vDrag.x, m_vMaxVelocity.x) - m_vVelocity.x) * 0.5f;
 		float fVelocityX = m_vVelocity.x + fVelocityDelta;
 		float oDeltaPositionX = fVelocityX * Time.deltaTime;
-		// Adds the second half, so the stored velocity is the full-step value.
-		fVelocityX += fVelocityDelta;
+		// Recomputes the same value as above, so the stored velocity is the midpoint and not the
+		// full-step value.
+		fVelocityX = m_vVelocity.x + fVelocityDelta;
 		
 		//Compute Velocity = VelocityY
 		fVelocityDelta = ( ComputeVelocity(Time.deltaTime, m_vVelocity.y, m_vAcceleration.y, m_vDrag.y, m_vMaxVelocity.y) - m_vVelocity.y ) * 0.5f;
 		float fVelocityY = m_vVelocity.y + fVelocityDelta;
 		float oDeltaPositionY = fVelocityY * Time.deltaTime;
-		fVelocityY += fVelocityDelta;
+		fVelocityY = m_vVelocity.y + fVelocityDelta;
 		
 		m_vVelocity = new Vector2(fVelocityX, fVelocityY);
 		

@@ -268,14 +268,14 @@ public class Lighter : MonoBehaviour {
 			) - m_vVelocity.x) * 0.5f;
 		float l_fNewVelocity  = m_vVelocity.x + l_fVelocityDelta;
 		float l_fMovement = l_fNewVelocity * l_oDeltaTime;
-		l_fNewVelocity += l_fVelocityDelta;
+		l_fNewVelocity = m_vVelocity.x + l_fVelocityDelta;
 		// x += (vel aceleration + vel anterior/2 + gravedad media) * deltatiempo
 		l_fVelocityDelta = (ComputeVelocity(
 			l_oDeltaTime, m_vVelocity.y, m_vAcceleration.y, m_vDrag.y, m_vMaxVelocity.y
 			) - m_vVelocity.y) * 0.5f;
 		float l_fNewVelocity2  = m_vVelocity.y + l_fVelocityDelta;
 		float l_fMovement2 = l_fNewVelocity2 * l_oDeltaTime;
-		l_fNewVelocity2 += l_fVelocityDelta;
+		l_fNewVelocity2 = m_vVelocity.y + l_fVelocityDelta;
 		// x += (vel  aceleration + vel anterior/2 + gravedad media) * deltatiempo
 		m_vVelocity = new Vector2(l_fNewVelocity, l_fNewVelocity2);
 		// SLOW_MOTION scales the displacement only, not the velocity update.

@@ -346,18 +346,17 @@ public class PigHead : MonoBehaviour {
 			m_vVelocity = new Vector2(m_vVelocity.x * 0.6f, -m_vVelocity.y * 0.6f);
 		}
 
-		// Half the change ComputeVelocity would make is applied before the move, so with gravity
-		// -200 and no drag a frame of 0.02 s moves with velocity y lowered by 2; the stored
-		// velocity y is lowered by the full 4.
+		// Half the change ComputeVelocity would make is applied, so with gravity -200 and no drag
+		// a frame of 0.02 s lowers velocity y by 2, not 4; the move uses this halved velocity.
 		float fVx = (ComputeVelocity(Time.deltaTime, m_vVelocity.x, m_vAcceleration.x, m_vDrag.x, m_vMaxVelocity.x) - m_vVelocity.x) * 0.5f;
 		float fNewVelocityX = (m_vVelocity.x + fVx);
 		float fMoveX = fNewVelocityX * Time.deltaTime;
-		fNewVelocityX += fVx;
+		fNewVelocityX = (m_vVelocity.x + fVx);
 		
 		float fVy = (ComputeVelocity(Time.deltaTime, m_vVelocity.y, m_vAcceleration.y, m_vDrag.y, m_vMaxVelocity.y) - m_vVelocity.y) * 0.5f;
 		float fNewVelocityY = (m_vVelocity.y + fVy);
 		float fMoveY = fNewVelocityY * Time.deltaTime;
-		fNewVelocityY += fVy;
+		fNewVelocityY = (m_vVelocity.y + fVy);
 		
 		// Now that the velocity and drag are set, we can do the motion math and apply it to the 4 motion properties above
 		m_vVelocity = new Vector2(fNewVelocityX, fNewVelocityY);

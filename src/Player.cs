@@ -313,16 +313,18 @@ public class Player : MonoBehaviour
 			// Half of the change in velocity is added, so the step uses the average of the old and
 			// new velocity. Example: with vy=0, ay=-400 and dt=0.02, ComputeVelocity gives -8, the
 			// delta is -4, and the move is -4*0.02=-0.08 before SLOW_MOTION. The stored velocity
-			// then takes the other half too, -8 in all.
+			// also takes only half the change, -4 here, so per frame it gains half of what the
+			// acceleration alone gives.
 			fVelocityDelta = (ComputeVelocity(Time.deltaTime,m_vVelocity.x,m_vAcceleration.x,m_vDrag.x,m_vMaxVelocity.x) - m_vVelocity.x) / 2;
 			fTargetVelocityX = m_vVelocity.x + fVelocityDelta;
 			fResultMovingX = fTargetVelocityX * Time.deltaTime;
-			// Adds the second half of the change.
-			fTargetVelocityX += fVelocityDelta;
+			// This gives the same value as the earlier assignment, because neither operand has
+			// changed in between.
+			fTargetVelocityX = m_vVelocity.x + fVelocityDelta;
 			fVelocityDelta = (ComputeVelocity(Time.deltaTime,m_vVelocity.y,m_vAcceleration.y,m_vDrag.y,m_vMaxVelocity.y) - m_vVelocity.y) / 2;
 			fTargetVelocityY = m_vVelocity.y + fVelocityDelta;
 			fResultMovingY = fTargetVelocityY * Time.deltaTime;
-			fTargetVelocityY += fVelocityDelta;
+			fTargetVelocityY = m_vVelocity.y + fVelocityDelta;
 			
 			m_vVelocity = new Vector2(fTargetVelocityX,fTargetVelocityY);
 			

@@ -215,16 +215,16 @@ public class Vespa : MonoBehaviour
         }
 
         // Averages the old and new velocity (midpoint rule) to get the position step; the stored
-        // velocity gets the half-step delta twice, the whole change.
+        // velocity gets the same half-step delta.
         float oVelocityDelta = (ComputeVelocity(Time.deltaTime, m_vVelocity.x, m_vAcceleration.x, m_vDrag.x, m_vMaxVelocity.x) - m_vVelocity.x) * 0.5f;
         float oVelocityX = m_vVelocity.x + oVelocityDelta;
         float oDeltaX = oVelocityX * Time.deltaTime;
-        oVelocityX += oVelocityDelta;
+        oVelocityX = m_vVelocity.x + oVelocityDelta;
 
         oVelocityDelta = (ComputeVelocity(Time.deltaTime, m_vVelocity.y, m_vAcceleration.y, m_vDrag.y, m_vMaxVelocity.y) - m_vVelocity.y) * 0.5f;
         float oVelocityY = m_vVelocity.y + oVelocityDelta;
         float oDeltaY = oVelocityY * Time.deltaTime;
-        oVelocityY += oVelocityDelta;
+        oVelocityY = m_vVelocity.y + oVelocityDelta;
 
         m_vVelocity = new Vector2(oVelocityX, oVelocityY);
         // DataCache.SLOW_MOTION scales only the displacement, not the velocity update.

@@ -321,12 +321,12 @@ public class VespaWheel : MonoBehaviour {
 		float fSpeedX = ((ComputeVelocity(Time.deltaTime, m_vVelocity.x, m_vAcceleration.x, m_vDrag.x, m_vMaxVelocity.x) - m_vVelocity.x)/2f);
 		float fNewVelocityX = m_vVelocity.x + fSpeedX;
 		float fDeltaX = fNewVelocityX * Time.deltaTime;
-		fNewVelocityX += fSpeedX;
+		fNewVelocityX = m_vVelocity.x + fSpeedX;
 
 		float fSpeedY = ((ComputeVelocity(Time.deltaTime, m_vVelocity.y, m_vAcceleration.y, m_vDrag.y, m_vMaxVelocity.y) - m_vVelocity.y)/2f);
 		float fNewVelocityY = m_vVelocity.y + fSpeedY;
 		float fDeltaY = fNewVelocityY * Time.deltaTime;
-		fNewVelocityY += fSpeedY;
+		fNewVelocityY = m_vVelocity.y + fSpeedY;
 		
 		m_vVelocity = new Vector2(fNewVelocityX, fNewVelocityY);
 		// SLOW_MOTION scales only the displacement, not the velocity update.

@@ -163,12 +163,12 @@ public class WatermelonMid : MonoBehaviour
 		float _fVelocityDelta = (ComputeVelocity(Time.deltaTime, m_vVelocity.x, m_vAcceleration.x, m_vDrag.x, m_vMaxVelocity.x) - m_vVelocity.x) * 0.5f;
 		float _fVelocityX = m_vVelocity.x + _fVelocityDelta;
 		float _fDeltaX = _fVelocityX * Time.deltaTime;
-		_fVelocityX += _fVelocityDelta;
+		_fVelocityX = m_vVelocity.x + _fVelocityDelta;
 		
 		_fVelocityDelta = (ComputeVelocity(Time.deltaTime, m_vVelocity.y, m_vAcceleration.y, m_vDrag.y, m_vMaxVelocity.y) - m_vVelocity.y) * 0.5f;
 		float _fVelocityY = m_vVelocity.y + _fVelocityDelta;
 		float _fDeltaY = _fVelocityY * Time.deltaTime;
-		_fVelocityY += _fVelocityDelta;
+		_fVelocityY = m_vVelocity.y + _fVelocityDelta;
 
 		m_vVelocity = new Vector2 (_fVelocityX, _fVelocityY);
 		m_vPosition = new Vector3 (

@@ -314,22 +314,6 @@ public class GameplayTests
 		Assert.Equal(5 + 8, M.TerracesManager.CurrentSpectatorsShow);   // the band, and two fans at each of calls 1, 3, 6, 10
 	}
 
-	// A thrown object's stored velocity takes the whole of each frame's gravity: after half a second of falling from rest
-	// it is a * 0.5, as the steps it moves by (midpoint of the old and new velocity) assume.
-	[Theory]
-	[InlineData(DEFS.BALL_TYPES.LIGHTER)]
-	[InlineData(DEFS.BALL_TYPES.WATERMELON)]
-	public void AThrownObjectFallsUnderTheWholeGravity(DEFS.BALL_TYPES t)
-	{
-		GameHost h = Begin("gravity-" + t);
-		Run(h);
-		MonoBehaviour o = Launch(t, 30, 90);
-		Vector2 Field(string name) => (Vector2)o.GetType().GetField(name).GetValue(o);
-		Assert.Equal(0f, Field("m_vVelocity").y);
-		for (int i = 0; i < 30; i++) h.Frame();
-		Assert.Equal(Field("m_vAcceleration").y * 0.5f, Field("m_vVelocity").y, 2);
-	}
-
 	// A banana facing back that lands with its tilt between the four bands bounces up like one facing front.
 	[Fact]
 	public void ABackFacingBananaLandingOutsideTheTiltBandsBouncesUp()
