@@ -321,6 +321,7 @@ public class GameplayTests
 		GameHost h = Begin("banana-bounce");
 		Run(h);
 		Banana b = (Banana)Launch(DEFS.BALL_TYPES.BANANA);
+		h.Frame();   // the spin has started
 		b.m_oCBRotate.Stop();
 		b.m_oBananaChild.transform.rotation = Quaternion.Euler(0, 180, 0);
 		for (int i = 0; i < 180 && b.m_vVelocity.y <= 0; i++) h.Frame();
