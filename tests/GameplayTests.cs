@@ -366,6 +366,33 @@ public class GameplayTests
 		Assert.Equal(5 + 8, M.TerracesManager.CurrentSpectatorsShow);   // the band, and two fans at each of calls 1, 3, 6, 10
 	}
 
+	// A banana facing back that lands with its tilt between the four bands bounces up like one facing front.
+	[Fact]
+	public void ABackFacingBananaLandingOutsideTheTiltBandsBouncesUp()
+	{
+		GameHost h = Begin("banana-bounce");
+		Run(h);
+		Banana b = (Banana)Launch(DEFS.BALL_TYPES.BANANA);
+		h.Frame();   // the spin has started
+		b.m_oCBRotate.Stop();
+		b.m_oBananaChild.transform.rotation = Quaternion.Euler(0, 180, 0);
+		for (int i = 0; i < 180 && b.m_vVelocity.y <= 0; i++) h.Frame();
+		Assert.True(b.m_vVelocity.y > 0);
+	}
+
+	// After an air kick the figure falls back and stands on the floor where it stood before, not sunk below it.
+	[Fact]
+	public void AfterAnAirKickThePlayerLandsOnTheFloor()
+	{
+		GameHost h = Begin("land");
+		Run(h);
+		float standing = M.Player.transform.localPosition.y;
+		Kick(h, Launch(DEFS.BALL_TYPES.BALL_STANDARD, 30, 70));
+		Assert.True(M.Player.transform.localPosition.y > standing);
+		h.Wait(3);
+		Assert.Equal(standing, M.Player.transform.localPosition.y);
+	}
+
 	[Fact]
 	public void MissesWithinTheFoulImmunityCountOnce()
 	{
