@@ -1,6 +1,6 @@
 // GameScene and the prefabs, built as the scene and prefab assets would be: every null serialized reference of a game
 // script gets an object named after its field, under its owner, carrying that component; the rules below add what
-// the code needs besides (scene-facts.md): components, shared objects, parents, positions, inactive objects,
+// the code needs besides: components, shared objects, parents, positions, inactive objects,
 // inspector values and animator clips.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// J2-J7, J16: play, power-ups, kicks, hazards, combo and rage, fails and game over, the pitch invader; then the rules
+// Play, power-ups, kicks, hazards, combo and rage, fails and game over, the pitch invader; then the rules
 // they rest on. Objects are put into play with BallManager's own launch methods.
 using System;
 using System.Collections;

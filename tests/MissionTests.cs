@@ -1,4 +1,4 @@
-// J8 missions, J9 end screen, J10 the ad for coins; then the mission rules: per-game missions, levels and the index
+// Missions, the end screen, the ad for coins; then the mission rules: per-game missions, levels and the index
 // wrap over many boards, the time-of-day missions.
 using System;
 using System.Linq;
@@ -8,7 +8,7 @@ using Xunit;
 
 public class MissionTests
 {
-	// J8: the pause shows the board to look at; the game's last hit finishes the first board (the saved profile has 9
+	// The pause shows the board to look at; the game's last hit finishes the first board (the saved profile has 9
 	// of the 10 hits and the shirt shop seen), which pays 10 + 25 + 50 and is replaced by three new missions, saved.
 	[Fact]
 	public void AFinishedBoardPaysItsRewardsAndIsReplacedAndSaved()
@@ -45,7 +45,7 @@ public class MissionTests
 		Assert.Equal(new[] { false, false, false }, PlayerPrefsX.GetBoolArray("13"));
 	}
 
-	// J9: a first game with a hit is a record: both marks flicker and the score goes to the leaderboard; each button
+	// A first game with a hit is a record: both marks flicker and the score goes to the leaderboard; each button
 	// of the end screen leads to its screen.
 	[Theory]
 	[InlineData("EndGameManager.Retry")]
@@ -82,7 +82,7 @@ public class MissionTests
 			Assert.Contains("text m_oCoinsCounterText: \"" + PlayerPrefs.GetInt("8") + "\"", h.Show());
 	}
 
-	// J9: Back tapped while the end panel's arrow is still sliding in is ignored, as the panel's other buttons are; the
+	// Back tapped while the end panel's arrow is still sliding in is ignored, as the panel's other buttons are; the
 	// coin shop opened just after keeps the back arrow that closes it, back to the end panel.
 	[Fact]
 	public void BackWhileTheEndPanelSlidesInIsIgnoredAndTheCoinShopKeepsItsArrow()
@@ -108,7 +108,7 @@ public class MissionTests
 		Assert.True(end.m_oEndGame.activeSelf);
 	}
 
-	// J9: a record mark set to blink once stays up for its blink, one RepeatFrequency shown and one hidden, then goes.
+	// A record mark set to blink once stays up for its blink, one RepeatFrequency shown and one hidden, then goes.
 	[Fact]
 	public void ARecordMarkSetToBlinkOnceBlinksBeforeItGoes()
 	{
@@ -135,7 +135,7 @@ public class MissionTests
 		Assert.InRange(frames / 60f, 2 * mark.RepeatFrequency - 0.05f, 2 * mark.RepeatFrequency + 0.05f);
 	}
 
-	// J10: the third game's end offers the ad; the finished ad gives 100 coins, Pull closes the offer for the end screen.
+	// The third game's end offers the ad; the finished ad gives 100 coins, Pull closes the offer for the end screen.
 	[Fact]
 	public void EveryThirdEndOffersTheAdThatPays100Coins()
 	{

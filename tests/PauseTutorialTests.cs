@@ -1,4 +1,4 @@
-// J11 pause, resume, surrender, the app sent to the background; J12 the first-run tutorial.
+// Pause, resume, surrender, the app sent to the background; the first-run tutorial.
 using System.IO;
 using System.Linq;
 using UnityEngine;

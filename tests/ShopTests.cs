@@ -1,4 +1,4 @@
-// J13 closet, J14 stadium upgrades, J15 staff, J17 coin shop, J18 options, J19 progress kept between runs.
+// Closet, stadium upgrades, staff, coin shop, options, progress kept between runs.
 using System;
 using System.Linq;
 using DarkTonic.MasterAudio;

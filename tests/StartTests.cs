@@ -1,4 +1,4 @@
-// J1, J2: start-up reaches the main menu; Play starts a game with objects flying.
+// Start-up reaches the main menu; Play starts a game with objects flying.
 using UnityEngine;
 using Xunit;
 
@@ -36,7 +36,7 @@ public class StartTests
 		Assert.Equal(2, Manager.Instance.GameState);
 	}
 
-	// J1: the menu's "Tap to play" rests, then bounces up by its increment and back in bursts, NumberLoop of them (the
+	// The menu's "Tap to play" rests, then bounces up by its increment and back in bursts, NumberLoop of them (the
 	// scene's 0: without end); each leg waits FrecuenceTimes first, so each stay at the top is one such wait.
 	[Theory]
 	[InlineData(0, 3)]
