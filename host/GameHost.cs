@@ -153,7 +153,7 @@ public partial class GameHost
 		if (m != null)
 		{
 			int st = m.GameState;
-			sb.AppendLine("state " + (st >= 1 && st <= 4 ? States[st - 1] : st.ToString(IC)));
+			sb.AppendLine("state " + (st >= (int)DEFS.GAME_STATE.INTRO && st <= (int)DEFS.GAME_STATE.END ? States[st - (int)DEFS.GAME_STATE.INTRO] : st.ToString(IC)));
 			if (m.m_oPlayerData != null) sb.AppendLine("coins " + m.GetCurrentCoins());
 		}
 		var objs = new List<(string cls, string where)>();

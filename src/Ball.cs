@@ -150,8 +150,8 @@ public class Ball : MonoBehaviour {
     		return;
     	}
 
-        // Hits are ignored in game states 3 and 4.
-        if (Singleton<Manager>.Instance.GameState == 3 || Singleton<Manager>.Instance.GameState == 4) {
+        // Hits are ignored in game states PAUSE and END.
+        if (Singleton<Manager>.Instance.GameState == (int)DEFS.GAME_STATE.PAUSE || Singleton<Manager>.Instance.GameState == (int)DEFS.GAME_STATE.END) {
             return;
         }
 

@@ -167,8 +167,8 @@ public class BallClassic : MonoBehaviour
 			return;
 		}
 
-		if ((Singleton<Manager>.Instance.GameState == 3) ||
-		    (Singleton<Manager>.Instance.GameState == 4)) {
+		if ((Singleton<Manager>.Instance.GameState == (int)DEFS.GAME_STATE.PAUSE) ||
+		    (Singleton<Manager>.Instance.GameState == (int)DEFS.GAME_STATE.END)) {
 			
 			return;
 		}

@@ -177,7 +177,7 @@ public class Banana : MonoBehaviour
 		
 		// Kicks are ignored while the game is paused or over and before the banana has entered the
 		// screen.
-		if(Manager.Instance.GameState == 3 || Manager.Instance.GameState == 4)
+		if(Manager.Instance.GameState == (int)DEFS.GAME_STATE.PAUSE || Manager.Instance.GameState == (int)DEFS.GAME_STATE.END)
 			return;
 		
 		if( !IsActive )

@@ -177,7 +177,7 @@ public class BeachBall : MonoBehaviour {
 		if (!DataCache.ENABLE_HIT) {
 			return;
 		}
-		if (Singleton<Manager>.Instance.GameState ==  3 ||  Singleton<Manager>.Instance.GameState == 4) {
+		if (Singleton<Manager>.Instance.GameState ==  (int)DEFS.GAME_STATE.PAUSE ||  Singleton<Manager>.Instance.GameState == (int)DEFS.GAME_STATE.END) {
 			return;
 		}
 		if(!m_bIsActive) {

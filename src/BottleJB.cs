@@ -188,7 +188,7 @@ public class BottleJB : MonoBehaviour
 		}
 		
 		// CHEK GAME STATE
-		if(Singleton<Manager>.Instance.GameState == 3 || Singleton<Manager>.Instance.GameState == 4)
+		if(Singleton<Manager>.Instance.GameState == (int)DEFS.GAME_STATE.PAUSE || Singleton<Manager>.Instance.GameState == (int)DEFS.GAME_STATE.END)
 		{
 			return;
 		}

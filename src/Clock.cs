@@ -205,7 +205,7 @@ public class Clock : MonoBehaviour
 		}
 		
 		//Check if game is currently ending
-		if( Manager.Instance.GameState == 3 || Manager.Instance.GameState == 4)
+		if( Manager.Instance.GameState == (int)DEFS.GAME_STATE.PAUSE || Manager.Instance.GameState == (int)DEFS.GAME_STATE.END)
 		{
 			return;
 		}

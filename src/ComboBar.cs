@@ -224,9 +224,9 @@ public class ComboBar : MonoBehaviour
 
 	public void Hit()
 	{
-		// While GameState is 3 or 4, hits change neither the tutorial nor the bar.
-		if (Singleton<Manager>.Instance.GameState == 3 || 
-			Singleton<Manager>.Instance.GameState == 4)
+		// While GameState is PAUSE or END, hits change neither the tutorial nor the bar.
+		if (Singleton<Manager>.Instance.GameState == (int)DEFS.GAME_STATE.PAUSE || 
+			Singleton<Manager>.Instance.GameState == (int)DEFS.GAME_STATE.END)
 		{
 			return;
 		}
@@ -427,11 +427,10 @@ public class ComboBar : MonoBehaviour
 
 		Manager oManager = Singleton<Manager>.Instance;
 
-		int iRunning = 2;
-		// The drain time only advances while GameState is 2, so pausing freezes the bar.
+		// The drain time only advances while GameState is RUNNING, so pausing freezes the bar.
 		while (fTime < m_fTimeAnimationRage )
 		{
-			if (oManager.GameState != iRunning)
+			if (oManager.GameState != (int)DEFS.GAME_STATE.RUNNING)
 			{
 				yield return 0;
 			}

@@ -120,8 +120,8 @@ public class FailBar : MonoBehaviour
     public void Fail( Transform _tParent, DEFS.FAIL _eFail)
     {
         // Fouls are ignored while the game is paused or over, and during the immunity window below.
-        if ( Singleton<Manager>.Instance.GameState == 3 ||
-            Singleton<Manager>.Instance.GameState == 4)
+        if ( Singleton<Manager>.Instance.GameState == (int)DEFS.GAME_STATE.PAUSE ||
+            Singleton<Manager>.Instance.GameState == (int)DEFS.GAME_STATE.END)
         {
             return;
         }

@@ -73,11 +73,11 @@ public class GameController : MonoBehaviour
         m_oManager                 = Singleton<Manager>.Instance;
 
         // These state codes are shared through m_oManager.GameState. Other code compares against
-        // the same numbers, so they must stay in step.
-        PAUSE                       = 3;
-		RUNNING                     = 2;
-		INTRO                       = 1;
-		END                         = 4;
+        // the same DEFS.GAME_STATE values.
+        PAUSE                       = (int)DEFS.GAME_STATE.PAUSE;
+		RUNNING                     = (int)DEFS.GAME_STATE.RUNNING;
+		INTRO                       = (int)DEFS.GAME_STATE.INTRO;
+		END                         = (int)DEFS.GAME_STATE.END;
         
         
 

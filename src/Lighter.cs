@@ -150,9 +150,9 @@ public class Lighter : MonoBehaviour {
 		if (!DataCache.ENABLE_HIT)
 			return;
 
-		// Hits are ignored in game states 3 and 4.
-		if (Singleton<Manager>.Instance.GameState == 3 || 
-		    Singleton<Manager>.Instance.GameState == 4)
+		// Hits are ignored in game states PAUSE and END.
+		if (Singleton<Manager>.Instance.GameState == (int)DEFS.GAME_STATE.PAUSE || 
+		    Singleton<Manager>.Instance.GameState == (int)DEFS.GAME_STATE.END)
 			return;
 
 		if (!m_bIsActive)

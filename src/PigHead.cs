@@ -186,7 +186,7 @@ public class PigHead : MonoBehaviour {
 	{
 		if (!DataCache.ENABLE_HIT)
 			return;
-		if(Singleton<Manager>.Instance.GameState == 3 || Singleton<Manager>.Instance.GameState == 4)
+		if(Singleton<Manager>.Instance.GameState == (int)DEFS.GAME_STATE.PAUSE || Singleton<Manager>.Instance.GameState == (int)DEFS.GAME_STATE.END)
 			return;
 		// A head can be kicked once; clearing the flag here also stops floor bouncing and the
 		// landing sequence for the rest of its flight.

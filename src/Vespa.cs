@@ -137,7 +137,7 @@ public class Vespa : MonoBehaviour
             return;
 
         // Hits are ignored while the game is paused or over.
-        if (Manager.Instance.GameState == 3 || Manager.Instance.GameState == 4)
+        if (Manager.Instance.GameState == (int)DEFS.GAME_STATE.PAUSE || Manager.Instance.GameState == (int)DEFS.GAME_STATE.END)
             return;
 
         if (!m_bIsActive)

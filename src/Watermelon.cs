@@ -127,9 +127,9 @@ public class Watermelon : MonoBehaviour
 		}
 
 		#region Discard conditions
-		// Game states 3 and 4 ignore kicks.
-		if ((Singleton<Manager>.Instance.GameState == 3) ||
-			(Singleton<Manager>.Instance.GameState == 4)) {
+		// Game states PAUSE and END ignore kicks.
+		if ((Singleton<Manager>.Instance.GameState == (int)DEFS.GAME_STATE.PAUSE) ||
+			(Singleton<Manager>.Instance.GameState == (int)DEFS.GAME_STATE.END)) {
 			return;
 		}
 		if (!m_bIsActive) {

@@ -27,7 +27,7 @@ public class GameplayTests
 	{
 		h.Press("GameController.SkipPowerups");
 		h.Wait(0.5f);
-		Assert.Equal(2, M.GameState);
+		Assert.Equal((int)DEFS.GAME_STATE.RUNNING, M.GameState);
 		if (!waves) M.BallManager.ResetValues();
 	}
 
@@ -78,12 +78,12 @@ public class GameplayTests
 	public void PlayOpensThePowerUpWindowThenLaunchesTheWaves()
 	{
 		GameHost h = Begin("play");
-		Assert.Equal(1, M.GameState);
+		Assert.Equal((int)DEFS.GAME_STATE.INTRO, M.GameState);
 		Assert.True(M.PowerUpPlayManager.m_oPowerUp.activeSelf);
 		Assert.Equal("250", M.PowerUpPlayManager.m_oPowerUp2xScore.m_oTextCoin.text);
 		h.Wait(3);
 		Assert.False(M.PowerUpPlayManager.m_oPowerUp.activeSelf);
-		Assert.Equal(2, M.GameState);
+		Assert.Equal((int)DEFS.GAME_STATE.RUNNING, M.GameState);
 		h.Wait(3.5f);
 		Assert.Contains(Engine.Objects, g => g.activeInHierarchy && g.GetComponent<Ball>() != null);
 	}
@@ -118,11 +118,11 @@ public class GameplayTests
 		Assert.True(M.ShopCoinsManager.IsShopCoinShow());
 		Assert.Equal(0, M.GetCurrentCoins());
 		h.Wait(4);
-		Assert.Equal(1, M.GameState);   // the window waits for the shop
+		Assert.Equal((int)DEFS.GAME_STATE.INTRO, M.GameState);   // the window waits for the shop
 		h.Press("MainMenuManager.Back");
 		h.Wait(3);
 		Assert.False(M.ShopCoinsManager.IsShopCoinShow());
-		Assert.Equal(2, M.GameState);
+		Assert.Equal((int)DEFS.GAME_STATE.RUNNING, M.GameState);
 	}
 
 	[Theory]
@@ -175,7 +175,7 @@ public class GameplayTests
 		}
 		h.Wait(3);
 		Assert.Equal(1f, DataCache.SLOW_MOTION);
-		Assert.Equal(2, M.GameState);
+		Assert.Equal((int)DEFS.GAME_STATE.RUNNING, M.GameState);
 	}
 
 	[Fact]
@@ -259,10 +259,10 @@ public class GameplayTests
 		h.Wait(2.6f);
 		Kick(h, Launch(DEFS.BALL_TYPES.BOMB));
 		Assert.True(Lit(M.FailBar.m_oFail02));
-		Assert.Equal(2, M.GameState);
+		Assert.Equal((int)DEFS.GAME_STATE.RUNNING, M.GameState);
 		h.Wait(2.6f);
 		Miss(h);
-		Assert.Equal(4, M.GameState);
+		Assert.Equal((int)DEFS.GAME_STATE.END, M.GameState);
 		Assert.Equal(1, PlayerPrefs.GetInt("6"));
 		Assert.Equal(200, PlayerPrefs.GetInt("7"));
 		Assert.Contains("7=200", File.ReadAllLines(PlayerPrefs.FilePath));
@@ -275,13 +275,13 @@ public class GameplayTests
 		h.Wait(1.5f);   // the panel's buttons wait for its slide-in
 		h.Press("EndGameManager.Retry");
 		h.Wait(1);
-		Assert.Equal(1, M.GameState);
+		Assert.Equal((int)DEFS.GAME_STATE.INTRO, M.GameState);
 		Assert.True(M.PowerUpPlayManager.m_oPowerUp.activeSelf);
 		Assert.Equal("0", M.ScoreText.text);
 		Assert.False(Lit(M.FailBar.m_oFail01));
 		Run(h);
 		for (int i = 0; i < 3; i++) { Miss(h); h.Wait(2.6f); }
-		Assert.Equal(4, M.GameState);
+		Assert.Equal((int)DEFS.GAME_STATE.END, M.GameState);
 		h.Wait(4);
 		Assert.Equal("Score: 0", M.EndPanelScoreText.text);   // this game's score, not the record
 		Assert.Equal(200, PlayerPrefs.GetInt("7"));
@@ -297,7 +297,7 @@ public class GameplayTests
 		AutoPlay(h, 60, () => naked.m_oBoxColider.enabled);
 		Assert.True(naked.m_oBoxColider.enabled);
 		Assert.Equal(11, Private(M.BallManager, "m_iCount"));
-		Assert.Equal(2, M.GameState);
+		Assert.Equal((int)DEFS.GAME_STATE.RUNNING, M.GameState);
 		AutoPlay(h, 20, () => naked.transform.parent == M.Player.transform);
 		Assert.Equal(M.Player.transform, naked.transform.parent);
 		int hits = M.GetTotalHits();

@@ -19,14 +19,14 @@ public class MissionTests
 		h.Wait(3);
 		int coins = Manager.Instance.GetCurrentCoins();
 		h.SwipeAt("tk2dUIItem");
-		Assert.Equal(3, Manager.Instance.GameState);
+		Assert.Equal((int)DEFS.GAME_STATE.PAUSE, Manager.Instance.GameState);
 		string view = h.Show();
 		Assert.Contains("text m_oProgress01: \"1/1\"", view);
 		Assert.Contains("text m_oProgress02: \"9/10\"", view);
 		Assert.True(mm.m_oLine01.activeSelf && !mm.m_oLine02.activeSelf && mm.m_oLine03.activeSelf);
 		Vector2 pause = GameHost.ToScreen(Manager.Instance.m_goButtonPause.transform.position);
 		h.Tap(pause.x, pause.y);
-		Assert.Equal(2, Manager.Instance.GameState);
+		Assert.Equal((int)DEFS.GAME_STATE.RUNNING, Manager.Instance.GameState);
 		Assert.Equal(coins, Manager.Instance.GetCurrentCoins());
 		Assert.True(h.SwipeAt("Ball"));
 		Profile.WaitFor(h, () => mm.m_oMissions.activeSelf);
@@ -240,7 +240,7 @@ public class MissionTests
 		h.Press(button);
 		Profile.WaitFor(h, () => Manager.Instance.PowerUpPlayManager.m_oPowerUp.activeSelf);
 		h.Press("GameController.SkipPowerups");
-		Profile.WaitFor(h, () => Manager.Instance.GameState == 2);
+		Profile.WaitFor(h, () => Manager.Instance.GameState == (int)DEFS.GAME_STATE.RUNNING);
 	}
 
 	// The game runs out, the board shows its missions and is tapped away (twice for a full board) for what comes next.

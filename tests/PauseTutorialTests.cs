@@ -35,7 +35,7 @@ public class PauseTutorialTests
 		GameHost h = Menu("resume");
 		Play(h);
 		Assert.True(h.SwipeAt("tk2dUIItem"));
-		Assert.Equal(3, State);
+		Assert.Equal((int)DEFS.GAME_STATE.PAUSE, State);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(Manager.Instance.BlackLayer.gameObject.activeSelf);
 		Assert.Contains("text m_oText01: ", h.Show());                  // the view-only mission board
@@ -43,7 +43,7 @@ public class PauseTutorialTests
 		h.Wait(1);
 		Assert.Equal(ball, FirstBall);
 		h.Tap(PauseButton.x, PauseButton.y);
-		Assert.Equal(2, State);
+		Assert.Equal((int)DEFS.GAME_STATE.RUNNING, State);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(Manager.Instance.BlackLayer.gameObject.activeSelf);
 		Assert.DoesNotContain("text m_oText01: ", h.Show());
@@ -58,7 +58,7 @@ public class PauseTutorialTests
 		h.Tap(640, 360);                                                  // not on a button
 		Vector2 b = PauseButton;
 		h.Swipe(b.x - 100, b.y, b.x, b.y);                                // starts off the button, ends on it
-		Assert.Equal(3, State);
+		Assert.Equal((int)DEFS.GAME_STATE.PAUSE, State);
 		Assert.Equal(0f, Time.timeScale);
 	}
 
@@ -72,13 +72,13 @@ public class PauseTutorialTests
 		h.SwipeAt("tk2dUIItem");
 		h.Press("MainMenuManager.Back");
 		h.Wait(1);
-		Assert.Equal(4, State);
+		Assert.Equal((int)DEFS.GAME_STATE.END, State);
 		Assert.Equal(1f, Time.timeScale);                                 // else the menu's tweens would stay frozen
 		Assert.Contains("text m_oTextTapToPlay01: \"Tap\\nto play\"", h.Show());
 		Assert.Equal(0, PlayerPrefs.GetInt("6"));
 		Assert.Equal(0, PlayerPrefs.GetInt("7"));
 		Play(h);                                                          // a new game starts from the menu
-		Assert.Equal(2, State);
+		Assert.Equal((int)DEFS.GAME_STATE.RUNNING, State);
 		Assert.Equal("0", Manager.Instance.CurrentHitsText.text);
 	}
 
@@ -87,21 +87,21 @@ public class PauseTutorialTests
 	{
 		GameHost h = Menu("background");
 		Engine.SendToAll("OnApplicationPause", true);                     // at the menu
-		Assert.Equal(0, State);
+		Assert.Equal((int)DEFS.GAME_STATE.START, State);
 		h.Press("MainMenuManager.StartGame");
 		h.Wait(1);
 		Engine.SendToAll("OnApplicationPause", true);                     // in the power-up window
-		Assert.Equal(1, State);
+		Assert.Equal((int)DEFS.GAME_STATE.INTRO, State);
 		h.Press("GameController.SkipPowerups");
 		h.Wait(4);
 		Engine.SendToAll("OnApplicationPause", true);
-		Assert.Equal(3, State);
+		Assert.Equal((int)DEFS.GAME_STATE.PAUSE, State);
 		Assert.Equal(0f, Time.timeScale);
 		Engine.SendToAll("OnApplicationPause", false);                    // back: still paused until a press
 		Engine.SendToAll("OnApplicationPause", true);
-		Assert.Equal(3, State);
+		Assert.Equal((int)DEFS.GAME_STATE.PAUSE, State);
 		h.Tap(PauseButton.x, PauseButton.y);
-		Assert.Equal(2, State);
+		Assert.Equal((int)DEFS.GAME_STATE.RUNNING, State);
 	}
 
 	[Fact]
@@ -137,9 +137,9 @@ public class PauseTutorialTests
 		h.Wait(3);
 		Assert.False(DataCache.TUTORIAL_ENABLED);
 		Assert.DoesNotContain(hands, g => g.activeSelf);
-		Assert.Equal(3, State);                                           // the tutorial ends waiting for a press
+		Assert.Equal((int)DEFS.GAME_STATE.PAUSE, State);                  // the tutorial ends waiting for a press
 		h.Tap(PauseButton.x, PauseButton.y);
-		Assert.Equal(2, State);
+		Assert.Equal((int)DEFS.GAME_STATE.RUNNING, State);
 		Assert.Equal(1, PlayerPrefs.GetInt("0"));
 
 		GameHost.Start(new HostSettings { Prefs = p });

@@ -13,7 +13,7 @@ public class StartTests
 		Assert.Contains("text m_oCoinsCounterText: \"0\"", menu);
 		h.Press("MainMenuManager.StartGame");
 		h.Wait(7.5f);
-		Assert.Equal(2, Manager.Instance.GameState);
+		Assert.Equal((int)DEFS.GAME_STATE.RUNNING, Manager.Instance.GameState);
 		Assert.Contains(Engine.Objects, g => g.activeInHierarchy && g.GetComponent<Ball>() != null);
 		Assert.True(h.SwipeAt("Ball"));
 		Assert.Equal("1", Manager.Instance.CurrentHitsText.text);
@@ -33,7 +33,7 @@ public class StartTests
 		Assert.True(Manager.Instance.PowerUpPlayManager.m_oPowerUp.activeSelf);
 		h.Press("GameController.SkipPowerups");
 		h.Wait(1);
-		Assert.Equal(2, Manager.Instance.GameState);
+		Assert.Equal((int)DEFS.GAME_STATE.RUNNING, Manager.Instance.GameState);
 	}
 
 	// The menu's "Tap to play" rests, then bounces up by its increment and back in bursts, NumberLoop of them (the
