@@ -21,8 +21,8 @@ public class EndGameManager : MonoBehaviour
     public GameObject m_oNewRecordHit;
     public GameObject m_oNewRecordScore;
 
-    private Vector3 m_vPosFinishedCointCount = new Vector3( -36.0f, -14.0f, 0.00f);
-    private Vector3 m_vPosInitCointCount = new Vector3( -36.0f, 15.0f, 0.00f);
+    private Vector3 m_vPosFinishedCointCount = DEFS.POS_COIN_COUNT_FINISED;
+    private Vector3 m_vPosInitCointCount = DEFS.POS_COIN_COUNT_INIT;
     private Vector3 m_vPosFinisedEndGame = new Vector3( 0.0f, -21.0f, 0.00f);
     private Vector3 m_vPosInitEndGame = new Vector3( 0.0f, -210.0f, 0.00f);
     private bool m_vIsHideButtons;

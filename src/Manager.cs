@@ -920,7 +920,7 @@ public class Manager : Singleton<Manager>
             sParts[9] = "Shorts";     //Short
             sParts[10] = "Socks";      //Socks
 
-            cColors[8] = new Color32(0, 0, 0, 255);
+            cColors[8] = DEFS.NORMAL_COLOR_SHOES;
             cColors[9] = DEFS_TEAMS.DefaultTeam.m_cColorShort;
             cColors[10] = DEFS_TEAMS.DefaultTeam.m_cColorSocks;
         }
@@ -942,7 +942,7 @@ public class Manager : Singleton<Manager>
             sParts[9] = "Shorts";     //Short
             sParts[10] = "Socks";      //Socks
 
-            cColors[8] = new Color32(0, 0, 0, 255);
+            cColors[8] = DEFS.NORMAL_COLOR_SHOES;
             cColors[9] = DEFS_TEAMS.Teams[teamIndex].m_cColorShort;
             cColors[10] = DEFS_TEAMS.Teams[teamIndex].m_cColorSocks;
         }

@@ -42,16 +42,16 @@ public class MissionsManager : MonoBehaviour
     private Vector3 m_vScalePapelFinished02 = new Vector3(1.2f, 0.8f, 0);
     private Vector3 m_vPosPapelFinished02;
 
-    private tk2dTextMesh[] m_oTextArray = new tk2dTextMesh[3];
-    private tk2dTextMesh[] m_oPriceArray = new tk2dTextMesh[3];
-    private tk2dTextMesh[] m_oProgressArray = new tk2dTextMesh[3];
-    private Transform[] m_tCoins = new Transform[3];
-    private GameObject[] m_oLinesCompletedArray = new GameObject[3];
-    private bool[] m_oMissionsCompletedArray = new bool[3];
-    private bool[] m_oViewMissionsCompletedArray = new bool[3];
+    private tk2dTextMesh[] m_oTextArray = new tk2dTextMesh[DEFS_MISSIONS.NUM_MAX_MISSIONS];
+    private tk2dTextMesh[] m_oPriceArray = new tk2dTextMesh[DEFS_MISSIONS.NUM_MAX_MISSIONS];
+    private tk2dTextMesh[] m_oProgressArray = new tk2dTextMesh[DEFS_MISSIONS.NUM_MAX_MISSIONS];
+    private Transform[] m_tCoins = new Transform[DEFS_MISSIONS.NUM_MAX_MISSIONS];
+    private GameObject[] m_oLinesCompletedArray = new GameObject[DEFS_MISSIONS.NUM_MAX_MISSIONS];
+    private bool[] m_oMissionsCompletedArray = new bool[DEFS_MISSIONS.NUM_MAX_MISSIONS];
+    private bool[] m_oViewMissionsCompletedArray = new bool[DEFS_MISSIONS.NUM_MAX_MISSIONS];
 
-    private tk2dTextMesh[] m_oTextNewArray = new tk2dTextMesh[3];
-    private tk2dTextMesh[] m_oPriceNewArray = new tk2dTextMesh[3];
+    private tk2dTextMesh[] m_oTextNewArray = new tk2dTextMesh[DEFS_MISSIONS.NUM_MAX_MISSIONS];
+    private tk2dTextMesh[] m_oPriceNewArray = new tk2dTextMesh[DEFS_MISSIONS.NUM_MAX_MISSIONS];
     private int m_iCurrentAnimation;
     private Vector2 m_vCurrentPosLaunchCoin;
 
@@ -140,7 +140,7 @@ public class MissionsManager : MonoBehaviour
 
         // The list is filled only up to three from the saved index, wrapping at 45. Missions
         // already present, for example ones restored from saved data, are kept.
-        while (DEFS_MISSIONS.CurrentMissions.Count != 3)
+        while (DEFS_MISSIONS.CurrentMissions.Count != DEFS_MISSIONS.NUM_MAX_MISSIONS)
         {
             DEFS_MISSIONS.CurrentMissions.Add(DEFS_MISSIONS.Missions[index]);
             index = (index + 1) % 45;
@@ -765,7 +765,7 @@ public class MissionsManager : MonoBehaviour
     {
         // The window moves forward three slots, wrapping at 45, before the old missions are cleared.
         // The scan below then starts just past the board that was finished.
-        DEFS_MISSIONS.m_iIndexCurrnetMissions = (DEFS_MISSIONS.m_iIndexCurrnetMissions + 3) % 45;
+        DEFS_MISSIONS.m_iIndexCurrnetMissions = (DEFS_MISSIONS.m_iIndexCurrnetMissions + DEFS_MISSIONS.NUM_MAX_MISSIONS) % 45;
 
         // Level-up runs on the finished missions before the list is cleared. The same Mission
         // objects stay in the Missions pool, so the raised level is seen when the scan reaches
@@ -777,13 +777,13 @@ public class MissionsManager : MonoBehaviour
 
         DEFS_MISSIONS.CurrentMissions.Clear();
 
-        Singleton<Manager>.Instance.m_oPlayerData.AddMissionsDone(3);
+        Singleton<Manager>.Instance.m_oPlayerData.AddMissionsDone(DEFS_MISSIONS.NUM_MAX_MISSIONS);
         
         int index = DEFS_MISSIONS.m_iIndexCurrnetMissions;
         // Slots are taken in order and wrap at 45. Missions above level 1 are taken only if
         // CanRepeatMission allows their type. The loop ends only once three missions are found, so
         // a pool with fewer than three eligible entries would keep it spinning.
-        while (DEFS_MISSIONS.CurrentMissions.Count != 3)
+        while (DEFS_MISSIONS.CurrentMissions.Count != DEFS_MISSIONS.NUM_MAX_MISSIONS)
         {
             Mission m = DEFS_MISSIONS.Missions[index];
 

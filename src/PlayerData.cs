@@ -254,8 +254,8 @@ public class PlayerData
 		Singleton<Manager>.Instance.FenceManager.Level = 0;
 		// The two mission-completed arrays are three slots long, which is the length
 		// SaveViewMissions persists.
-		Singleton<Manager>.Instance.MissionsManager.ViewMissionsCompletedArray = new bool[3];
-		Singleton<Manager>.Instance.MissionsManager.MissionsCompletedArray = new bool[3];
+		Singleton<Manager>.Instance.MissionsManager.ViewMissionsCompletedArray = new bool[DEFS_MISSIONS.NUM_MAX_MISSIONS];
+		Singleton<Manager>.Instance.MissionsManager.MissionsCompletedArray = new bool[DEFS_MISSIONS.NUM_MAX_MISSIONS];
 		
 		Singleton<Manager>.Instance.Security.CurrentUses = 0;
 		Singleton<Manager>.Instance.TerracesManager.CurrentUsesBand = 0;

@@ -201,7 +201,7 @@ public class MissionTests
 		{
 			next.Invoke(mm, null);
 			Assert.Equal(board * 3 % 45, DEFS_MISSIONS.m_iIndexCurrnetMissions);
-			Assert.Equal(3, DEFS_MISSIONS.CurrentMissions.Count);
+			Assert.Equal(DEFS_MISSIONS.NUM_MAX_MISSIONS, DEFS_MISSIONS.CurrentMissions.Count);
 			Assert.DoesNotContain(DEFS_MISSIONS.CurrentMissions, m => m.m_iLevel > 1 && m.m_eMissionType == DEFS.MISSION_TYPES.BUY_1_HAIR);
 			if (board == 11)   // a new board's progress starts over: nothing was bought in the store
 			{
