@@ -258,7 +258,7 @@ public class BeachBall : MonoBehaviour {
 		
 
 		Singleton<Manager>.Instance.HitParticles.
-			LaunchWithPositionAndColor((Vector2) transform.position,new Color32(255, 232, 79, 255), new Color32(255, 174, 0, 255), new Color32(255, 232, 79, 0), new Color32(255, 174, 0, 0));
+			LaunchWithPositionAndColor(transform.position,new Color32(255, 232, 79, 255), new Color32(255, 174, 0, 255), new Color32(255, 232, 79, 0), new Color32(255, 174, 0, 0));
 
 		if(!m_bIsDead) {
 			StartCoroutine("LaunchBallParticles");

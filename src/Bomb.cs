@@ -174,7 +174,7 @@ public class Bomb : MonoBehaviour
 		Singleton<Manager>.Instance.BombExplosionManager.Launch(new Vector3 (m_vPosition.x, m_vPosition.y, 0f));
 		
 		// LAUNCH DUST PARTICLES
-		Singleton<Manager>.Instance.DustParticles.LaunchWithPosition((Vector2)new Vector3 (m_vPosition.x, m_vPosition.y, 0f),16);
+		Singleton<Manager>.Instance.DustParticles.LaunchWithPosition(new Vector3 (m_vPosition.x, m_vPosition.y, 0f),16);
 		
 		
 		// CAMERA SHAKE METHOD 4

@@ -228,7 +228,7 @@ public class Clock : MonoBehaviour
 		m_oHighlightableObject.ConstantOnImmediate(DEFS.COLOR_GREEN);
 		
 		//Send coin data to clock
-		DEFS.TYPE_KICK eType = (DEFS.TYPE_KICK)Manager.Instance.Player.Hit(transform.localPosition);
+		DEFS.TYPE_KICK eType = Manager.Instance.Player.Hit(transform.localPosition);
 
 		DEFS.DIRECTION eDirection;
 		

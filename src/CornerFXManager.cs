@@ -97,7 +97,7 @@ public class CornerFXManager : MonoBehaviour
 			if (m_fCurrentTime < m_fDurationTime)
 			{
 				// The fade runs from the launch alpha down to 0.
-				float fAlpha = A * (1 - (float)m_fCurrentTime / m_fDurationTime);
+				float fAlpha = A * (1 - m_fCurrentTime / m_fDurationTime);
 				m_oCornerFXULSprite.color = new Color(R,G,B,fAlpha);
 				m_oCornerFXURSprite.color = new Color(R,G,B,fAlpha);
 				m_oCornerFXLLSprite.color = new Color(R,G,B,fAlpha);

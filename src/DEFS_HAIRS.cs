@@ -8,7 +8,7 @@ public static class DEFS_HAIRS
 	/// premium flag (false against true), so comparing it with the list by reference or by value
 	/// will not match that entry.
 	/// </summary>
-	public  static Hair DefaultHair = new Hair(0,0, new Color32((Byte)10,(Byte)10,(Byte)10,(Byte)255),false); // default hair is Bold with black color
+	public  static Hair DefaultHair = new Hair(0,0, new Color32(10,10,10,255),false); // default hair is Bold with black color
 	/// <summary>
 	/// Must hold exactly as many slots as Hairs has entries, because Sort writes one entry per
 	/// hair by the same index and an unused slot would be sorted in as a second bald. Hairs has
@@ -25,167 +25,167 @@ public static class DEFS_HAIRS
 	public static Hair[] Hairs= new Hair[]
 	{
 		// Hair without bald
-		new Hair	(-1,0,	new Color32((Byte)10,(Byte)10,(Byte)10,(Byte)255),true ), // black and bold is initial
+		new Hair	(-1,0,	new Color32(10,10,10,255),true ), // black and bold is initial
 		
 		// set 0 color 1
-		new Hair(200,1,	new Color32((Byte)100,(Byte)40,(Byte)0,(Byte)255),false	),// Brown
-		new Hair(200,1,	new Color32((Byte)255,(Byte)255,(Byte)0,(Byte)255),	false ),// Yellow
-		new Hair(200,1,	new Color32((Byte)210,(Byte)0,(Byte)0,(Byte)255),	false ), // Red
-		new Hair(200,1,	new Color32((Byte)175,(Byte)175,(Byte)175,(Byte)255), false ), // Gray
-		new Hair(200,1,	new Color32((Byte)255,(Byte)140,(Byte)0,(Byte)255),	false ), //orange
+		new Hair(200,1,	new Color32(100,40,0,255),false	),// Brown
+		new Hair(200,1,	new Color32(255,255,0,255),	false ),// Yellow
+		new Hair(200,1,	new Color32(210,0,0,255),	false ), // Red
+		new Hair(200,1,	new Color32(175,175,175,255), false ), // Gray
+		new Hair(200,1,	new Color32(255,140,0,255),	false ), //orange
 		
 		// set 1 color 2
-		new Hair(300,2,	new Color32((Byte)10,(Byte)10,(Byte)10,(Byte)255),false	),// Black
-		new Hair(300,2,	new Color32((Byte)100,(Byte)40,(Byte)0,(Byte)255),	false ),// Brown
-		new Hair(300,2,	new Color32((Byte)255,(Byte)255,(Byte)0,(Byte)255),	false ), // Yellow
-		new Hair(300,2,	new Color32((Byte)210,(Byte)0,(Byte)0,(Byte)255),	false ), // Red
-		new Hair(300,2,	new Color32((Byte)175,(Byte)175,(Byte)175,(Byte)255), false ), // Gray
-		new Hair(300,2,	new Color32((Byte)255,(Byte)140,(Byte)0,(Byte)255),	false	),
+		new Hair(300,2,	new Color32(10,10,10,255),false	),// Black
+		new Hair(300,2,	new Color32(100,40,0,255),	false ),// Brown
+		new Hair(300,2,	new Color32(255,255,0,255),	false ), // Yellow
+		new Hair(300,2,	new Color32(210,0,0,255),	false ), // Red
+		new Hair(300,2,	new Color32(175,175,175,255), false ), // Gray
+		new Hair(300,2,	new Color32(255,140,0,255),	false	),
 		
 		// set 2 color 3
-		new Hair(400,3,	new Color32((Byte)10,(Byte)10,(Byte)10,(Byte)255),false	), // Black
-		new Hair(400,3,	new Color32((Byte)100,(Byte)40,(Byte)0,(Byte)255),	false	),// Brown
-		new Hair(400,3,	new Color32((Byte)255,(Byte)255,(Byte)0,(Byte)255),	false	),// Yellow
-		new Hair(400,3,	new Color32((Byte)210,(Byte)0,(Byte)0,(Byte)255),	false ),  // Red
-		new Hair(400,3,	new Color32((Byte)175,(Byte)175,(Byte)175,(Byte)255), false ),// Gray
-		new Hair(400,3,	new Color32((Byte)255,(Byte)140,(Byte)0,(Byte)255),	false	),
+		new Hair(400,3,	new Color32(10,10,10,255),false	), // Black
+		new Hair(400,3,	new Color32(100,40,0,255),	false	),// Brown
+		new Hair(400,3,	new Color32(255,255,0,255),	false	),// Yellow
+		new Hair(400,3,	new Color32(210,0,0,255),	false ),  // Red
+		new Hair(400,3,	new Color32(175,175,175,255), false ),// Gray
+		new Hair(400,3,	new Color32(255,140,0,255),	false	),
 		
 		// set 3 color 4
-		new Hair(500,4,	new Color32((Byte)10,(Byte)10,(Byte)10,(Byte)255),false	),// Black
-		new Hair(500,4,	new Color32((Byte)100,(Byte)40,(Byte)0,(Byte)255),	false ),// Brown
-		new Hair(500,4,	new Color32((Byte)255,(Byte)255,(Byte)0,(Byte)255),	false ),// Yellow
-		new Hair(500,4,	new Color32((Byte)210,(Byte)0,(Byte)0,(Byte)255),	false ), // Red
-		new Hair(500,4,	new Color32((Byte)175,(Byte)175,(Byte)175,(Byte)255), false ),// Gray
-		new Hair(500,4,	new Color32((Byte)255,(Byte)140,(Byte)0,(Byte)255),	false	),
+		new Hair(500,4,	new Color32(10,10,10,255),false	),// Black
+		new Hair(500,4,	new Color32(100,40,0,255),	false ),// Brown
+		new Hair(500,4,	new Color32(255,255,0,255),	false ),// Yellow
+		new Hair(500,4,	new Color32(210,0,0,255),	false ), // Red
+		new Hair(500,4,	new Color32(175,175,175,255), false ),// Gray
+		new Hair(500,4,	new Color32(255,140,0,255),	false	),
 		
 		// set 4 color 5
-		new Hair(600,5,	new Color32((Byte)10,(Byte)10,(Byte)10,(Byte)255),false ), // Black
-		new Hair(600,5,	new Color32((Byte)100,(Byte)40,(Byte)0,(Byte)255),	false	),// Brown
-		new Hair(600,5,	new Color32((Byte)255,(Byte)255,(Byte)0,(Byte)255),	false ), // Yellow
-		new Hair(600,5,	new Color32((Byte)210,(Byte)0,(Byte)0,(Byte)255),	false ), // Red
-		new Hair(600,5,	new Color32((Byte)175,(Byte)175,(Byte)175,(Byte)255), false ),// Gray
-		new Hair(600,5,	new Color32((Byte)255,(Byte)140,(Byte)0,(Byte)255),	false	),
+		new Hair(600,5,	new Color32(10,10,10,255),false ), // Black
+		new Hair(600,5,	new Color32(100,40,0,255),	false	),// Brown
+		new Hair(600,5,	new Color32(255,255,0,255),	false ), // Yellow
+		new Hair(600,5,	new Color32(210,0,0,255),	false ), // Red
+		new Hair(600,5,	new Color32(175,175,175,255), false ),// Gray
+		new Hair(600,5,	new Color32(255,140,0,255),	false	),
 		
 		// set 5 color 6
-		new Hair(700,6,	new Color32((Byte)10,(Byte)10,(Byte)10,(Byte)255),false ),  // Black
-		new Hair(700,6,	new Color32((Byte)100,(Byte)40,(Byte)0,(Byte)255),	false ),// Brown
-		new Hair(700,6,	new Color32((Byte)255,(Byte)255,(Byte)0,(Byte)255),	false ),// Yellow
-		new Hair(700,6,	new Color32((Byte)210,(Byte)0,(Byte)0,(Byte)255),	false ), // Red
-		new Hair(700,6,	new Color32((Byte)175,(Byte)175,(Byte)175,(Byte)255), false ),// Gray
-		new Hair(700,6,	new Color32((Byte)255,(Byte)140,(Byte)0,(Byte)255),	false ),
+		new Hair(700,6,	new Color32(10,10,10,255),false ),  // Black
+		new Hair(700,6,	new Color32(100,40,0,255),	false ),// Brown
+		new Hair(700,6,	new Color32(255,255,0,255),	false ),// Yellow
+		new Hair(700,6,	new Color32(210,0,0,255),	false ), // Red
+		new Hair(700,6,	new Color32(175,175,175,255), false ),// Gray
+		new Hair(700,6,	new Color32(255,140,0,255),	false ),
 		
 		// set 6 color 7
-		new Hair(800,7,	new Color32((Byte)10,(Byte)10,(Byte)10,(Byte)255),false	), // Black
-		new Hair(800,7,	new Color32((Byte)100,(Byte)40,(Byte)0,(Byte)255),	false ),// Brown
-		new Hair(800,7,	new Color32((Byte)255,(Byte)255,(Byte)0,(Byte)255),	false ), // Yellow
-		new Hair(800,7,	new Color32((Byte)210,(Byte)0,(Byte)0,(Byte)255),	false ), // Red
-		new Hair(800,7,	new Color32((Byte)175,(Byte)175,(Byte)175,(Byte)255), false ),// Gray
-		new Hair(800,7,	new Color32((Byte)255,(Byte)140,(Byte)0,(Byte)255),	false ),
+		new Hair(800,7,	new Color32(10,10,10,255),false	), // Black
+		new Hair(800,7,	new Color32(100,40,0,255),	false ),// Brown
+		new Hair(800,7,	new Color32(255,255,0,255),	false ), // Yellow
+		new Hair(800,7,	new Color32(210,0,0,255),	false ), // Red
+		new Hair(800,7,	new Color32(175,175,175,255), false ),// Gray
+		new Hair(800,7,	new Color32(255,140,0,255),	false ),
 
 		// set 7 color 8
-		new Hair(900,8,	new Color32((Byte)10,(Byte)10,(Byte)10,(Byte)255),false ), // Black
-		new Hair(900,8,	new Color32((Byte)100,(Byte)40,(Byte)0,(Byte)255),	false ),// Brown
-		new Hair(900,8,	new Color32((Byte)255,(Byte)255,(Byte)0,(Byte)255),	false ),// Yellow
-		new Hair(900,8,	new Color32((Byte)210,(Byte)0,(Byte)0,(Byte)255),	false ), // Red
-		new Hair(900,8,	new Color32((Byte)175,(Byte)175,(Byte)175,(Byte)255), false ),// Gray
-		new Hair(900,8,	new Color32((Byte)255,(Byte)140,(Byte)0,(Byte)255),	false ),
+		new Hair(900,8,	new Color32(10,10,10,255),false ), // Black
+		new Hair(900,8,	new Color32(100,40,0,255),	false ),// Brown
+		new Hair(900,8,	new Color32(255,255,0,255),	false ),// Yellow
+		new Hair(900,8,	new Color32(210,0,0,255),	false ), // Red
+		new Hair(900,8,	new Color32(175,175,175,255), false ),// Gray
+		new Hair(900,8,	new Color32(255,140,0,255),	false ),
 		
 		// set 8 color 9
-		new Hair(1000,9,	new Color32((Byte)10,(Byte)10,(Byte)10,(Byte)255),false ), // Black
-		new Hair(1000,9,	new Color32((Byte)100,(Byte)40,(Byte)0,(Byte)255),	false ),// Brown
-		new Hair(1000,9,	new Color32((Byte)255,(Byte)255,(Byte)0,(Byte)255),	false ),// Yellow
-		new Hair(1000,9,	new Color32((Byte)210,(Byte)0,(Byte)0,(Byte)255),	false ), // Red
-		new Hair(1000,9,	new Color32((Byte)175,(Byte)175,(Byte)175,(Byte)255), false ),// Gray
-		new Hair(1000,9,	new Color32((Byte)255,(Byte)140,(Byte)0,(Byte)255),	false ),
+		new Hair(1000,9,	new Color32(10,10,10,255),false ), // Black
+		new Hair(1000,9,	new Color32(100,40,0,255),	false ),// Brown
+		new Hair(1000,9,	new Color32(255,255,0,255),	false ),// Yellow
+		new Hair(1000,9,	new Color32(210,0,0,255),	false ), // Red
+		new Hair(1000,9,	new Color32(175,175,175,255), false ),// Gray
+		new Hair(1000,9,	new Color32(255,140,0,255),	false ),
 		
 		// set 9 color 10
-		new Hair(1100,10,	new Color32((Byte)10,(Byte)10,(Byte)10,(Byte)255),false ), // Black
-		new Hair(1100,10,	new Color32((Byte)100,(Byte)40,(Byte)0,(Byte)255),	false	),// Brown
-		new Hair(1100,10,	new Color32((Byte)35,(Byte)40,(Byte)240,(Byte)255),	false ), // Blue
-		new Hair(1100,10,	new Color32((Byte)255,(Byte)255,(Byte)0,(Byte)255),	false ), // Yellow
-		new Hair(1100,10,	new Color32((Byte)175,(Byte)175,(Byte)175,(Byte)255), false ),// Gray
-		new Hair(1100,10,	new Color32((Byte)255,(Byte)140,(Byte)0,(Byte)255),	false ), 
+		new Hair(1100,10,	new Color32(10,10,10,255),false ), // Black
+		new Hair(1100,10,	new Color32(100,40,0,255),	false	),// Brown
+		new Hair(1100,10,	new Color32(35,40,240,255),	false ), // Blue
+		new Hair(1100,10,	new Color32(255,255,0,255),	false ), // Yellow
+		new Hair(1100,10,	new Color32(175,175,175,255), false ),// Gray
+		new Hair(1100,10,	new Color32(255,140,0,255),	false ), 
 		
 		// set 10 color 11
-		new Hair(1200,11,	new Color32((Byte)10,(Byte)10,(Byte)10,(Byte)255),false ), // Black
-		new Hair(1200,11,	new Color32((Byte)100,(Byte)40,(Byte)0,(Byte)255),	false ),// Brown
-		new Hair(1200,11,	new Color32((Byte)255,(Byte)255,(Byte)0,(Byte)255),	false ),// Yellow
-		new Hair(1200,11,	new Color32((Byte)210,(Byte)0,(Byte)0,(Byte)255),	false ), // Red
-		new Hair(1200,11,	new Color32((Byte)175,(Byte)175,(Byte)175,(Byte)255), false ),// Gray
-		new Hair(1200,11,	new Color32((Byte)255,(Byte)140,(Byte)0,(Byte)255),	false ),
+		new Hair(1200,11,	new Color32(10,10,10,255),false ), // Black
+		new Hair(1200,11,	new Color32(100,40,0,255),	false ),// Brown
+		new Hair(1200,11,	new Color32(255,255,0,255),	false ),// Yellow
+		new Hair(1200,11,	new Color32(210,0,0,255),	false ), // Red
+		new Hair(1200,11,	new Color32(175,175,175,255), false ),// Gray
+		new Hair(1200,11,	new Color32(255,140,0,255),	false ),
 		
 		// set 11 color 12
-		new Hair(1300,12,	new Color32((Byte)10,(Byte)10,(Byte)10,(Byte)255),false ), // Black
-		new Hair(1300,12,	new Color32((Byte)100,(Byte)40,(Byte)0,(Byte)255),	false ),// Brown
-		new Hair(1300,12,	new Color32((Byte)255,(Byte)255,(Byte)0,(Byte)255),false ), // Yellow
-		new Hair(1300,12,	new Color32((Byte)210,(Byte)0,(Byte)0,(Byte)255),	false ), // Red
-		new Hair(1300,12,	new Color32((Byte)175,(Byte)175,(Byte)175,(Byte)255), false ),// Gray
-		new Hair(1300,12,	new Color32((Byte)255,(Byte)140,(Byte)0,(Byte)255),	false ),
+		new Hair(1300,12,	new Color32(10,10,10,255),false ), // Black
+		new Hair(1300,12,	new Color32(100,40,0,255),	false ),// Brown
+		new Hair(1300,12,	new Color32(255,255,0,255),false ), // Yellow
+		new Hair(1300,12,	new Color32(210,0,0,255),	false ), // Red
+		new Hair(1300,12,	new Color32(175,175,175,255), false ),// Gray
+		new Hair(1300,12,	new Color32(255,140,0,255),	false ),
 		
 		// set 12 color 13
-		new Hair(1400,13,	new Color32((Byte)10,(Byte)10,(Byte)10,(Byte)255),false ), // Black
-		new Hair(1400,13,	new Color32((Byte)100,(Byte)40,(Byte)0,(Byte)255),	false ),// Brown
-		new Hair(1400,13,	new Color32((Byte)255,(Byte)255,(Byte)0,(Byte)255),	false ),// Yellow
-		new Hair(1400,13,	new Color32((Byte)210,(Byte)0,(Byte)0,(Byte)255),	false ), // Red
-		new Hair(1400,13,	new Color32((Byte)175,(Byte)175,(Byte)175,(Byte)255), false ),// Gray
-		new Hair(1400,13,	new Color32((Byte)255,(Byte)140,(Byte)0,(Byte)255),	false ),
+		new Hair(1400,13,	new Color32(10,10,10,255),false ), // Black
+		new Hair(1400,13,	new Color32(100,40,0,255),	false ),// Brown
+		new Hair(1400,13,	new Color32(255,255,0,255),	false ),// Yellow
+		new Hair(1400,13,	new Color32(210,0,0,255),	false ), // Red
+		new Hair(1400,13,	new Color32(175,175,175,255), false ),// Gray
+		new Hair(1400,13,	new Color32(255,140,0,255),	false ),
 
 		// set 13 color 14
-		new Hair(1500,14,	new Color32((Byte)10,(Byte)10,(Byte)10,(Byte)255),false), // Black
-		new Hair(1500,14,	new Color32((Byte)100,(Byte)40,(Byte)0,(Byte)255),	false ),// Brown
-		new Hair(1500,14,	new Color32((Byte)255,(Byte)255,(Byte)0,(Byte)255),	false	),// Yellow
-		new Hair(1500,14,	new Color32((Byte)210,(Byte)0,(Byte)0,(Byte)255),	false ), // Red
-		new Hair(1500,14,	new Color32((Byte)175,(Byte)175,(Byte)175,(Byte)255), false ),// Gray
-		new Hair(1500,14,	new Color32((Byte)255,(Byte)140,(Byte)0,(Byte)255),	false ),
+		new Hair(1500,14,	new Color32(10,10,10,255),false), // Black
+		new Hair(1500,14,	new Color32(100,40,0,255),	false ),// Brown
+		new Hair(1500,14,	new Color32(255,255,0,255),	false	),// Yellow
+		new Hair(1500,14,	new Color32(210,0,0,255),	false ), // Red
+		new Hair(1500,14,	new Color32(175,175,175,255), false ),// Gray
+		new Hair(1500,14,	new Color32(255,140,0,255),	false ),
 					
 		// set 14 color 15
 		
-		new Hair(1600,15,	new Color32((Byte)10,(Byte)10,(Byte)10,(Byte)255),false	), // Black
-		new Hair(1600,15,	new Color32((Byte)100,(Byte)40,(Byte)0,(Byte)255),	false ),// Brown
-		new Hair(1600,15,	new Color32((Byte)255,(Byte)255,(Byte)0,(Byte)255),	false ),// Yellow
-		new Hair(1600,15,	new Color32((Byte)210,(Byte)0,(Byte)0,(Byte)255),	false	), // Red
-		new Hair(1600,15,	new Color32((Byte)175,(Byte)175,(Byte)175,(Byte)255), false ),// Gray
-		new Hair(1600,15,	new Color32((Byte)255,(Byte)140,(Byte)0,(Byte)255),	false ),
+		new Hair(1600,15,	new Color32(10,10,10,255),false	), // Black
+		new Hair(1600,15,	new Color32(100,40,0,255),	false ),// Brown
+		new Hair(1600,15,	new Color32(255,255,0,255),	false ),// Yellow
+		new Hair(1600,15,	new Color32(210,0,0,255),	false	), // Red
+		new Hair(1600,15,	new Color32(175,175,175,255), false ),// Gray
+		new Hair(1600,15,	new Color32(255,140,0,255),	false ),
 		
 		// set 15 color 16
-		new Hair(1700,16,	new Color32((Byte)10,(Byte)10,(Byte)10,(Byte)255),false ), // Black
-		new Hair(1700,16,	new Color32((Byte)100,(Byte)40,(Byte)0,(Byte)255),	false ),// Brown
-		new Hair(1700,16,	new Color32((Byte)255,(Byte)255,(Byte)0,(Byte)255),	false ),// Yellow
-		new Hair(1700,16,	new Color32((Byte)210,(Byte)0,(Byte)0,(Byte)255),	false ), // Red
-		new Hair(1700,16,	new Color32((Byte)175,(Byte)175,(Byte)175,(Byte)255), false ),// Gray
-		new Hair(1700,16,	new Color32((Byte)255,(Byte)140,(Byte)0,(Byte)255),	false ),
+		new Hair(1700,16,	new Color32(10,10,10,255),false ), // Black
+		new Hair(1700,16,	new Color32(100,40,0,255),	false ),// Brown
+		new Hair(1700,16,	new Color32(255,255,0,255),	false ),// Yellow
+		new Hair(1700,16,	new Color32(210,0,0,255),	false ), // Red
+		new Hair(1700,16,	new Color32(175,175,175,255), false ),// Gray
+		new Hair(1700,16,	new Color32(255,140,0,255),	false ),
 		
 		// set 16 color 17
-		new Hair(1800,17,	new Color32((Byte)10,(Byte)10,(Byte)10,(Byte)255),false ), // Black
-		new Hair(1800,17,	new Color32((Byte)100,(Byte)40,(Byte)0,(Byte)255),	false ),// Brown
-		new Hair(1800,17,	new Color32((Byte)255,(Byte)255,(Byte)0,(Byte)255),	false ),// Yellow
-		new Hair(1800,17,	new Color32((Byte)210,(Byte)0,(Byte)0,(Byte)255),	false ),  // Red
-		new Hair(1800,17,	new Color32((Byte)175,(Byte)175,(Byte)175,(Byte)255), false ),// Gray
-		new Hair(1800,17,	new Color32((Byte)255,(Byte)140,(Byte)0,(Byte)255),	false ),
+		new Hair(1800,17,	new Color32(10,10,10,255),false ), // Black
+		new Hair(1800,17,	new Color32(100,40,0,255),	false ),// Brown
+		new Hair(1800,17,	new Color32(255,255,0,255),	false ),// Yellow
+		new Hair(1800,17,	new Color32(210,0,0,255),	false ),  // Red
+		new Hair(1800,17,	new Color32(175,175,175,255), false ),// Gray
+		new Hair(1800,17,	new Color32(255,140,0,255),	false ),
 		
 		// set 17 color 18
-		new Hair(1900,18,	new Color32((Byte)10,(Byte)10,(Byte)10,(Byte)255),false ), // Black
-		new Hair(1900,18,	new Color32((Byte)100,(Byte)40,(Byte)0,(Byte)255),	false ),// Brown
-		new Hair(1900,18,	new Color32((Byte)255,(Byte)255,(Byte)0,(Byte)255),	false ),// Yellow
-		new Hair(1900,18,	new Color32((Byte)210,(Byte)0,(Byte)0,(Byte)255),	false ), // Red
-		new Hair(1900,18,	new Color32((Byte)175,(Byte)175,(Byte)175,(Byte)255), false ),// Gray
-		new Hair(1900,18,	new Color32((Byte)255,(Byte)140,(Byte)0,(Byte)255),	false ),
+		new Hair(1900,18,	new Color32(10,10,10,255),false ), // Black
+		new Hair(1900,18,	new Color32(100,40,0,255),	false ),// Brown
+		new Hair(1900,18,	new Color32(255,255,0,255),	false ),// Yellow
+		new Hair(1900,18,	new Color32(210,0,0,255),	false ), // Red
+		new Hair(1900,18,	new Color32(175,175,175,255), false ),// Gray
+		new Hair(1900,18,	new Color32(255,140,0,255),	false ),
 		
 		// set 18 color 19
-		new Hair(2000,19,	new Color32((Byte)10,(Byte)10,(Byte)10,(Byte)255),false ), // Black
-		new Hair(2000,19,	new Color32((Byte)100,(Byte)40,(Byte)0,(Byte)255),	false ),// Brown
-		new Hair(2000,19,	new Color32((Byte)255,(Byte)255,(Byte)0,(Byte)255),	false ),// Yellow
-		new Hair(2000,19,	new Color32((Byte)210,(Byte)0,(Byte)0,(Byte)255),	false ),  // Red
-		new Hair(2000,19,	new Color32((Byte)175,(Byte)175,(Byte)175,(Byte)255), false ),// Gray
-		new Hair(2000,19,	new Color32((Byte)255,(Byte)140,(Byte)0,(Byte)255),	false ),
+		new Hair(2000,19,	new Color32(10,10,10,255),false ), // Black
+		new Hair(2000,19,	new Color32(100,40,0,255),	false ),// Brown
+		new Hair(2000,19,	new Color32(255,255,0,255),	false ),// Yellow
+		new Hair(2000,19,	new Color32(210,0,0,255),	false ),  // Red
+		new Hair(2000,19,	new Color32(175,175,175,255), false ),// Gray
+		new Hair(2000,19,	new Color32(255,140,0,255),	false ),
 		
 		// set 19 color 20
-		new Hair(2100,20,	new Color32((Byte)10,(Byte)10,(Byte)10,(Byte)255),false ), // Black
-		new Hair(2100,20,	new Color32((Byte)100,(Byte)40,(Byte)0,(Byte)255),	false ),// Brown
-		new Hair(2100,20,	new Color32((Byte)255,(Byte)255,(Byte)0,(Byte)255),	false ),// Yellow
-		new Hair(2100,20,	new Color32((Byte)210,(Byte)0,(Byte)0,(Byte)255),	false ),   // Red
-		new Hair(2100,20,	new Color32((Byte)175,(Byte)175,(Byte)175,(Byte)255), false ),// Gray
-		new Hair(2100,20,	new Color32((Byte)255,(Byte)140,(Byte)0,(Byte)255),	false ),
+		new Hair(2100,20,	new Color32(10,10,10,255),false ), // Black
+		new Hair(2100,20,	new Color32(100,40,0,255),	false ),// Brown
+		new Hair(2100,20,	new Color32(255,255,0,255),	false ),// Yellow
+		new Hair(2100,20,	new Color32(210,0,0,255),	false ),   // Red
+		new Hair(2100,20,	new Color32(175,175,175,255), false ),// Gray
+		new Hair(2100,20,	new Color32(255,140,0,255),	false ),
 		
 	};
 	

@@ -11,8 +11,8 @@ public class Dust : MonoBehaviour
 
     private void Awake()
     {
-        m_oSprite = transform.GetComponents< tk2dSprite >()[0] as tk2dSprite;
-        m_oAnimation = transform.GetComponents< tk2dSpriteAnimator >()[0] as tk2dSpriteAnimator;
+        m_oSprite = transform.GetComponents< tk2dSprite >()[0];
+        m_oAnimation = transform.GetComponents< tk2dSpriteAnimator >()[0];
         // Starting inactive keeps every pooled puff hidden until DustManager launches it.
         Kill();
     }

@@ -149,9 +149,7 @@ public class GroundManager : MonoBehaviour {
 		float fPosY 		= UnityEngine.Random.Range(-66f - fDesviation, -90f + fDesviation);
 		_oGroundDamage.transform.localPosition = new Vector3(fPosX, fPosY, _oGroundDamage.transform.localPosition.z);
 		
-		// The int cast on a float Range can in rare cases yield the array length, one past the
-		// last index.
-		int iIndexNameSpriteGround 			= (int)UnityEngine.Random.Range(0, m_sNameGraundDamageSprite.Length);
+		int iIndexNameSpriteGround 			= UnityEngine.Random.Range(0, m_sNameGraundDamageSprite.Length);
 		_oSpriteGroundDamage.SetSprite(m_sNameGraundDamageSprite[iIndexNameSpriteGround]);
 	}
 	

@@ -318,8 +318,7 @@ public class Naked : MonoBehaviour
 		Go.defaultEaseType = GoEaseType.Linear;
 		// The grab offset goes to the side the sprite faces: -6 when unflipped, +6 when flipped.
 		float fX =  m_vPosGetPlayer.x * (!m_sNaked.FlipX ? -1 : 1);
-		float fTime = m_fTimeAnimationJump;	
-		m_oTweenGetPlayer = new GoTween(m_tTransform, fTime, new GoTweenConfig().localPosition(new Vector3(fX, m_vPosGetPlayer.y, 0.0f)), (c)=>{ StartHand();});
+		m_oTweenGetPlayer = new GoTween(m_tTransform, m_fTimeAnimationJump, new GoTweenConfig().localPosition(new Vector3(fX, m_vPosGetPlayer.y, 0.0f)), (c)=>{ StartHand();});
 		Go.addTween(m_oTweenGetPlayer);
 	}
 	

@@ -428,7 +428,7 @@ public class VespaWheel : MonoBehaviour {
 				yield break;
 			}
 			
-			Vector3 oTrasform = new Vector3((float)transform.localPosition.x + RandomClass.GetRandomFloat__9_9(), (float)transform.localPosition.y + RandomClass.GetRandomFloat__9_9(), transform.localPosition.z);
+			Vector3 oTrasform = new Vector3(transform.localPosition.x + RandomClass.GetRandomFloat__9_9(), transform.localPosition.y + RandomClass.GetRandomFloat__9_9(), transform.localPosition.z);
 			Color32 oColor = m_oManager.GetRandomColorBallParticles();
 			
 			if(!DataCache.ENABLE_RAGE){

@@ -255,8 +255,8 @@ public class Watermelon : MonoBehaviour
 				m_vVelocity = new Vector2 (m_vVelocity.x, DEFS.MAX_BALL_Y);
 			}
 
-			m_oFloorBackgroundParticles.LaunchWithPosition((Vector2) m_vPosition, 0);
-			m_oFloorForegroundParticles.LaunchWithPosition((Vector2) m_vPosition, 0);
+			m_oFloorBackgroundParticles.LaunchWithPosition(m_vPosition, 0);
+			m_oFloorForegroundParticles.LaunchWithPosition(m_vPosition, 0);
 			m_bIsTouchGroud = true;
 		}
 		
