@@ -8,7 +8,7 @@ public class BombExplosionManager : MonoBehaviour
 	public int m_iMaxBombExplosion = 4;
 
 	GameObject[] m_oBombExplosionGameObjectArray;
-	BombExplosion[] m_bBombExplosionArray;
+	BombExplosion[] m_oBombExplosionArray;
 	
 	int m_iCurrentTeleportIndex;
 	
@@ -27,7 +27,7 @@ public class BombExplosionManager : MonoBehaviour
 	{
 		// INIT
 		m_oBombExplosionGameObjectArray = new GameObject[m_iMaxBombExplosion];
-		m_bBombExplosionArray = new BombExplosion[m_iMaxBombExplosion];
+		m_oBombExplosionArray = new BombExplosion[m_iMaxBombExplosion];
 		
 		for(int i=0;i<m_iMaxBombExplosion;i++)
 		{
@@ -38,7 +38,7 @@ public class BombExplosionManager : MonoBehaviour
 			m_oBombExplosionGameObjectArray[i].transform.parent = Singleton<Manager>.Instance.Camera2DAnchorLC.transform;
 			
 			// INIT
-			m_bBombExplosionArray[i] = m_oBombExplosionGameObjectArray[i].GetComponent<BombExplosion>();
+			m_oBombExplosionArray[i] = m_oBombExplosionGameObjectArray[i].GetComponent<BombExplosion>();
 		}
 		
 		m_iCurrentTeleportIndex = 0;
@@ -66,7 +66,7 @@ public class BombExplosionManager : MonoBehaviour
 		m_oBombExplosionGameObjectArray[m_iCurrentTeleportIndex].SetActive(true);
 
 		// LAUNCH ANIMATION
-		m_bBombExplosionArray[m_iCurrentTeleportIndex].Launch();
+		m_oBombExplosionArray[m_iCurrentTeleportIndex].Launch();
 	
 		// SET INDEX 
 		m_iCurrentTeleportIndex = (m_iCurrentTeleportIndex +1)%m_iMaxBombExplosion;

@@ -25,12 +25,12 @@ public class EndGameManager : MonoBehaviour
     private Vector3 m_vPosInitCointCount = DEFS.POS_COIN_COUNT_INIT;
     private Vector3 m_vPosFinisedEndGame = new Vector3( 0.0f, -21.0f, 0.00f);
     private Vector3 m_vPosInitEndGame = new Vector3( 0.0f, -210.0f, 0.00f);
-    private bool m_vIsHideButtons;
+    private bool m_bIsHideButtons;
     public Action m_aCallShowPanel;
     /// <summary>
     /// While true, the retry, shop and back buttons are ignored so a second hide cannot start mid-tween.
     /// </summary>
-    private bool m_vIsCurrentAnimation;
+    private bool m_bIsCurrentAnimation;
 
     //--------------------------------------------------------------------------
     private void Start()
@@ -57,7 +57,7 @@ public class EndGameManager : MonoBehaviour
     {
         // Shop coins stay blocked until the second phase tween finishes.
         Singleton<Manager>.Instance.ShopCoinsManager.Block();
-        m_vIsCurrentAnimation = true;
+        m_bIsCurrentAnimation = true;
 
         // Logic panels show
         m_oEndGame.SetActive( true);
@@ -114,13 +114,13 @@ public class EndGameManager : MonoBehaviour
         Go.addTween( new GoTween( m_oCointCount.transform, fTime, new GoTweenConfig().localPosition( m_vPosFinishedCointCount)));
         // Only the arrow tween clears the animation lock and unblocks the shop, so both tweens
         // share one duration.
-        Go.addTween( new GoTween( m_oArrowRed.transform, fTime, new GoTweenConfig().localPosition( m_vPosFinishedArrowRed), c => { m_vIsCurrentAnimation = false; Singleton<Manager>.Instance.ShopCoinsManager.Unblock(); Singleton<Manager>.Instance.ShopCoinsManager.StartEmitterParticles();}));
+        Go.addTween( new GoTween( m_oArrowRed.transform, fTime, new GoTweenConfig().localPosition( m_vPosFinishedArrowRed), c => { m_bIsCurrentAnimation = false; Singleton<Manager>.Instance.ShopCoinsManager.Unblock(); Singleton<Manager>.Instance.ShopCoinsManager.StartEmitterParticles();}));
     }
 
     //--------------------------------------------------------------------------
     public void HideEndGame()
     {
-        m_vIsCurrentAnimation = true;
+        m_bIsCurrentAnimation = true;
         Singleton<Manager>.Instance.ShopCoinsManager.Block();
         float fTime = 0.6f;
 
@@ -128,10 +128,10 @@ public class EndGameManager : MonoBehaviour
         Go.defaultEaseType = GoEaseType.BackIn;
         // The next panel opens only after the slide-out finishes; m_aCallShowPanel must be set
         // before this runs.
-        Go.addTween( new GoTween( m_oEndGame.transform, fTime, new GoTweenConfig().localPosition( m_vPosInitEndGame), c => { m_vIsCurrentAnimation = false; m_oEndGame.SetActive( false); m_aCallShowPanel();}));
+        Go.addTween( new GoTween( m_oEndGame.transform, fTime, new GoTweenConfig().localPosition( m_vPosInitEndGame), c => { m_bIsCurrentAnimation = false; m_oEndGame.SetActive( false); m_aCallShowPanel();}));
 
         // The shop routes leave the coin counter and arrow in place on screen.
-        if ( m_vIsHideButtons)
+        if ( m_bIsHideButtons)
         {
             Go.addTween( new GoTween( m_oCointCount.transform, fTime, new GoTweenConfig().localPosition( m_vPosInitCointCount), c => { m_oCointCount.SetActive( false); Singleton<Manager>.Instance.ShopCoinsManager.StopEmitterParticles();}));
             Go.addTween( new GoTween( m_oArrowRed.transform, fTime, new GoTweenConfig().localPosition( m_vPosInitArrowRed), c => m_oArrowRed.SetActive( false)));
@@ -141,12 +141,12 @@ public class EndGameManager : MonoBehaviour
     //--------------------------------------------------------------------------
     public  void ShowMainMenu()
     {
-        if ( m_vIsCurrentAnimation)
+        if ( m_bIsCurrentAnimation)
         {
             return;
         }
 
-        m_vIsHideButtons = true;
+        m_bIsHideButtons = true;
         m_aCallShowPanel = Singleton<Manager>.Instance.MainMenuManager.ShowMenu;
         HideEndGame();
     }
@@ -154,12 +154,12 @@ public class EndGameManager : MonoBehaviour
     //--------------------------------------------------------------------------
     private void Retry()
     {
-        if ( m_vIsCurrentAnimation)
+        if ( m_bIsCurrentAnimation)
         {
             return;
         }
 
-        m_vIsHideButtons = true;
+        m_bIsHideButtons = true;
         m_aCallShowPanel = Singleton<Manager>.Instance.GameController.StartGame;
         HideEndGame();
     }
@@ -167,12 +167,12 @@ public class EndGameManager : MonoBehaviour
     //--------------------------------------------------------------------------
     private void Closet()
     {
-        if ( m_vIsCurrentAnimation)
+        if ( m_bIsCurrentAnimation)
         {
             return;
         }
 
-        m_vIsHideButtons = false;
+        m_bIsHideButtons = false;
         m_aCallShowPanel = Singleton<Manager>.Instance.m_oShopManager.ShowCloset;
         HideEndGame();
     }
@@ -180,12 +180,12 @@ public class EndGameManager : MonoBehaviour
     //--------------------------------------------------------------------------
     private void Updates()
     {
-        if ( m_vIsCurrentAnimation)
+        if ( m_bIsCurrentAnimation)
         {
             return;
         }
 
-        m_vIsHideButtons = false;
+        m_bIsHideButtons = false;
         m_aCallShowPanel = Singleton<Manager>.Instance.m_oShopUpdatesManager.Show;
         HideEndGame();
     }

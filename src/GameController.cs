@@ -416,7 +416,7 @@ public class GameController : MonoBehaviour
                 Invoke("StopCutHit", m_fTimeCut);
             }
 
-            bool m_bStop = false;
+            bool bStop = false;
 
             Vector3 oWorldMousePos = m_oCamera2D.ScreenToWorldPoint(Input.mousePosition);
             // A zero direction makes this a point query. It returns every collider under the
@@ -424,11 +424,11 @@ public class GameController : MonoBehaviour
             RaycastHit2D[] oHitArray = Physics2D.RaycastAll(oWorldMousePos, Vector2.zero);
 
             int iIndex = 0;
-            while(!m_bStop)
+            while(!bStop)
             {
                 if (iIndex >= oHitArray.Length)
                 {
-                    m_bStop = true;
+                    bStop = true;
                     continue;
                 }
 

@@ -99,57 +99,57 @@ public class PlayerHUD : MonoBehaviour
 	/// Slots are read by fixed index: 0 skin, 1 bracer, 2 hair, 3 facial hair, 4 shirt, 5-7
 	/// decorations, 11 nose colour. Both arrays must reach those indices, and "None" hides a slot.
 	/// </summary>
-	public void SetEquip(string[] _cEquip, Color[] _cEquipColor)
+	public void SetEquip(string[] _sEquip, Color[] _cEquipColor)
 	{
 		const string prefix = "CharHD";
 		
 		// The white border outline is toggled together with its part, so no outline is left
 		// without hair inside it.
-		m_oBorderHair.SetActive(_cEquip[2] != "None");
-		m_oHair.SetActive(_cEquip[2] != "None");
-		if (_cEquip[2] != "None")
+		m_oBorderHair.SetActive(_sEquip[2] != "None");
+		m_oHair.SetActive(_sEquip[2] != "None");
+		if (_sEquip[2] != "None")
 		{
-			m_oSpriteBorderHair.SetSprite(prefix + "WhiteBorder" + _cEquip[2]);
+			m_oSpriteBorderHair.SetSprite(prefix + "WhiteBorder" + _sEquip[2]);
 			m_oSpriteHair.color = _cEquipColor[2];
-			m_oSpriteHair.SetSprite(prefix + _cEquip[2]);
+			m_oSpriteHair.SetSprite(prefix + _sEquip[2]);
 		}
 		
-		m_oBorderHairFacial.SetActive(_cEquip[3] != "None");
-		m_oHairFacial.SetActive(_cEquip[3] != "None");
-		if (_cEquip[3] != "None")
+		m_oBorderHairFacial.SetActive(_sEquip[3] != "None");
+		m_oHairFacial.SetActive(_sEquip[3] != "None");
+		if (_sEquip[3] != "None")
 		{
-			m_oSpriteBorderHairFacial.SetSprite(prefix + "WhiteBorder" + _cEquip[3]);
+			m_oSpriteBorderHairFacial.SetSprite(prefix + "WhiteBorder" + _sEquip[3]);
 			m_oSpriteHairFacial.color = _cEquipColor[3];
-			m_oSpriteHairFacial.SetSprite(prefix + _cEquip[3]);
+			m_oSpriteHairFacial.SetSprite(prefix + _sEquip[3]);
 		}
 		
-		m_oSpriteShirt.SetSprite(prefix + _cEquip[4]);
+		m_oSpriteShirt.SetSprite(prefix + _sEquip[4]);
 		m_oSpriteShirt.color = _cEquipColor[4];
 		
-		m_oShirtDecoration01.SetActive(_cEquip[5] != "None");
-		if (_cEquip[5] != "None")
+		m_oShirtDecoration01.SetActive(_sEquip[5] != "None");
+		if (_sEquip[5] != "None")
 		{
-			m_oSpriteShirtDecoration01.SetSprite(prefix + _cEquip[5]);
+			m_oSpriteShirtDecoration01.SetSprite(prefix + _sEquip[5]);
 			m_oSpriteShirtDecoration01.color = _cEquipColor[5];
 		}
 		
-		m_oShirtDecoration02.SetActive(_cEquip[6] != "None");
-		if (_cEquip[6] != "None")
+		m_oShirtDecoration02.SetActive(_sEquip[6] != "None");
+		if (_sEquip[6] != "None")
 		{
-			m_oSpriteShirtDecoration02.SetSprite(prefix + _cEquip[6]);
+			m_oSpriteShirtDecoration02.SetSprite(prefix + _sEquip[6]);
 			m_oSpriteShirtDecoration02.color = _cEquipColor[6];
 		}
 		
-		m_oShirtDecoration03.SetActive(_cEquip[7] != "None");
-		if (_cEquip[7] != "None")
+		m_oShirtDecoration03.SetActive(_sEquip[7] != "None");
+		if (_sEquip[7] != "None")
 		{
-			m_oSpriteShirtDecoration03.SetSprite(prefix + _cEquip[7]);
+			m_oSpriteShirtDecoration03.SetSprite(prefix + _sEquip[7]);
 			m_oSpriteShirtDecoration03.color = _cEquipColor[7];
 		}
 		
 		// The flag is kept because SetExpressionBody may hide the bracer for a pose and must
 		// restore it afterwards.
-		m_bIsEnableBracer = (_cEquip[1] != "None");
+		m_bIsEnableBracer = (_sEquip[1] != "None");
 		m_oBracer.SetActive(m_bIsEnableBracer);
 		if (m_bIsEnableBracer)
 			m_oSpriteBracer.color = _cEquipColor[1];

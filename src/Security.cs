@@ -15,12 +15,12 @@ public class Security : MonoBehaviour {
     public tk2dSprite m_sSecurity;
 
     //VARIABLES PARA LAS COMPRAS
-    int m_bTotalUses, m_bCurrentUses;
-    public int TotalUses { get { return m_bTotalUses; } }
-    public int CurrentUses { get { return m_bCurrentUses; } set { m_bCurrentUses = value; } }
+    int m_iTotalUses, m_iCurrentUses;
+    public int TotalUses { get { return m_iTotalUses; } }
+    public int CurrentUses { get { return m_iCurrentUses; } set { m_iCurrentUses = value; } }
 
     public void BuySecurity() {
-        m_bCurrentUses = TotalUses;
+        m_iCurrentUses = TotalUses;
     }
     public bool EnableSecurity() {
         if (!m_bStopSecurity) {
@@ -31,7 +31,7 @@ public class Security : MonoBehaviour {
     // FIN----- VARIABLES PARA LAS COMPRAS
 
     void Awake() {
-        m_bTotalUses = DEFS.STAFF_SECURITY_USES;
+        m_iTotalUses = DEFS.STAFF_SECURITY_USES;
         m_oSprite = gameObject.GetComponent<tk2dSprite>();
         
         m_fScreenBoundsLeft = Singleton<Manager>.Instance.ScreenBoundsLeft - (m_fWidth * 0.5f);

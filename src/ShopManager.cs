@@ -183,7 +183,7 @@ public class ShopManager : MonoBehaviour
 	Color[] m_oCurrentDColorArray;
 	string[] m_sCurrentName;
 	bool[] m_bCurrentPurchased;
-	int m_bCurrentSelected;
+	int m_iCurrentSelected;
 	int[] m_iCurrentPrice;
 	
 	bool m_bEnableLayerB = true;
@@ -538,7 +538,7 @@ public class ShopManager : MonoBehaviour
 			if (m_bCurrentPurchased[ShortToOriginalArray (i)])
 			{
 				m_oBoxPriceArray[i % iNumberContainer].SetActive(false);
-				m_oTicArray[i % iNumberContainer].SetActive(m_bCurrentSelected == ShortToOriginalArray (i));
+				m_oTicArray[i % iNumberContainer].SetActive(m_iCurrentSelected == ShortToOriginalArray (i));
 				m_oPadlockAArray[i % iNumberContainer].SetActive(false);
 			}
 			
@@ -711,11 +711,11 @@ public class ShopManager : MonoBehaviour
 	/// </summary>
 	void SelecEquip(int _iIndex)
 	{
-		m_bCurrentSelected = _iIndex;
+		m_iCurrentSelected = _iIndex;
 		
 		if (m_eLocation == DEFS.SHOP_LOCATION.SHIRT)
 		{
-			Singleton<Manager>.Instance.SelectTeam(m_bCurrentSelected);
+			Singleton<Manager>.Instance.SelectTeam(m_iCurrentSelected);
 		}
 		else if (m_eLocation == DEFS.SHOP_LOCATION.HAIR)
 		{
@@ -743,7 +743,7 @@ public class ShopManager : MonoBehaviour
 	/// </summary>
 	void BuyEquipo(int _iIndex)
 	{	
-		m_bCurrentSelected = _iIndex;		
+		m_iCurrentSelected = _iIndex;		
 		
 		if (m_eLocation == DEFS.SHOP_LOCATION.SHIRT)
 		{
@@ -1050,7 +1050,7 @@ public class ShopManager : MonoBehaviour
 		m_eLocation = DEFS.SHOP_LOCATION.SHIRT;
 		
 		m_bCurrentPurchased = Singleton<Manager>.Instance.GetPurchasedTeams();
-		m_bCurrentSelected = Singleton<Manager>.Instance.GetSelectTeam();
+		m_iCurrentSelected = Singleton<Manager>.Instance.GetSelectTeam();
 		
 		ChangeToCointainerItem(m_vPosContainerShirt);
 		m_bEnableLayerB = true;
@@ -1087,7 +1087,7 @@ public class ShopManager : MonoBehaviour
 		m_eLocation = DEFS.SHOP_LOCATION.SKIN;
 		
 		m_bCurrentPurchased = Singleton<Manager>.Instance.GetPurchasedSkins();
-		m_bCurrentSelected = Singleton<Manager>.Instance.GetSelectSkin();
+		m_iCurrentSelected = Singleton<Manager>.Instance.GetSelectSkin();
 		
 		// Skin, hair and facial hair leave the C and D arrays and the names from the shirt tab in
 		// place. UpdatePage skips them because those layers and names are disabled.
@@ -1122,7 +1122,7 @@ public class ShopManager : MonoBehaviour
 		m_eLocation = DEFS.SHOP_LOCATION.HAIR;
 		
 		m_bCurrentPurchased = Singleton<Manager>.Instance.GetPurchasedHairs();
-		m_bCurrentSelected = Singleton<Manager>.Instance.GetSelectHair();
+		m_iCurrentSelected = Singleton<Manager>.Instance.GetSelectHair();
 		
 		ChangeToCointainerItem(m_vPosContainerHead);
 		
@@ -1155,7 +1155,7 @@ public class ShopManager : MonoBehaviour
 		m_eLocation = DEFS.SHOP_LOCATION.HAIR_FACIAL;
 		
 		m_bCurrentPurchased = Singleton<Manager>.Instance.GetPurchasedFacialHairs();
-		m_bCurrentSelected = Singleton<Manager>.Instance.GetSelectFacialHair();
+		m_iCurrentSelected = Singleton<Manager>.Instance.GetSelectFacialHair();
 		
 		ChangeToCointainerItem(m_vPosContainerHead);
 		

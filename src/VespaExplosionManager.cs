@@ -6,7 +6,7 @@ using UnityEngine;
 public class VespaExplosionManager : MonoBehaviour
 {
     private GameObject[] m_oVespaExplosionGameObjectArray;
-    private VespaExplosion[] m_bVespaExplosionArray;
+    private VespaExplosion[] m_oVespaExplosionArray;
 
     public int m_iMaxVespaExplosion = 4;
     private int m_iCurrentTeleportIndex;
@@ -26,13 +26,13 @@ public class VespaExplosionManager : MonoBehaviour
     public void Setup()
     {
         m_oVespaExplosionGameObjectArray = new GameObject[m_iMaxVespaExplosion];
-        m_bVespaExplosionArray = new VespaExplosion[m_iMaxVespaExplosion];
+        m_oVespaExplosionArray = new VespaExplosion[m_iMaxVespaExplosion];
 
         for (int i = 0; i < m_iMaxVespaExplosion; i++)
         {
             m_oVespaExplosionGameObjectArray[i] = (GameObject)Instantiate(Resources.Load("Prefabs/VespaExplosion"));
             m_oVespaExplosionGameObjectArray[i].transform.parent = Manager.Instance.Camera2DAnchorLC.transform;
-            m_bVespaExplosionArray[i] = m_oVespaExplosionGameObjectArray[i].GetComponent<VespaExplosion>();
+            m_oVespaExplosionArray[i] = m_oVespaExplosionGameObjectArray[i].GetComponent<VespaExplosion>();
         }
         m_iCurrentTeleportIndex = 0;
     }
@@ -47,7 +47,7 @@ public class VespaExplosionManager : MonoBehaviour
         // Camera2DAnchorLC.
         oTransform.parent = Manager.Instance.Camera2DAnchorLC.transform;
         m_oVespaExplosionGameObjectArray[m_iCurrentTeleportIndex].SetActive(true);
-        m_bVespaExplosionArray[m_iCurrentTeleportIndex].Launch();
+        m_oVespaExplosionArray[m_iCurrentTeleportIndex].Launch();
         // Every explosion also spawns a wheel at the same position through BallManager.
         Manager.Instance.BallManager.LaunchVespaWheel(_vPosition);
         m_iCurrentTeleportIndex = ++m_iCurrentTeleportIndex % m_iMaxVespaExplosion;

@@ -70,7 +70,7 @@ public class VespaWheel : MonoBehaviour {
 		m_fFoorPositionY = Singleton<Manager>.Instance.FloorPositionY + m_oVespaWheelBounds.center.y + m_oVespaWheelBounds.size.y*0.5f + m_fVespaWheelMarginY;
 	}
 
-	public void Launch(Vector3 _fPosition){
+	public void Launch(Vector3 _vPosition){
 		m_bIsTouchGroud = false;
 		
 		m_oTickGreen.SetActive (false);
@@ -97,12 +97,12 @@ public class VespaWheel : MonoBehaviour {
 		// Values above zero launch with positive X; zero mirrors the X range to launch the other
 		// way. X is scaled by 1.5 and Y by 2.5 in both cases.
 		if(iLaunch > 0){
-			transform.localPosition = _fPosition;
+			transform.localPosition = _vPosition;
 			m_vPosition = transform.localPosition;
 			m_vVelocity = new Vector2(Random.Range(m_oBallManager.m_vLaunchVelocityMin.x, m_oBallManager.m_vLaunchVelocityMax.x)*1.5f, 
 				Random.Range(m_oBallManager.m_vLaunchVelocityMin.y, m_oBallManager.m_vLaunchVelocityMax.y)*2.5f);
 		}else{
-			transform.localPosition = _fPosition;
+			transform.localPosition = _vPosition;
 			m_vPosition = transform.localPosition;
 			m_vVelocity = new Vector2 (Random.Range(-m_oBallManager.m_vLaunchVelocityMax.x, -m_oBallManager.m_vLaunchVelocityMin.x)*1.5f, 
 				Random.Range(m_oBallManager.m_vLaunchVelocityMin.y, m_oBallManager.m_vLaunchVelocityMax.y)*2.5f);

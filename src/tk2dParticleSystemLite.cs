@@ -30,7 +30,7 @@ public class tk2dParticleSystemLite : tk2dBaseSprite
 		public Color32 m_cColorStart, m_cColorEnd, m_cCurrentColor;
 	}
 	
-	private Particle[] m_vParticlesArray;
+	private Particle[] m_oParticlesArray;
 	private Mesh mesh;
 	private bool m_bMeshFilled;
 	// Two triangles per quad; corners 0..3 are bottom-left, bottom-right, top-left, top-right.
@@ -60,18 +60,18 @@ public class tk2dParticleSystemLite : tk2dBaseSprite
 		{
 			_iNumberOfParticles = m_iLaunchParticles;
 		}
-		if(m_vParticlesArray == null)
+		if(m_oParticlesArray == null)
 		{
-			m_vParticlesArray = new Particle[m_iNumberOfParticles];
+			m_oParticlesArray = new Particle[m_iNumberOfParticles];
 			for(int i = 0; i < m_iNumberOfParticles; i++)
 			{
-				m_vParticlesArray[i] = new Particle();
+				m_oParticlesArray[i] = new Particle();
 			}
 		}
 		
-		for(int i = 0; i < m_vParticlesArray.Length && _iNumberOfParticles > 0; i++)
+		for(int i = 0; i < m_oParticlesArray.Length && _iNumberOfParticles > 0; i++)
 		{
-			Particle oParticle = m_vParticlesArray[i];
+			Particle oParticle = m_oParticlesArray[i];
 			if(oParticle.m_bIsAlive)
 			{
 				continue;
@@ -110,12 +110,12 @@ public class tk2dParticleSystemLite : tk2dBaseSprite
 	/// </summary>
 	public void UpdateParticle()
 	{
-		if(m_vParticlesArray == null)
+		if(m_oParticlesArray == null)
 		{
 			return;
 		}
 		float fDeltaTime = Time.deltaTime;
-		foreach(Particle oParticle in m_vParticlesArray)
+		foreach(Particle oParticle in m_oParticlesArray)
 		{
 			if(!oParticle.m_bIsAlive)
 			{
@@ -151,7 +151,7 @@ public class tk2dParticleSystemLite : tk2dBaseSprite
 		int[] quadIndices = new int[m_iParticlesActive * 6];
 		int iVertex = 0;
 		int iIndex = 0;
-		foreach(Particle oParticle in m_vParticlesArray)
+		foreach(Particle oParticle in m_oParticlesArray)
 		{
 			if(!oParticle.m_bIsAlive)
 			{

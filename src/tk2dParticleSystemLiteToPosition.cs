@@ -48,7 +48,7 @@ public class tk2dParticleSystemLiteToPosition : tk2dBaseSprite
 	public tk2dParticleSystemLite m_oParticleSystemLiteCallback01 = null;
 	public tk2dParticleSystemLite m_oParticleSystemLiteCallback02 = null;
 	
-	private tk2dParticleDataLiteToPosition[] m_vParticlesArray;
+	private tk2dParticleDataLiteToPosition[] m_oParticlesArray;
 	public int m_iParticlesActive;
 	private bool m_bParticlesArrayInitializated;
 	
@@ -100,34 +100,34 @@ public class tk2dParticleSystemLiteToPosition : tk2dBaseSprite
 		// Each slot copies the inspector settings and the sprite colour as they are now, so later
 		// edits to these fields reach particles only after another reload. The active count is
 		// reset, but a coroutine that is already running keeps going.
-		m_vParticlesArray = new tk2dParticleDataLiteToPosition[m_iNumberOfParticles];
+		m_oParticlesArray = new tk2dParticleDataLiteToPosition[m_iNumberOfParticles];
 		m_iParticlesActive = 0;
 		
 		for(int i = 0; i < m_iNumberOfParticles; i++)
 		{
-			tk2dParticleDataLiteToPosition m_oParticleData = new tk2dParticleDataLiteToPosition();
-			m_oParticleData.m_fLifeSpan = m_fLifeSpan;
-			m_oParticleData.m_fLifeSpanVariance = m_fLifeSpanVariance;
-			m_oParticleData.m_fStartSize = m_fStartSize;
-			m_oParticleData.m_fStartSizeVariance = m_fStartSizeVariance;
-			m_oParticleData.m_bEmitInCircle = m_bEmitInCircle;
-			m_oParticleData.m_vVelocityStart = m_vVelocityStart;
-			m_oParticleData.m_vVelocityStartVariance = m_vVelocityStartVariance;
-			m_oParticleData.m_vAccelerationStart = m_vAcceleration;
-			m_oParticleData.m_vAccelerationStartVariance = m_vAccelerationVariance;
-			m_oParticleData.m_vPositionStart = m_vPositionStart;
-			m_oParticleData.m_vPositionStartVariance = m_vPositionStartVariance;
-			m_oParticleData.m_oPositionEnd = m_oPositionEnd;
-			m_oParticleData.m_vPositionEndVariance = m_vPositionEndVariance;
-			m_oParticleData.m_fSpeed = m_fSpeed;
-			m_oParticleData.m_fMaxForce = m_fMaxForce;
-			m_oParticleData.m_fMaxDist = m_fMaxDist;
-			m_oParticleData.m_cColorStart = color;
-			m_oParticleData.m_cColorStartVariance = m_cColorStartVariance;
-			m_oParticleData.m_oParticleSystemLiteCallback01 = m_oParticleSystemLiteCallback01;
-			m_oParticleData.m_oParticleSystemLiteCallback02 = m_oParticleSystemLiteCallback02;
-			m_oParticleData.m_oSystem = this;
-			m_vParticlesArray[i] = m_oParticleData;
+			tk2dParticleDataLiteToPosition oParticleData = new tk2dParticleDataLiteToPosition();
+			oParticleData.m_fLifeSpan = m_fLifeSpan;
+			oParticleData.m_fLifeSpanVariance = m_fLifeSpanVariance;
+			oParticleData.m_fStartSize = m_fStartSize;
+			oParticleData.m_fStartSizeVariance = m_fStartSizeVariance;
+			oParticleData.m_bEmitInCircle = m_bEmitInCircle;
+			oParticleData.m_vVelocityStart = m_vVelocityStart;
+			oParticleData.m_vVelocityStartVariance = m_vVelocityStartVariance;
+			oParticleData.m_vAccelerationStart = m_vAcceleration;
+			oParticleData.m_vAccelerationStartVariance = m_vAccelerationVariance;
+			oParticleData.m_vPositionStart = m_vPositionStart;
+			oParticleData.m_vPositionStartVariance = m_vPositionStartVariance;
+			oParticleData.m_oPositionEnd = m_oPositionEnd;
+			oParticleData.m_vPositionEndVariance = m_vPositionEndVariance;
+			oParticleData.m_fSpeed = m_fSpeed;
+			oParticleData.m_fMaxForce = m_fMaxForce;
+			oParticleData.m_fMaxDist = m_fMaxDist;
+			oParticleData.m_cColorStart = color;
+			oParticleData.m_cColorStartVariance = m_cColorStartVariance;
+			oParticleData.m_oParticleSystemLiteCallback01 = m_oParticleSystemLiteCallback01;
+			oParticleData.m_oParticleSystemLiteCallback02 = m_oParticleSystemLiteCallback02;
+			oParticleData.m_oSystem = this;
+			m_oParticlesArray[i] = oParticleData;
 		}
 		m_bParticlesArrayInitializated = true;
 		
@@ -163,11 +163,11 @@ public class tk2dParticleSystemLiteToPosition : tk2dBaseSprite
 			int iLaunchedParticles = 0;
 			for(int i = 0; i < m_iNumberOfParticles; i++)
 			{
-       			tk2dParticleDataLiteToPosition m_oParticleData = m_vParticlesArray[i];
-				if(!m_oParticleData.m_bIsAlive)
+       			tk2dParticleDataLiteToPosition oParticleData = m_oParticlesArray[i];
+				if(!oParticleData.m_bIsAlive)
 				{
-					m_oParticleData.Initialize(_vPosition);
-					m_oParticleData.SetColorStart(_cColorStart, _cColorStartVariance);
+					oParticleData.Initialize(_vPosition);
+					oParticleData.SetColorStart(_cColorStart, _cColorStartVariance);
 					iLaunchedParticles++;
 					if(iLaunchedParticles == _iNumberOfParticles)
 					{
@@ -211,10 +211,10 @@ public class tk2dParticleSystemLiteToPosition : tk2dBaseSprite
 			int iLaunchedParticles = 0;
 			for(int i = 0; i < m_iNumberOfParticles; i++)
 			{
-       			tk2dParticleDataLiteToPosition m_oParticleData = m_vParticlesArray[i];
-				if(!m_oParticleData.m_bIsAlive)
+       			tk2dParticleDataLiteToPosition oParticleData = m_oParticlesArray[i];
+				if(!oParticleData.m_bIsAlive)
 				{
-					m_oParticleData.Initialize(_vPosition);
+					oParticleData.Initialize(_vPosition);
 					iLaunchedParticles++;
 					if(iLaunchedParticles == _iNumberOfParticles)
 					{
@@ -624,21 +624,21 @@ public class tk2dParticleSystemLiteToPosition : tk2dBaseSprite
 			int iCount2 = 0;
 			for(int j = 0; j < m_iNumberOfParticles; j++)
 			{
-				tk2dParticleDataLiteToPosition m_oParticleData = m_vParticlesArray[j];
-				if(m_oParticleData.m_bIsAlive)
+				tk2dParticleDataLiteToPosition oParticleData = m_oParticlesArray[j];
+				if(oParticleData.m_bIsAlive)
 				{
 					// Motion is advanced before this particle's geometry is copied, so the mesh
 					// shows its new size, position and colour for this frame.
-					m_oParticleData.UpdateMotion();
+					oParticleData.UpdateMotion();
 					// Each local sprite vertex is scaled in x and y by the particle's current
 					// size, then moved by the particle's position, and z is kept. For example, the
 					// vertex (0.5, 0.5) at size 2 and position (10, 3) becomes (11, 4).
 					for(int i = 0; i < meshVertices.Length; i++)
 					{
 						positions[iIndexPositions] = meshVertices[i];
-						positions[iIndexPositions].x = positions[iIndexPositions].x * m_oParticleData.m_fCurrentSize;
-						positions[iIndexPositions].y = positions[iIndexPositions].y * m_oParticleData.m_fCurrentSize;
-						positions[iIndexPositions] = new Vector3(positions[iIndexPositions].x + m_oParticleData.m_vPosition.x, positions[iIndexPositions].y + m_oParticleData.m_vPosition.y, positions[iIndexPositions].z);
+						positions[iIndexPositions].x = positions[iIndexPositions].x * oParticleData.m_fCurrentSize;
+						positions[iIndexPositions].y = positions[iIndexPositions].y * oParticleData.m_fCurrentSize;
+						positions[iIndexPositions] = new Vector3(positions[iIndexPositions].x + oParticleData.m_vPosition.x, positions[iIndexPositions].y + oParticleData.m_vPosition.y, positions[iIndexPositions].z);
 						iIndexPositions++;
 					}
 					
@@ -654,7 +654,7 @@ public class tk2dParticleSystemLiteToPosition : tk2dBaseSprite
 						iIndexTangents++;
 					}
 					
-					Color lColor = m_oParticleData.m_cCurrentColor;
+					Color lColor = oParticleData.m_cCurrentColor;
 		            // With premultiplied alpha the colour channels are multiplied by alpha. For
 		            // example, (1, 0.5, 0, 0.5) becomes (0.5, 0.25, 0, 0.5).
 		            if (collectionInst.premultipliedAlpha) 
@@ -682,7 +682,7 @@ public class tk2dParticleSystemLiteToPosition : tk2dBaseSprite
 					}
 					// Each particle's indices are offset by the vertices of the particles before it.
 					iMultiplierQuadIndices += meshVertices.Length;
-					if(m_oParticleData.m_bIsAlive)
+					if(oParticleData.m_bIsAlive)
 					{
 						iCount2++;
 					}
