@@ -1179,10 +1179,10 @@ public class BallManager : MonoBehaviour
 	public void LaunchBallsSequence(int _iNumberGoodBalls, int _iNumberBadBalls)
 	{
 		// VARS
-		float fPosX 		= UnityEngine.Random.Range(1f, Mathf.Clamp(1.5f + m_iCount *0.05f, 1f, 2.5f)) * (60 + RandomClass.GetRandom0_5() + RandomClass.GetRandom0_5());
-		// The vertical launch height grows one percent per wave, from 30 to at most 50.
-		float fPosPercentY  = 30f + UnityEngine.Random.Range(0, Mathf.Clamp(m_iCount, 0, 20));
-		float fTime 		= 0.3f + UnityEngine.Random.Range(0.0f, 0.8f);
+		float fVelX 		= UnityEngine.Random.Range(1f, Mathf.Clamp(1.5f + m_iCount *0.05f, 1f, 2.5f)) * (60 + RandomClass.GetRandom0_5() + RandomClass.GetRandom0_5());
+		// The vertical launch speed is 30 plus a random part whose range widens by one per wave, up to 20.
+		float fVelY  = 30f + UnityEngine.Random.Range(0, Mathf.Clamp(m_iCount, 0, 20));
+		float fPosPercentY 		= 0.3f + UnityEngine.Random.Range(0.0f, 0.8f);
 		
 		// Types
 		int iTotalQuantity = (_iNumberBadBalls + _iNumberGoodBalls);
@@ -1205,11 +1205,11 @@ public class BallManager : MonoBehaviour
 			// flipped so it always moves toward the centre.
 			if(RandomClass.GetRandom0_1() == 0)
 			{
-				AddNewSequence(m_fScreenBoundsLeft, fTime, fPosX, -fPosPercentY, ltBallTypes[i], fWaitToSpawn);
+				AddNewSequence(m_fScreenBoundsLeft, fPosPercentY, fVelX, -fVelY, ltBallTypes[i], fWaitToSpawn);
 			}
 			else
 			{
-				AddNewSequence(m_fScreenBoundsRight, fTime, -fPosX, -fPosPercentY, ltBallTypes[i], fWaitToSpawn);
+				AddNewSequence(m_fScreenBoundsRight, fPosPercentY, -fVelX, -fVelY, ltBallTypes[i], fWaitToSpawn);
 			}
 		}
 	}
@@ -1244,59 +1244,59 @@ public class BallManager : MonoBehaviour
 		// The argument order of AddNewSequence is x, height fraction, x velocity, y velocity. So
 		// here the fraction is 0.6 and the x velocity is ±90. That makes these balls cross the
 		// screen sideways rather than rise.
-		float posX = 30f;
-		float speedX = 0.6f;
+		float velY = 30f;
+		float posPercentY = 0.6f;
 		float time = 0.5f;
-		float randomSpeedY = -90f;
+		float velX = -90f;
 		float randomSide = m_fScreenBoundsRight;
 		if(RandomClass.GetRandom0_1() == 0)
 		{
 			randomSide = m_fScreenBoundsLeft;
-			randomSpeedY *= -1f;
+			velX *= -1f;
 		}
 		// Must be set before the AddNewSequence calls. LaunchBalls reads it only when the beach
 		// balls actually launch.
 		m_iRandomBallBeach = 6;
 
 		DEFS.BALL_TYPES eTypeWhichBall = GetGoodBall();
-		AddNewSequence(randomSide, speedX, randomSpeedY , posX, eTypeWhichBall, 0f);
-		// Each following ball is thrown 10% harder vertically. When _bChangeSide is true it also
+		AddNewSequence(randomSide, posPercentY, velX , velY, eTypeWhichBall, 0f);
+		// Each following ball is thrown 10% harder horizontally. When _bChangeSide is true it also
 		// starts from the opposite edge, with its direction mirrored.
-		randomSpeedY *= 1.1f;
+		velX *= 1.1f;
 		if(_bChangeSide)
 		{
 			randomSide *= -1f;
-			randomSpeedY *= -1f; 
+			velX *= -1f; 
 		}
-		AddNewSequence(randomSide, speedX, randomSpeedY , posX, eTypeWhichBall, time);
-		randomSpeedY *= 1.1f;
+		AddNewSequence(randomSide, posPercentY, velX , velY, eTypeWhichBall, time);
+		velX *= 1.1f;
 		if(_bChangeSide)
 		{
 			randomSide *= -1f;
-			randomSpeedY *= -1f; 
+			velX *= -1f; 
 		}
-		AddNewSequence(randomSide, speedX, randomSpeedY , posX, eTypeWhichBall, time);
-		randomSpeedY *= 1.1f;
+		AddNewSequence(randomSide, posPercentY, velX , velY, eTypeWhichBall, time);
+		velX *= 1.1f;
 		if(_bChangeSide)
 		{
 			randomSide *= -1f;
-			randomSpeedY *= -1f; 
+			velX *= -1f; 
 		}
-		AddNewSequence(randomSide, speedX, randomSpeedY , posX, eTypeWhichBall, time);
-		randomSpeedY *= 1.1f;
+		AddNewSequence(randomSide, posPercentY, velX , velY, eTypeWhichBall, time);
+		velX *= 1.1f;
 		if(_bChangeSide)
 		{
 			randomSide *= -1f;
-			randomSpeedY *= -1f; 
+			velX *= -1f; 
 		}
-		AddNewSequence(randomSide, speedX, randomSpeedY , posX, eTypeWhichBall, time);
-		randomSpeedY *= 1.1f;
+		AddNewSequence(randomSide, posPercentY, velX , velY, eTypeWhichBall, time);
+		velX *= 1.1f;
 		if(_bChangeSide)
 		{
 			randomSide *= -1f;
-			randomSpeedY *= -1f; 
+			velX *= -1f; 
 		}
-		AddNewSequence(randomSide, speedX, randomSpeedY , posX, eTypeWhichBall, time);
+		AddNewSequence(randomSide, posPercentY, velX , velY, eTypeWhichBall, time);
 	}
 
 	public void ResetValues()
@@ -1437,27 +1437,27 @@ public class BallManager : MonoBehaviour
 	// Rage sequence
 	public void LaunchSequenceRage()
 	{
-		float fPosX = UnityEngine.Random.Range(55, 75);
-		float fPosPercentY  = 30f;
-		float fTime 		= UnityEngine.Random.Range(0.1f, 0.3f);
-		float fTime2 		= 0.5f + UnityEngine.Random.Range(0.1f, 0.3f);
+		float fVelX = UnityEngine.Random.Range(55, 75);
+		float fVelY  = 30f;
+		float fPosPercentY 		= UnityEngine.Random.Range(0.1f, 0.3f);
+		float fPosPercentY2 		= 0.5f + UnityEngine.Random.Range(0.1f, 0.3f);
 		
 		// Types
 		List<DEFS.BALL_TYPES> ltBallTypes = GetListBalls(4, 0);
 
-		AddNewSequence(m_fScreenBoundsLeft, fTime, fPosX, -fPosPercentY, ltBallTypes[0], 0.3f);
-		AddNewSequence(m_fScreenBoundsRight, fTime2, -fPosX, -fPosPercentY, ltBallTypes[0], 0.2f);
-		AddNewSequence(m_fScreenBoundsLeft, fTime2, fPosX, fPosPercentY, ltBallTypes[1], 0.25f);
-		AddNewSequence(m_fScreenBoundsRight, fTime2, -fPosX, fPosPercentY, ltBallTypes[1], 0.25f);
-		AddNewSequence(m_fScreenBoundsLeft, fTime, fPosX, -fPosPercentY, ltBallTypes[2], 0.25f);
-		AddNewSequence(m_fScreenBoundsRight, fTime2, -fPosX, fPosPercentY, ltBallTypes[2], 0.2f);
-		AddNewSequence(m_fScreenBoundsLeft, fTime, fPosX, fPosPercentY, ltBallTypes[3], 0.25f);
-		AddNewSequence(m_fScreenBoundsRight, fTime2, -fPosX, -fPosPercentY, ltBallTypes[3], 0.2f);
-		fPosPercentY = 35f;
-		AddNewSequence(m_fScreenBoundsLeft, fTime, fPosX, -fPosPercentY, ltBallTypes[0], 1f);
-		AddNewSequence(m_fScreenBoundsRight, fTime2, -fPosX, -fPosPercentY, ltBallTypes[2], 0f);
-		AddNewSequence(m_fScreenBoundsLeft, fTime2, fPosX, -fPosPercentY, ltBallTypes[1], 0.3f);
-		AddNewSequence(m_fScreenBoundsRight, fTime, -fPosX, -fPosPercentY, ltBallTypes[3], 0f);
+		AddNewSequence(m_fScreenBoundsLeft, fPosPercentY, fVelX, -fVelY, ltBallTypes[0], 0.3f);
+		AddNewSequence(m_fScreenBoundsRight, fPosPercentY2, -fVelX, -fVelY, ltBallTypes[0], 0.2f);
+		AddNewSequence(m_fScreenBoundsLeft, fPosPercentY2, fVelX, fVelY, ltBallTypes[1], 0.25f);
+		AddNewSequence(m_fScreenBoundsRight, fPosPercentY2, -fVelX, fVelY, ltBallTypes[1], 0.25f);
+		AddNewSequence(m_fScreenBoundsLeft, fPosPercentY, fVelX, -fVelY, ltBallTypes[2], 0.25f);
+		AddNewSequence(m_fScreenBoundsRight, fPosPercentY2, -fVelX, fVelY, ltBallTypes[2], 0.2f);
+		AddNewSequence(m_fScreenBoundsLeft, fPosPercentY, fVelX, fVelY, ltBallTypes[3], 0.25f);
+		AddNewSequence(m_fScreenBoundsRight, fPosPercentY2, -fVelX, -fVelY, ltBallTypes[3], 0.2f);
+		fVelY = 35f;
+		AddNewSequence(m_fScreenBoundsLeft, fPosPercentY, fVelX, -fVelY, ltBallTypes[0], 1f);
+		AddNewSequence(m_fScreenBoundsRight, fPosPercentY2, -fVelX, -fVelY, ltBallTypes[2], 0f);
+		AddNewSequence(m_fScreenBoundsLeft, fPosPercentY2, fVelX, -fVelY, ltBallTypes[1], 0.3f);
+		AddNewSequence(m_fScreenBoundsRight, fPosPercentY, -fVelX, -fVelY, ltBallTypes[3], 0f);
 	}
 
 	// U P D A T E
@@ -1591,18 +1591,18 @@ public class BallManager : MonoBehaviour
 	public void LaunchBeachBall(int _iIndex, Vector3 _vPosition, Vector2 _vVelocity, float _fRangeRandomX)
 	{
 		// MAX SPEED
-		float fPosX = _vVelocity.x;
-		if(fPosX < -100f)
+		float fVelX = _vVelocity.x;
+		if(fVelX < -100f)
 		{
-			fPosX = -100f;
+			fVelX = -100f;
 		}
-		else if(fPosX > 100f)
+		else if(fVelX > 100f)
 		{
-			fPosX = 100f;
+			fVelX = 100f;
 		}
 		// The horizontal speed is clamped to ±100 before it is multiplied. So a volley ball with
 		// multiplier 3.5 and speed -90 launches at -315.
-		Vector2 vVelNew = new Vector2(fPosX * _fRangeRandomX, _vVelocity.y);
+		Vector2 vVelNew = new Vector2(fVelX * _fRangeRandomX, _vVelocity.y);
 		
 		m_oBeachBallArray[_iIndex].Launch(_vPosition, vVelNew);
 	}
@@ -1651,16 +1651,16 @@ public class BallManager : MonoBehaviour
 	public void LaunchVespa(int _iIndex, Vector3 _vPosition, Vector2 _vVelocity)
 	{		
 		// MAX SPEED
-		float fPosX = _vVelocity.x;
-		if(fPosX < -100f)
+		float fVelX = _vVelocity.x;
+		if(fVelX < -100f)
 		{
-			fPosX = -100f;
+			fVelX = -100f;
 		}
-		else if(fPosX > 100f)
+		else if(fVelX > 100f)
 		{
-			fPosX = 100f;
+			fVelX = 100f;
 		}
-		Vector2 vVelNew = new Vector2(fPosX, _vVelocity.y);
+		Vector2 vVelNew = new Vector2(fVelX, _vVelocity.y);
 		
 		m_oVespaArray[_iIndex].Launch(_vPosition, vVelNew);
 	}
@@ -1804,16 +1804,16 @@ public class BallManager : MonoBehaviour
 					// With m_iRandomBallBeach set to 6 by a special volley, the five balls get
 					// horizontal multipliers 3.5, 3.0, 2.5, 2.0 and 1.5 as the counter counts
 					// down. Regular waves pass -1 and get a random value from 1 to 3.5.
-					float fAngle = 0.5f * (m_iRandomBallBeach + 1);
+					float fMultiplierX = 0.5f * (m_iRandomBallBeach + 1);
 					if(m_iRandomBallBeach == -1)
 					{
-						fAngle = UnityEngine.Random.Range(1f, 3.5f);
+						fMultiplierX = UnityEngine.Random.Range(1f, 3.5f);
 					}
 					else
 					{
 						m_iRandomBallBeach--;
 					}
-					LaunchBeachBall(iIndex, _vPosition, _vSpeed, fAngle);
+					LaunchBeachBall(iIndex, _vPosition, _vSpeed, fMultiplierX);
 				}		
 				break;	
 			}

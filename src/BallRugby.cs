@@ -405,7 +405,7 @@ public class BallRugby : MonoBehaviour
 						m_bIsTouchGroud = true;
 				}
 				
-				float fTotalVelocity;
+				float fVelocityDelta;
 				float fNewY;
 				float fYDisp;
 				float fNewX;
@@ -414,15 +414,15 @@ public class BallRugby : MonoBehaviour
 				// Only half of this frame's velocity change is applied. Example: vy 0, ay -200 and
 				// dt 0.02 gives -4 from ComputeVelocity, which becomes -2 applied and a
 				// displacement of -0.04.
-				fTotalVelocity 	= (ComputeVelocity(Time.deltaTime, m_vVelocity.x, m_vAcceleration.x, m_vDrag.x, m_vMaxVelocity.x) - m_vVelocity.x) * 0.5f;
-				fNewX			= m_vVelocity.x + fTotalVelocity;
+				fVelocityDelta 	= (ComputeVelocity(Time.deltaTime, m_vVelocity.x, m_vAcceleration.x, m_vDrag.x, m_vMaxVelocity.x) - m_vVelocity.x) * 0.5f;
+				fNewX			= m_vVelocity.x + fVelocityDelta;
 				fXDisp			= fNewX * Time.deltaTime;
-				fNewX			= m_vVelocity.x + fTotalVelocity;
+				fNewX			= m_vVelocity.x + fVelocityDelta;
 				
-				fTotalVelocity 	= (ComputeVelocity(Time.deltaTime, m_vVelocity.y, m_vAcceleration.y, m_vDrag.y, m_vMaxVelocity.y) - m_vVelocity.y) * 0.5f;
-				fNewY			= m_vVelocity.y + fTotalVelocity;
+				fVelocityDelta 	= (ComputeVelocity(Time.deltaTime, m_vVelocity.y, m_vAcceleration.y, m_vDrag.y, m_vMaxVelocity.y) - m_vVelocity.y) * 0.5f;
+				fNewY			= m_vVelocity.y + fVelocityDelta;
 				fYDisp			= fNewY * Time.deltaTime;
-				fNewY			= m_vVelocity.y + fTotalVelocity;
+				fNewY			= m_vVelocity.y + fVelocityDelta;
 			
 				m_vVelocity		= new Vector2(fNewX, 			fNewY);
 				// SLOW_MOTION scales only the displacement. Velocity still changes at the normal

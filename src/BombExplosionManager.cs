@@ -10,7 +10,7 @@ public class BombExplosionManager : MonoBehaviour
 	GameObject[] m_oBombExplosionGameObjectArray;
 	BombExplosion[] m_oBombExplosionArray;
 	
-	int m_iCurrentTeleportIndex;
+	int m_iCurrentBombExplosionIndex;
 	
 	public int MaxBombExplosion
 	{
@@ -41,7 +41,7 @@ public class BombExplosionManager : MonoBehaviour
 			m_oBombExplosionArray[i] = m_oBombExplosionGameObjectArray[i].GetComponent<BombExplosion>();
 		}
 		
-		m_iCurrentTeleportIndex = 0;
+		m_iCurrentBombExplosionIndex = 0;
 	}
 	
 	/// <summary>
@@ -51,7 +51,7 @@ public class BombExplosionManager : MonoBehaviour
 	public void Launch(Vector3 _vPosition)
 	{
 		// CHANGE POSITION
-		Transform _oTransform = m_oBombExplosionGameObjectArray[m_iCurrentTeleportIndex].transform;
+		Transform _oTransform = m_oBombExplosionGameObjectArray[m_iCurrentBombExplosionIndex].transform;
 		
 		// INIT POSITION
 		_oTransform.localPosition = _vPosition;
@@ -63,12 +63,12 @@ public class BombExplosionManager : MonoBehaviour
 		_oTransform.parent = Singleton<Manager>.Instance.Camera2DAnchorLC.transform;	
 		
 		// ACTIVE
-		m_oBombExplosionGameObjectArray[m_iCurrentTeleportIndex].SetActive(true);
+		m_oBombExplosionGameObjectArray[m_iCurrentBombExplosionIndex].SetActive(true);
 
 		// LAUNCH ANIMATION
-		m_oBombExplosionArray[m_iCurrentTeleportIndex].Launch();
+		m_oBombExplosionArray[m_iCurrentBombExplosionIndex].Launch();
 	
 		// SET INDEX 
-		m_iCurrentTeleportIndex = (m_iCurrentTeleportIndex +1)%m_iMaxBombExplosion;
+		m_iCurrentBombExplosionIndex = (m_iCurrentBombExplosionIndex +1)%m_iMaxBombExplosion;
 	}
 }

@@ -54,7 +54,7 @@ public class BottleJB : MonoBehaviour
 	
 	
 	Vector3 m_vFinalRotation;
-	Vector3 m_vInitialPosition;
+	Vector3 m_vInitialRotation;
 	float m_fTimeRotationFinished;
 	float m_fCurrentTimeRotationFinished;
 	
@@ -415,10 +415,10 @@ public class BottleJB : MonoBehaviour
 		m_oCBRotate.Stop();
 		
 		// GET INITIAL VECTOR
-		m_vInitialPosition = m_tTransforChildren.rotation.eulerAngles;
+		m_vInitialRotation = m_tTransforChildren.rotation.eulerAngles;
 		
 		// SET FINAL POSITION
-		m_vFinalRotation = new Vector3(270f,m_vInitialPosition.y + 90f,m_vInitialPosition.z + 90);
+		m_vFinalRotation = new Vector3(270f,m_vInitialRotation.y + 90f,m_vInitialRotation.z + 90);
 		
 		// SET TIME OF FINISH
 		m_fTimeRotationFinished = 2.5f;
@@ -512,7 +512,7 @@ public class BottleJB : MonoBehaviour
 		{
 			m_fCurrentTimeRotationFinished += Time.deltaTime;
 			
-			m_tTransforChildren.eulerAngles = Vector3.Lerp(m_vInitialPosition,m_vFinalRotation,m_fCurrentTimeRotationFinished/m_fTimeRotationFinished);
+			m_tTransforChildren.eulerAngles = Vector3.Lerp(m_vInitialRotation,m_vFinalRotation,m_fCurrentTimeRotationFinished/m_fTimeRotationFinished);
 			
 			yield return null;
 		}

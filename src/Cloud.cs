@@ -21,7 +21,7 @@ public class Cloud : MonoBehaviour
 	private float m_fWidth = 200;
 	
 	private float m_fSpeedStart = 1.0f;
-	private float m_fSpeedVariance = 14.0f;
+	private float m_fSpeedEnd = 14.0f;
 	
 	private float m_fPositionYMin = 55;
 	private float m_fPositionYMax = 90;
@@ -31,9 +31,8 @@ public class Cloud : MonoBehaviour
 	{
 		m_oSprite = gameObject.GetComponent<tk2dSprite>();
 		
-		// Speed ranges from 1 to 14 units per second. The variance field is used as the upper end
-		// of the lerp.
-		m_fSpeed = Mathf.Lerp(m_fSpeedStart, m_fSpeedVariance, RandomClass.GetRandomFloat0_1());
+		// Speed ranges from 1 to 14 units per second.
+		m_fSpeed = Mathf.Lerp(m_fSpeedStart, m_fSpeedEnd, RandomClass.GetRandomFloat0_1());
 		
 		m_fScreenBoundsLeft = Manager.Instance.ScreenBoundsLeft - m_fWidth * 0.5f;
 		m_fScreenBoundsRight = Manager.Instance.ScreenBoundsRight + m_fWidth * 0.5f;
@@ -84,7 +83,7 @@ public class Cloud : MonoBehaviour
 		
 		float fPosY = Mathf.Lerp(m_fPositionYMin, m_fPositionYMax, RandomClass.GetRandomFloat0_1());
 		
-		m_fSpeed = Mathf.Lerp(m_fSpeedStart, m_fSpeedVariance, RandomClass.GetRandomFloat0_1());
+		m_fSpeed = Mathf.Lerp(m_fSpeedStart, m_fSpeedEnd, RandomClass.GetRandomFloat0_1());
 		
 		transform.localPosition = new Vector3(m_fScreenBoundsRight, fPosY, transform.localPosition.z);
 	}

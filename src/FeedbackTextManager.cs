@@ -24,7 +24,7 @@ public class FeedbackTextManager : MonoBehaviour
 
 
 #region PROPERTIES
-    public int MaxTeleportEffects
+    public int MaxFeedbackTexts
     {
         get { return m_iMaxFeedbackTexts; }
         set { m_iMaxFeedbackTexts = value; }

@@ -525,8 +525,8 @@ public class GameController : MonoBehaviour
             {
                 if (oHitArray[i].collider != null)
                 {
-                    tk2dUIItem ball = oHitArray[i].transform.GetComponent<tk2dUIItem>();
-                    if (ball != null)
+                    tk2dUIItem oUIItem = oHitArray[i].transform.GetComponent<tk2dUIItem>();
+                    if (oUIItem != null)
                     {
                         m_oManager.PauseManager.Pause();
                         m_bOneTouch = true;

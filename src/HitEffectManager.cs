@@ -12,7 +12,7 @@ public class HitEffectManager : MonoBehaviour
         set { m_iMaxHitEffects = value; }
     }
 
-    private int m_iCurrentTeleportIndex;
+    private int m_iCurrentHitEffectIndex;
 
     public int m_iMaxHitEffects = 16;
     #endregion
@@ -45,13 +45,13 @@ public class HitEffectManager : MonoBehaviour
 			this.m_oHitEffectArray[i] = m_oHitEffectGameObjectArray[i].GetComponent<HitEffect>();
         }
 		
-        m_iCurrentTeleportIndex = 0;
+        m_iCurrentHitEffectIndex = 0;
     }
 
     public void Launch(Vector3 _vPosition, bool _bFlip, DEFS.TYPE_KICK _eTypeKick){
-		m_oHitEffectArray[m_iCurrentTeleportIndex].Launch(_vPosition, _bFlip, _eTypeKick);
+		m_oHitEffectArray[m_iCurrentHitEffectIndex].Launch(_vPosition, _bFlip, _eTypeKick);
         // Wraps round; with 16 flashes the 17th hit reuses the first even if it is still playing.
-        m_iCurrentTeleportIndex = (m_iCurrentTeleportIndex + 1) % m_iMaxHitEffects;
+        m_iCurrentHitEffectIndex = (m_iCurrentHitEffectIndex + 1) % m_iMaxHitEffects;
     }
     #endregion
 }

@@ -48,7 +48,7 @@ public class Lighter : MonoBehaviour {
 
 	// Rotation
 	private Vector3 m_vFinalRotation;
-	private Vector3 m_vInitialPosition;
+	private Vector3 m_vInitialRotation;
 	private float m_fTimeRotationFinished = 0f; 
 	private float m_fCurrentTimeRotationFinished = 0f;
 	private Transform m_tTransforChildren;
@@ -287,13 +287,13 @@ public class Lighter : MonoBehaviour {
 	{
 		// The constant spin stops so the lerp below owns the child's rotation.
 		m_oCBRotate.Stop();
-		m_vInitialPosition = m_tTransforChildren.rotation.eulerAngles;
+		m_vInitialRotation = m_tTransforChildren.rotation.eulerAngles;
 		// Picks a lying-flat target based on which half the current pitch is in, then eases to it
 		// over 3.2 seconds.
-		if (m_vInitialPosition.x < 180f) 
-			m_vFinalRotation = new Vector3(270f, m_vInitialPosition.y + 90f, m_vInitialPosition.z + 90f);
+		if (m_vInitialRotation.x < 180f) 
+			m_vFinalRotation = new Vector3(270f, m_vInitialRotation.y + 90f, m_vInitialRotation.z + 90f);
 		else
-			m_vFinalRotation = new Vector3(90f, m_vInitialPosition.y + 100f, m_vInitialPosition.z + 100f);
+			m_vFinalRotation = new Vector3(90f, m_vInitialRotation.y + 100f, m_vInitialRotation.z + 100f);
 		
 		m_fTimeRotationFinished = 3.2f;
 		m_fCurrentTimeRotationFinished = 0f;
@@ -341,7 +341,7 @@ public class Lighter : MonoBehaviour {
 			m_fCurrentTimeRotationFinished += Time.deltaTime;
 			// The lerp fraction can slightly exceed 1 on the last frame since the loop tests
 			// before adding deltaTime.
-			m_tTransforChildren.eulerAngles = Vector3.Lerp(m_vInitialPosition, m_vFinalRotation, m_fCurrentTimeRotationFinished / m_fTimeRotationFinished);
+			m_tTransforChildren.eulerAngles = Vector3.Lerp(m_vInitialRotation, m_vFinalRotation, m_fCurrentTimeRotationFinished / m_fTimeRotationFinished);
 			yield return null;
 		}
 	}

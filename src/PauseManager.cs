@@ -24,9 +24,9 @@ public class PauseManager : MonoBehaviour
 		m_oParrentButtonSound = m_oButtonSound.transform.parent;
 		m_vPosArrowRedFinised = DEFS.POS_ARROW_RED_FINISED;
 		m_vPosArrowRedInit = DEFS.POS_ARROW_RED_INIT;
-		foreach(Transform transform in m_oPauseText.transform)
+		foreach(Transform oChild in m_oPauseText.transform)
 		{
-			transform.renderer.enabled = false;
+			oChild.renderer.enabled = false;
 		}
 	}	
 	
@@ -41,9 +41,9 @@ public class PauseManager : MonoBehaviour
 		m_oButtonSound.transform.parent = m_oArrowRed.transform.parent;
 		m_oButtonSound.transform.localPosition = m_vPosButtonSoundFinised;
 		Singleton<Manager>.Instance.MissionsManager.ShowViewMissions();
-		foreach(Transform transform in m_oPauseText.transform)
+		foreach(Transform oChild in m_oPauseText.transform)
 		{
-			transform.renderer.enabled = true;
+			oChild.renderer.enabled = true;
 		}
 	}		
 	
@@ -54,9 +54,9 @@ public class PauseManager : MonoBehaviour
 		m_oButtonSound.transform.parent = m_oParrentButtonSound;
 		m_oButtonSound.transform.localPosition = m_vPosButtonSoundInit;
 		Singleton<Manager>.Instance.MissionsManager.HideViewMissions();
-		foreach(Transform transform in m_oPauseText.transform)
+		foreach(Transform oChild in m_oPauseText.transform)
 		{
-			transform.renderer.enabled = false;
+			oChild.renderer.enabled = false;
 		}
 	}
 	

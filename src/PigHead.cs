@@ -51,7 +51,7 @@ public class PigHead : MonoBehaviour {
 	
 	// Rotar en x
 	private Vector3 m_vFinalRotation;
-	private Vector3 m_vInitialPosition;
+	private Vector3 m_vInitialRotation;
 	private float m_fTimeRotationFinished;
 	private float m_fCurrentTimeRotationFinished;
 	private Transform m_tTransforChildren;
@@ -373,10 +373,10 @@ public class PigHead : MonoBehaviour {
 	{
 		m_oCBRotate.Stop();
 
-		m_vInitialPosition = m_tTransforChildren.rotation.eulerAngles;
+		m_vInitialRotation = m_tTransforChildren.rotation.eulerAngles;
 		// Target tilt is fixed at 180 on x with y and z turned a further 90 degrees from the
 		// current orientation.
-		m_vFinalRotation = new Vector3(180.0f, m_vInitialPosition.y + 90.0f, m_vInitialPosition.z + 90.0f);
+		m_vFinalRotation = new Vector3(180.0f, m_vInitialRotation.y + 90.0f, m_vInitialRotation.z + 90.0f);
 		
 		m_fTimeRotationFinished = 2.5f;
 		m_fCurrentTimeRotationFinished = 0.0f;
@@ -438,7 +438,7 @@ public class PigHead : MonoBehaviour {
 		{
 			m_fCurrentTimeRotationFinished += Time.deltaTime;
 
-			m_tTransforChildren.eulerAngles = Vector3.Lerp(m_vInitialPosition, m_vFinalRotation, m_fCurrentTimeRotationFinished/m_fTimeRotationFinished);
+			m_tTransforChildren.eulerAngles = Vector3.Lerp(m_vInitialRotation, m_vFinalRotation, m_fCurrentTimeRotationFinished/m_fTimeRotationFinished);
 			
 			yield return null;
 		}

@@ -199,11 +199,11 @@ public class PlayerHUD : MonoBehaviour
 		m_tTransform.localPosition = m_vPositionStart;
 		m_bIsCurrentAnimation = true;
 		
-		int iequipbody = RandomClass.GetRandom0_1();
-		int iequipfacial = RandomClass.GetRandom0_3();
+		int iExpressionBody = RandomClass.GetRandom0_1();
+		int iExpressionFacial = RandomClass.GetRandom0_3();
 		
-		SetExpressionBody(m_sExpresionBody[iequipbody]);
-		SetExpressionFacial(m_sExpresionFacial[iequipfacial]);
+		SetExpressionBody(m_sExpresionBody[iExpressionBody]);
+		SetExpressionFacial(m_sExpresionFacial[iExpressionFacial]);
 		
 		// HACK: Ajuste temporal para dispositivos lentos
 		if(DataCache.SLOW_DEVICE)

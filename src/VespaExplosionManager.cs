@@ -9,7 +9,7 @@ public class VespaExplosionManager : MonoBehaviour
     private VespaExplosion[] m_oVespaExplosionArray;
 
     public int m_iMaxVespaExplosion = 4;
-    private int m_iCurrentTeleportIndex;
+    private int m_iCurrentVespaExplosionIndex;
 
     public int MaxVespaExplosion
     {
@@ -34,22 +34,22 @@ public class VespaExplosionManager : MonoBehaviour
             m_oVespaExplosionGameObjectArray[i].transform.parent = Manager.Instance.Camera2DAnchorLC.transform;
             m_oVespaExplosionArray[i] = m_oVespaExplosionGameObjectArray[i].GetComponent<VespaExplosion>();
         }
-        m_iCurrentTeleportIndex = 0;
+        m_iCurrentVespaExplosionIndex = 0;
     }
 
     public void Launch(Vector3 _vPosition)
     {
-        Transform oTransform = m_oVespaExplosionGameObjectArray[m_iCurrentTeleportIndex].transform;
+        Transform oTransform = m_oVespaExplosionGameObjectArray[m_iCurrentVespaExplosionIndex].transform;
         oTransform.localPosition = _vPosition;
         oTransform.eulerAngles = new Vector3(0, 0, RandomClass.GetRandomFloat0_360());
         // Reparented on every launch, so localPosition is set before the parent changes and Unity
         // keeps the world position. This matches only while the parent is already
         // Camera2DAnchorLC.
         oTransform.parent = Manager.Instance.Camera2DAnchorLC.transform;
-        m_oVespaExplosionGameObjectArray[m_iCurrentTeleportIndex].SetActive(true);
-        m_oVespaExplosionArray[m_iCurrentTeleportIndex].Launch();
+        m_oVespaExplosionGameObjectArray[m_iCurrentVespaExplosionIndex].SetActive(true);
+        m_oVespaExplosionArray[m_iCurrentVespaExplosionIndex].Launch();
         // Every explosion also spawns a wheel at the same position through BallManager.
         Manager.Instance.BallManager.LaunchVespaWheel(_vPosition);
-        m_iCurrentTeleportIndex = ++m_iCurrentTeleportIndex % m_iMaxVespaExplosion;
+        m_iCurrentVespaExplosionIndex = ++m_iCurrentVespaExplosionIndex % m_iMaxVespaExplosion;
     }
 }

@@ -9,7 +9,7 @@ public class WatermelonBreakingManager : MonoBehaviour {
 	private WatermelonSplash[] m_wWatermelonSplashArray;
 
 	public int m_iMaxWatermelonSplash = 2;
-	private int m_iCurrentTeleportIndex;
+	private int m_iCurrentWatermelonSplashIndex;
 
 	public int MaxWatermelonSplash {
 		get { return m_iMaxWatermelonSplash; }
@@ -31,21 +31,21 @@ public class WatermelonBreakingManager : MonoBehaviour {
 			m_oWatermelonSplasObjectArray[i].transform.parent = Singleton<Manager>.Instance.Camera2DAnchorLC.transform;
 			m_wWatermelonSplashArray[i] = m_oWatermelonSplasObjectArray[i].GetComponent<WatermelonSplash>();
 		}
-		m_iCurrentTeleportIndex = 0;
+		m_iCurrentWatermelonSplashIndex = 0;
 	}
 	
 	public void Launch(Vector3 _vPosition, Quaternion _qRotation, Vector2 _vSpeed) {
-		m_oWatermelonSplasObjectArray[m_iCurrentTeleportIndex].transform.parent = Singleton<Manager>.Instance.Camera2DAnchorLC.transform;
-		m_wWatermelonSplashArray[m_iCurrentTeleportIndex].transform.localPosition = new Vector3(_vPosition.x,  _vPosition.y, _vPosition.z - 10);
+		m_oWatermelonSplasObjectArray[m_iCurrentWatermelonSplashIndex].transform.parent = Singleton<Manager>.Instance.Camera2DAnchorLC.transform;
+		m_wWatermelonSplashArray[m_iCurrentWatermelonSplashIndex].transform.localPosition = new Vector3(_vPosition.x,  _vPosition.y, _vPosition.z - 10);
 		// Uses the quaternion's raw y component, not an angle, as a fraction of a full turn for
 		// the splash tilt.
-		m_wWatermelonSplashArray[m_iCurrentTeleportIndex].transform.eulerAngles = new Vector3(0, 0, _qRotation.y * 360);
-		m_oWatermelonSplasObjectArray[m_iCurrentTeleportIndex].SetActive (true);
-		m_wWatermelonSplashArray[m_iCurrentTeleportIndex].Launch ();
+		m_wWatermelonSplashArray[m_iCurrentWatermelonSplashIndex].transform.eulerAngles = new Vector3(0, 0, _qRotation.y * 360);
+		m_oWatermelonSplasObjectArray[m_iCurrentWatermelonSplashIndex].SetActive (true);
+		m_wWatermelonSplashArray[m_iCurrentWatermelonSplashIndex].Launch ();
 
 		Singleton<Manager>.Instance.BallManager.LaunchWatermelonMid (_vPosition, _qRotation, _vSpeed);
 
 		// With more launches than pool entries in flight, the oldest splash is restarted.
-		m_iCurrentTeleportIndex = (m_iCurrentTeleportIndex + 1) % m_iMaxWatermelonSplash;
+		m_iCurrentWatermelonSplashIndex = (m_iCurrentWatermelonSplashIndex + 1) % m_iMaxWatermelonSplash;
 	}
 }

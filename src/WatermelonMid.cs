@@ -38,7 +38,7 @@ public class WatermelonMid : MonoBehaviour
 
 	private Vector3 m_vInitialSpeed;
 	private Vector3 m_vFinalRotation;
-	private Vector3 m_vInitialPosition;
+	private Vector3 m_vInitialRotation;
 	
 	private Transform m_tTransform;
 	
@@ -209,9 +209,9 @@ public class WatermelonMid : MonoBehaviour
 	{
 		m_oRotation.Stop();
 		
-		m_vInitialPosition = m_tTransform.rotation.eulerAngles;
+		m_vInitialRotation = m_tTransform.rotation.eulerAngles;
 		// Settles the half to a flat pose over 2 seconds, keeping its heading plus a quarter turn.
-		m_vFinalRotation = new Vector3(180, m_vInitialPosition.y + 90, 180);
+		m_vFinalRotation = new Vector3(180, m_vInitialRotation.y + 90, 180);
 		
 		m_fTimeRotationFinished = 2f;
 		m_fCurrentTimeRotationFinished = 0;
@@ -225,7 +225,7 @@ public class WatermelonMid : MonoBehaviour
 		while (m_fCurrentTimeRotationFinished <= m_fTimeRotationFinished)
 		{
 			m_fCurrentTimeRotationFinished += Time.deltaTime;
-			m_tTransform.eulerAngles = Vector3.Lerp(m_vInitialPosition, m_vFinalRotation, 
+			m_tTransform.eulerAngles = Vector3.Lerp(m_vInitialRotation, m_vFinalRotation, 
 			                                    m_fCurrentTimeRotationFinished / m_fTimeRotationFinished);
 			yield return null;
 		}

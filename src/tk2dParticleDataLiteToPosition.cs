@@ -225,18 +225,18 @@ public class tk2dParticleDataLiteToPosition
 			                                      m_vDrag.x, m_vMaxVelocity.x) - m_vVelocity.x) * 0.5f;
 			
 			float fVelocityHalfX = m_vVelocity.x + fDeltaHalf;
-			float fVelocityXDelta = fVelocityHalfX * Time.deltaTime;
+			float fDistanceX = fVelocityHalfX * Time.deltaTime;
 			float fVelocityX = fVelocityHalfX + fDeltaHalf;
 			
 			fDeltaHalf = ( ComputeVelocity (Time.deltaTime, m_vVelocity.y, m_vAcceleration.y, 
 			                                m_vDrag.y, m_vMaxVelocity.y) - m_vVelocity.y) * 0.5f;
 			
 			float fVelocityHalfY = m_vVelocity.y + fDeltaHalf;
-			float fVelocityYDelta = fVelocityHalfY * Time.deltaTime;
+			float fDistanceY = fVelocityHalfY * Time.deltaTime;
 			float fVelocityY = fVelocityHalfY + fDeltaHalf;
 			
 			m_vVelocity = new Vector2(fVelocityX, fVelocityY);
-			m_vPosition = new Vector2(m_vPosition.x + fVelocityXDelta, m_vPosition.y + fVelocityYDelta);
+			m_vPosition = new Vector2(m_vPosition.x + fDistanceX, m_vPosition.y + fDistanceY);
 		}
 	}
 
