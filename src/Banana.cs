@@ -381,23 +381,23 @@ public class Banana : MonoBehaviour
 		// rather than 4.
 		float velocityDelta = (ComputeVelocity(Time.deltaTime, m_vVelocity.x, m_vAcceleration.x, m_vDrag.x, m_vMaxVelocity.x) - m_vVelocity.x) * 0.5f;
 
-		float newVelocity = m_vVelocity.x + velocityDelta;
-		// positionDelta is taken from the velocity after the half step, while the stored velocity
+		float newVelocityX = m_vVelocity.x + velocityDelta;
+		// positionDeltaX is taken from the velocity after the half step, while the stored velocity
 		// gets the same value, so position and velocity stay in step.
-		float positionDelta = newVelocity * Time.deltaTime;
+		float positionDeltaX = newVelocityX * Time.deltaTime;
 
 		
-		newVelocity = m_vVelocity.x + velocityDelta;
+		newVelocityX = m_vVelocity.x + velocityDelta;
 		velocityDelta = (ComputeVelocity(Time.deltaTime, m_vVelocity.y, m_vAcceleration.y, m_vDrag.y, m_vMaxVelocity.y) - m_vVelocity.y) * 0.5f;
-		float newVelocity1 = m_vVelocity.y + velocityDelta;
-		float positionDelta1 = newVelocity1 * Time.deltaTime;
+		float newVelocityY = m_vVelocity.y + velocityDelta;
+		float positionDeltaY = newVelocityY * Time.deltaTime;
 
-		newVelocity1 = m_vVelocity.y + velocityDelta;
+		newVelocityY = m_vVelocity.y + velocityDelta;
 
-		m_vVelocity = new Vector2(newVelocity, newVelocity1);
+		m_vVelocity = new Vector2(newVelocityX, newVelocityY);
 		// SLOW_MOTION scales only the position step; velocity still changes at full rate, so a
 		// slowed banana falls along a different path.
-		m_vPosition =  new Vector3(m_vPosition.x + positionDelta * DataCache.SLOW_MOTION, m_vPosition.y + positionDelta1 * DataCache.SLOW_MOTION, transform.localPosition.z);
+		m_vPosition =  new Vector3(m_vPosition.x + positionDeltaX * DataCache.SLOW_MOTION, m_vPosition.y + positionDeltaY * DataCache.SLOW_MOTION, transform.localPosition.z);
 		
 		transform.localPosition = m_vPosition;
 		return;

@@ -58,7 +58,7 @@ public class BeachBall : MonoBehaviour {
 
 	private Vector3 m_vInitialSpeed;
 	private bool m_bIsBallHit;
-	private bool m_bCurrent;
+	private bool m_bIsMoving;
 	protected HighlightableObject m_oHighlightableObject;
 
 	private bool m_bIsTouchGroud;
@@ -135,7 +135,7 @@ public class BeachBall : MonoBehaviour {
 			m_iShadowIndex = Singleton<Manager>.Instance.ShadowSystem.Launch (transform, m_fFoorPositionY, -6f, 1);
 		}
 
-		m_bCurrent = true;
+		m_bIsMoving = true;
 		m_bIsBallHit = false;
 		
 		// Restores the spin speed captured in Setup, because UpdateMotion slowly damps it while
@@ -189,7 +189,7 @@ public class BeachBall : MonoBehaviour {
 		
 		m_bIsActive = false;
 		
-		m_bCurrent = true;
+		m_bIsMoving = true;
 		
 		m_bIsBallHit = true;
 		
@@ -318,12 +318,12 @@ public class BeachBall : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Does nothing once the ball has bounced off the floor (m_bCurrent is false). After that the
+	/// Does nothing once the ball has bounced off the floor (m_bIsMoving is false). After that the
 	/// ball keeps its last position until the bounds check or the hit tween kills it.
 	/// </summary>
 	public void UpdateMotion () {
 
-		if(!m_bCurrent) {
+		if(!m_bIsMoving) {
 			return;
 		}
 		
@@ -340,7 +340,7 @@ public class BeachBall : MonoBehaviour {
 			m_vPosition = new Vector2 (m_vPosition.x, m_fFoorPositionY);
 			m_vVelocity = new Vector2 (m_vVelocity.x, -m_vVelocity.y);
 			
-			m_bCurrent = false;
+			m_bIsMoving = false;
 			
 			m_oCBRotate.Stop();
 		}
@@ -348,37 +348,37 @@ public class BeachBall : MonoBehaviour {
 		
 		// Uses the average of the old and new velocity for this frame's step (half the change), a
 		// midpoint integration. With vy = 0, gravity -200 and dt 0.02, the step uses -2, not -4.
-		float velocity_x = (ComputeVelocity (Time.deltaTime, m_vVelocity.x, m_vAcceleration.x, m_vDrag.x, m_vMaxVelocity.x) - m_vVelocity.x) * 0.5f;
-		float velocity_x_0 = m_vVelocity.x + velocity_x;
+		float fTempVelX = (ComputeVelocity (Time.deltaTime, m_vVelocity.x, m_vAcceleration.x, m_vDrag.x, m_vMaxVelocity.x) - m_vVelocity.x) * 0.5f;
+		float fNewVelocityX = m_vVelocity.x + fTempVelX;
 		
-		float move_x_0 = velocity_x_0 * Time.deltaTime;
+		float fDistanceX = fNewVelocityX * Time.deltaTime;
 		
-		velocity_x_0 = m_vVelocity.x + velocity_x;
+		fNewVelocityX = m_vVelocity.x + fTempVelX;
 		
-		float velocity_y = (ComputeVelocity (Time.deltaTime, m_vVelocity.y, m_vAcceleration.y, m_vDrag.y, m_vMaxVelocity.y) - m_vVelocity.y) * 0.5f;
-		float velocity_y_0 = m_vVelocity.y + velocity_y;
+		float fTempVelY = (ComputeVelocity (Time.deltaTime, m_vVelocity.y, m_vAcceleration.y, m_vDrag.y, m_vMaxVelocity.y) - m_vVelocity.y) * 0.5f;
+		float fNewVelocityY = m_vVelocity.y + fTempVelY;
 		
-		float move_y_0 = velocity_y_0 * Time.deltaTime;
+		float fDistanceY = fNewVelocityY * Time.deltaTime;
 		
-		velocity_y_0 = m_vVelocity.y + velocity_y;
+		fNewVelocityY = m_vVelocity.y + fTempVelY;
 		
 		// Before a hit the ball loses horizontal speed and spin every frame. Its vertical speed is
 		// damped only above 45, so slow arcs at the top are not flattened.
 		if(!m_bIsBallHit) {
-			velocity_x_0 *= 0.991f;
+			fNewVelocityX *= 0.991f;
 			
 			m_oCBRotate.Speed = new Vector3(m_oCBRotate.Speed.x*0.9985f, m_oCBRotate.Speed.y*0.9985f, m_oCBRotate.Speed.z*0.9985f);
 			
-			if(Mathf.Abs(velocity_y_0)>45f) {
-				velocity_y_0 *= 0.99f;
+			if(Mathf.Abs(fNewVelocityY)>45f) {
+				fNewVelocityY *= 0.99f;
 			}
 		}
 			
-		m_vVelocity = new Vector2 (velocity_x_0, velocity_y_0);
+		m_vVelocity = new Vector2 (fNewVelocityX, fNewVelocityY);
 		
 		// DataCache.SLOW_MOTION scales only the displacement. Velocity still integrates at real
 		// time.
-		m_vPosition = new Vector3 ( m_vPosition.x + move_x_0*DataCache.SLOW_MOTION, m_vPosition.y + move_y_0*DataCache.SLOW_MOTION, transform.localPosition.z);
+		m_vPosition = new Vector3 ( m_vPosition.x + fDistanceX*DataCache.SLOW_MOTION, m_vPosition.y + fDistanceY*DataCache.SLOW_MOTION, transform.localPosition.z);
 		
 		
 		transform.localPosition = m_vPosition;

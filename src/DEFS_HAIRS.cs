@@ -199,14 +199,14 @@ public static class DEFS_HAIRS
 		// n is read from Hairs, not from HairsShort. Hairs is therefore the list that decides how
 		// many slots get filled.
 		int n = Hairs.Length;
-		for( int var= 0; var < n;var++)
+		for( int i= 0; i < n;i++)
 		{
-			Hair _hair = Hairs[var];
+			Hair _hair = Hairs[i];
 			// The third argument stores the position in Hairs, so after sorting each short entry
 			// still leads back to its full Hair. Prices and premium flags are copied, so later
 			// edits to a Hair are not seen until Sort runs again.
-			HairShort _hs = new HairShort(_hair.m_iPrice,_hair.m_bIsPremium,var);
-			HairsShort[var] = _hs;
+			HairShort _hs = new HairShort(_hair.m_iPrice,_hair.m_bIsPremium,i);
+			HairsShort[i] = _hs;
 		}
 		// The order comes entirely from HairShort's own comparison. Array.Sort throws
 		// InvalidOperationException if the elements cannot be compared. Entries that compare

@@ -878,15 +878,15 @@ public class MissionsManager : MonoBehaviour
         // board closes. After the swap, the later call closes the board.
         if (m_bIsFirstClick)
         {
-            bool bTemp = true;
-            // An empty array would leave bTemp true. With the fixed length of 3 this needs all
+            bool bAllCompleted = true;
+            // An empty array would leave bAllCompleted true. With the fixed length of 3 this needs all
             // three missions complete.
             for (int i = m_oMissionsCompletedArray.Length, j = 0; j < i; j++)
             {
-                bTemp = bTemp && m_oMissionsCompletedArray[j];
+                bAllCompleted = bAllCompleted && m_oMissionsCompletedArray[j];
             }
 
-            if (bTemp)
+            if (bAllCompleted)
             {
                 RemovePapel01();
             }

@@ -630,145 +630,145 @@ public class TerracesManager : MonoBehaviour {
 		m_llCenterSpectator = new List<GameObject>[(int)sizeTerraces.y];
 		m_llRigthSpectator = new List<GameObject>[(int)sizeTerraces.z];
 
-		// This is the pool of four-seat rows. sCenter1[k] is the group animation matching the
-		// names of lsLeftSpectator[k]. Both must be removed at the same index to stay paired.
-		List<List<string>> lsLeftSpectator = new List<List<string>>();
-		List<string> sCenter1 = new List<string>();
-		List<string> sCenterSpectatorLeft1 = new List<string>();
-		sCenterSpectatorLeft1.Add("SpectatorKidBSit01");
-		sCenterSpectatorLeft1.Add("SpectatorManDSit01");
-		sCenterSpectatorLeft1.Add("SpectatorKidASit01");
-		sCenterSpectatorLeft1.Add("SpectatorManGSit01");
-		sCenter1.Add("SpectatorGroup4B");
+		// This is the pool of four-seat rows. sGroupsOfFour[k] is the group animation matching the
+		// names of lsRowsOfFour[k]. Both must be removed at the same index to stay paired.
+		List<List<string>> lsRowsOfFour = new List<List<string>>();
+		List<string> sGroupsOfFour = new List<string>();
+		List<string> sRowOfFour1 = new List<string>();
+		sRowOfFour1.Add("SpectatorKidBSit01");
+		sRowOfFour1.Add("SpectatorManDSit01");
+		sRowOfFour1.Add("SpectatorKidASit01");
+		sRowOfFour1.Add("SpectatorManGSit01");
+		sGroupsOfFour.Add("SpectatorGroup4B");
 
-		List<string> sCenterSpectatorLeft2 = new List<string>();
-		sCenterSpectatorLeft2.Add("SpectatorWomanASit01");
-		sCenterSpectatorLeft2.Add("SpectatorManFSit01");
-		sCenterSpectatorLeft2.Add("SpectatorKidDSit01");
-		sCenterSpectatorLeft2.Add("SpectatorManHSit01");
-		sCenter1.Add("SpectatorGroup4A");
+		List<string> sRowOfFour2 = new List<string>();
+		sRowOfFour2.Add("SpectatorWomanASit01");
+		sRowOfFour2.Add("SpectatorManFSit01");
+		sRowOfFour2.Add("SpectatorKidDSit01");
+		sRowOfFour2.Add("SpectatorManHSit01");
+		sGroupsOfFour.Add("SpectatorGroup4A");
 
-		List<string> sCenterSpectatorLeft3 = new List<string>();
-		sCenterSpectatorLeft3.Add("SpectatorManJSit01");
-		sCenterSpectatorLeft3.Add("SpectatorManKSit01");
-		sCenterSpectatorLeft3.Add("SpectatorManISit01");
-		sCenterSpectatorLeft3.Add("SpectatorKidESit01");
-		sCenter1.Add("SpectatorGroup4C");
+		List<string> sRowOfFour3 = new List<string>();
+		sRowOfFour3.Add("SpectatorManJSit01");
+		sRowOfFour3.Add("SpectatorManKSit01");
+		sRowOfFour3.Add("SpectatorManISit01");
+		sRowOfFour3.Add("SpectatorKidESit01");
+		sGroupsOfFour.Add("SpectatorGroup4C");
 
-		List<string> sCenterSpectatorLeft4 = new List<string>();
-		sCenterSpectatorLeft4.Add("SpectatorBrivotroF01");
-		sCenterSpectatorLeft4.Add("SpectatorBrivotroG01");
-		sCenterSpectatorLeft4.Add("SpectatorBrivotroH01");
-		sCenterSpectatorLeft4.Add("SpectatorBrivotroI01");
-		sCenter1.Add("SpectatorGroup4Brivotro");
+		List<string> sRowOfFour4 = new List<string>();
+		sRowOfFour4.Add("SpectatorBrivotroF01");
+		sRowOfFour4.Add("SpectatorBrivotroG01");
+		sRowOfFour4.Add("SpectatorBrivotroH01");
+		sRowOfFour4.Add("SpectatorBrivotroI01");
+		sGroupsOfFour.Add("SpectatorGroup4Brivotro");
 
-		List<string> sCenterSpectatorLeft5 = new List<string>();
-		sCenterSpectatorLeft5.Add("SpectatorWomanCSit01");
-		sCenterSpectatorLeft5.Add("SpectatorManSSit01");
-		sCenterSpectatorLeft5.Add("SpectatorKidISit01");
-		sCenterSpectatorLeft5.Add("SpectatorKidJSit01");
-		sCenter1.Add("SpectatorGroup4D");
+		List<string> sRowOfFour5 = new List<string>();
+		sRowOfFour5.Add("SpectatorWomanCSit01");
+		sRowOfFour5.Add("SpectatorManSSit01");
+		sRowOfFour5.Add("SpectatorKidISit01");
+		sRowOfFour5.Add("SpectatorKidJSit01");
+		sGroupsOfFour.Add("SpectatorGroup4D");
 
-		List<string> sCenterSpectatorLeft6 = new List<string>();
-		sCenterSpectatorLeft6.Add("SpectatorSpecialOndina01");
-		sCenterSpectatorLeft6.Add("SpectatorSpecialSarai01");
-		sCenterSpectatorLeft6.Add("SpectatorSpecialCallahan01");
-		sCenterSpectatorLeft6.Add("SpectatorSpecialTeodor01");
-		sCenter1.Add("SpectatorGroup4G");
+		List<string> sRowOfFour6 = new List<string>();
+		sRowOfFour6.Add("SpectatorSpecialOndina01");
+		sRowOfFour6.Add("SpectatorSpecialSarai01");
+		sRowOfFour6.Add("SpectatorSpecialCallahan01");
+		sRowOfFour6.Add("SpectatorSpecialTeodor01");
+		sGroupsOfFour.Add("SpectatorGroup4G");
 
-		List<string> sCenterSpectatorLeft7 = new List<string>();
-		sCenterSpectatorLeft7.Add("SpectatorSpecialHeisemberg01");
-		sCenterSpectatorLeft7.Add("SpectatorSpecialMaradona01");
-		sCenterSpectatorLeft7.Add("SpectatorKidKSit01");
-		sCenterSpectatorLeft7.Add("SpectatorWomanJSit01");
-		sCenter1.Add("SpectatorGroup4F");
+		List<string> sRowOfFour7 = new List<string>();
+		sRowOfFour7.Add("SpectatorSpecialHeisemberg01");
+		sRowOfFour7.Add("SpectatorSpecialMaradona01");
+		sRowOfFour7.Add("SpectatorKidKSit01");
+		sRowOfFour7.Add("SpectatorWomanJSit01");
+		sGroupsOfFour.Add("SpectatorGroup4F");
 
-		List<string> sCenterSpectatorLeft8 = new List<string>();
-		sCenterSpectatorLeft8.Add("SpectatorSpecialVelma01");
-		sCenterSpectatorLeft8.Add("SpectatorSpecialIlse01");
-		sCenterSpectatorLeft8.Add("SpectatorSpecialPetra01");
-		sCenterSpectatorLeft8.Add("SpectatorSpecialPotter01");
-		sCenter1.Add("SpectatorGroup4I");
+		List<string> sRowOfFour8 = new List<string>();
+		sRowOfFour8.Add("SpectatorSpecialVelma01");
+		sRowOfFour8.Add("SpectatorSpecialIlse01");
+		sRowOfFour8.Add("SpectatorSpecialPetra01");
+		sRowOfFour8.Add("SpectatorSpecialPotter01");
+		sGroupsOfFour.Add("SpectatorGroup4I");
 
-		lsLeftSpectator.Add(sCenterSpectatorLeft1);
-		lsLeftSpectator.Add(sCenterSpectatorLeft2);
-		lsLeftSpectator.Add(sCenterSpectatorLeft3);
-		lsLeftSpectator.Add(sCenterSpectatorLeft4);
-		lsLeftSpectator.Add(sCenterSpectatorLeft5);
-		lsLeftSpectator.Add(sCenterSpectatorLeft6);
-		lsLeftSpectator.Add(sCenterSpectatorLeft7);
-		lsLeftSpectator.Add(sCenterSpectatorLeft8);
+		lsRowsOfFour.Add(sRowOfFour1);
+		lsRowsOfFour.Add(sRowOfFour2);
+		lsRowsOfFour.Add(sRowOfFour3);
+		lsRowsOfFour.Add(sRowOfFour4);
+		lsRowsOfFour.Add(sRowOfFour5);
+		lsRowsOfFour.Add(sRowOfFour6);
+		lsRowsOfFour.Add(sRowOfFour7);
+		lsRowsOfFour.Add(sRowOfFour8);
 
 
-		// This is the pool of five-seat rows. sCenter2[k] pairs with lsERIGHTSpectator[k] the same
+		// This is the pool of five-seat rows. sGroupsOfFive[k] pairs with lsRowsOfFive[k] the same
 		// way. Left and right sides alternate 4/5/4/5/4 from the top, and centre alternates
 		// 5/4/5/4/5. Each draw takes from the pool whose seat count matches the object row built
 		// below.
-		List<List<string>> lsERIGHTSpectator = new List<List<string>>();
-		List<string> sCenter2 = new List<string>();
-		List<string> sCenterSpectatorERIGHT1 = new List<string>();
-		sCenterSpectatorERIGHT1.Add("SpectatorManCSit01");
-		sCenterSpectatorERIGHT1.Add("SpectatorManBSit01");
-		sCenterSpectatorERIGHT1.Add("SpectatorManASit01");
-		sCenterSpectatorERIGHT1.Add("SpectatorManESit01");
-		sCenterSpectatorERIGHT1.Add("SpectatorKidCSit01");
-		sCenter2.Add("SpectatorGroup5A");
+		List<List<string>> lsRowsOfFive = new List<List<string>>();
+		List<string> sGroupsOfFive = new List<string>();
+		List<string> sRowOfFive1 = new List<string>();
+		sRowOfFive1.Add("SpectatorManCSit01");
+		sRowOfFive1.Add("SpectatorManBSit01");
+		sRowOfFive1.Add("SpectatorManASit01");
+		sRowOfFive1.Add("SpectatorManESit01");
+		sRowOfFive1.Add("SpectatorKidCSit01");
+		sGroupsOfFive.Add("SpectatorGroup5A");
 
-		List<string> sCenterSpectatorERIGHT2 = new List<string>();
-		sCenterSpectatorERIGHT2.Add("SpectatorManMSit01");
-		sCenterSpectatorERIGHT2.Add("SpectatorKidFSit01");
-		sCenterSpectatorERIGHT2.Add("SpectatorManNSit01");
-		sCenterSpectatorERIGHT2.Add("SpectatorWomanBSit01");
-		sCenterSpectatorERIGHT2.Add("SpectatorManOSit01");
-		sCenter2.Add("SpectatorGroup5B");
+		List<string> sRowOfFive2 = new List<string>();
+		sRowOfFive2.Add("SpectatorManMSit01");
+		sRowOfFive2.Add("SpectatorKidFSit01");
+		sRowOfFive2.Add("SpectatorManNSit01");
+		sRowOfFive2.Add("SpectatorWomanBSit01");
+		sRowOfFive2.Add("SpectatorManOSit01");
+		sGroupsOfFive.Add("SpectatorGroup5B");
 
-		List<string> sCenterSpectatorERIGHT3 = new List<string>();
-		sCenterSpectatorERIGHT3.Add("SpectatorWomanISit01");
-		sCenterSpectatorERIGHT3.Add("SpectatorManWSit01");
-		sCenterSpectatorERIGHT3.Add("SpectatorManXSit01");
-		sCenterSpectatorERIGHT3.Add("SpectatorSpecialZidane01");
-		sCenterSpectatorERIGHT3.Add("SpectatorSpecialMaterazzi01");
-		sCenter2.Add("SpectatorGroup5E");
+		List<string> sRowOfFive3 = new List<string>();
+		sRowOfFive3.Add("SpectatorWomanISit01");
+		sRowOfFive3.Add("SpectatorManWSit01");
+		sRowOfFive3.Add("SpectatorManXSit01");
+		sRowOfFive3.Add("SpectatorSpecialZidane01");
+		sRowOfFive3.Add("SpectatorSpecialMaterazzi01");
+		sGroupsOfFive.Add("SpectatorGroup5E");
 
-		List<string> sCenterSpectatorERIGHT4 = new List<string>();
-		sCenterSpectatorERIGHT4.Add("SpectatorBrivotroA01");
-		sCenterSpectatorERIGHT4.Add("SpectatorBrivotroB01");
-		sCenterSpectatorERIGHT4.Add("SpectatorBrivotroC01");
-		sCenterSpectatorERIGHT4.Add("SpectatorBrivotroD01");
-		sCenterSpectatorERIGHT4.Add("SpectatorBrivotroE01");
-		sCenter2.Add("SpectatorGroup5Brivotro");
+		List<string> sRowOfFive4 = new List<string>();
+		sRowOfFive4.Add("SpectatorBrivotroA01");
+		sRowOfFive4.Add("SpectatorBrivotroB01");
+		sRowOfFive4.Add("SpectatorBrivotroC01");
+		sRowOfFive4.Add("SpectatorBrivotroD01");
+		sRowOfFive4.Add("SpectatorBrivotroE01");
+		sGroupsOfFive.Add("SpectatorGroup5Brivotro");
 
-		List<string> sCenterSpectatorERIGHT5 = new List<string>();
-		sCenterSpectatorERIGHT5.Add("SpectatorSpecialGreta01");
-		sCenterSpectatorERIGHT5.Add("SpectatorSpecialAnselm01");
-		sCenterSpectatorERIGHT5.Add("SpectatorSpecialBastian01");
-		sCenterSpectatorERIGHT5.Add("SpectatorSpecialLiora01");
-		sCenterSpectatorERIGHT5.Add("SpectatorSpecialNoemi01");
-		sCenter2.Add("SpectatorGroup5F");
+		List<string> sRowOfFive5 = new List<string>();
+		sRowOfFive5.Add("SpectatorSpecialGreta01");
+		sRowOfFive5.Add("SpectatorSpecialAnselm01");
+		sRowOfFive5.Add("SpectatorSpecialBastian01");
+		sRowOfFive5.Add("SpectatorSpecialLiora01");
+		sRowOfFive5.Add("SpectatorSpecialNoemi01");
+		sGroupsOfFive.Add("SpectatorGroup5F");
 
-		List<string> sCenterSpectatorERIGHT6 = new List<string>();
-		sCenterSpectatorERIGHT6.Add("SpectatorManPSit01");
-		sCenterSpectatorERIGHT6.Add("SpectatorKidGSit01");
-		sCenterSpectatorERIGHT6.Add("SpectatorManQSit01");
-		sCenterSpectatorERIGHT6.Add("SpectatorManRSit01");
-		sCenterSpectatorERIGHT6.Add("SpectatorKidHSit01");
-		sCenter2.Add("SpectatorGroup5C");
+		List<string> sRowOfFive6 = new List<string>();
+		sRowOfFive6.Add("SpectatorManPSit01");
+		sRowOfFive6.Add("SpectatorKidGSit01");
+		sRowOfFive6.Add("SpectatorManQSit01");
+		sRowOfFive6.Add("SpectatorManRSit01");
+		sRowOfFive6.Add("SpectatorKidHSit01");
+		sGroupsOfFive.Add("SpectatorGroup5C");
 
-		List<string> sCenterSpectatorERIGHT7 = new List<string>();
-		sCenterSpectatorERIGHT7.Add("SpectatorWomanDSit01");
-		sCenterSpectatorERIGHT7.Add("SpectatorWomanESit01");
-		sCenterSpectatorERIGHT7.Add("SpectatorManTSit01");
-		sCenterSpectatorERIGHT7.Add("SpectatorManUSit01");
-		sCenterSpectatorERIGHT7.Add("SpectatorManVSit01");
-		sCenter2.Add("SpectatorGroup5D");
+		List<string> sRowOfFive7 = new List<string>();
+		sRowOfFive7.Add("SpectatorWomanDSit01");
+		sRowOfFive7.Add("SpectatorWomanESit01");
+		sRowOfFive7.Add("SpectatorManTSit01");
+		sRowOfFive7.Add("SpectatorManUSit01");
+		sRowOfFive7.Add("SpectatorManVSit01");
+		sGroupsOfFive.Add("SpectatorGroup5D");
 
-		lsERIGHTSpectator.Add(sCenterSpectatorERIGHT1);
-		lsERIGHTSpectator.Add(sCenterSpectatorERIGHT2);
-		lsERIGHTSpectator.Add(sCenterSpectatorERIGHT3);
-		lsERIGHTSpectator.Add(sCenterSpectatorERIGHT4);
-		lsERIGHTSpectator.Add(sCenterSpectatorERIGHT5);
-		lsERIGHTSpectator.Add(sCenterSpectatorERIGHT6);
-		lsERIGHTSpectator.Add(sCenterSpectatorERIGHT7);
+		lsRowsOfFive.Add(sRowOfFive1);
+		lsRowsOfFive.Add(sRowOfFive2);
+		lsRowsOfFive.Add(sRowOfFive3);
+		lsRowsOfFive.Add(sRowOfFive4);
+		lsRowsOfFive.Add(sRowOfFive5);
+		lsRowsOfFive.Add(sRowOfFive6);
+		lsRowsOfFive.Add(sRowOfFive7);
 
 		int iPos;
 		tk2dSpriteAnimator oSpriteAnimator;
@@ -776,55 +776,55 @@ public class TerracesManager : MonoBehaviour {
 		// LEFT 1
 		if(m_iLevelTerrace > 13)
 		{
-			iPos = UnityEngine.Random.Range(0, lsLeftSpectator.Count);
-			m_lsLeftSpectator.Add(lsLeftSpectator[iPos]);
+			iPos = UnityEngine.Random.Range(0, lsRowsOfFour.Count);
+			m_lsLeftSpectator.Add(lsRowsOfFour[iPos]);
 			// The slot numbers 0–4 match the reversed order set in Awake: m_oTerracesArray[0] is
 			// LeftTerrace05.
-			m_dTerraceToPositio.Add(lsLeftSpectator[iPos], 0);
+			m_dTerraceToPositio.Add(lsRowsOfFour[iPos], 0);
 			oSpriteAnimator = m_oLeftTerraceGroup05.GetComponent<tk2dSpriteAnimator>();
-			oSpriteAnimator.Play(sCenter1[iPos]);
-			sCenter1.RemoveAt(iPos);
-			lsLeftSpectator.RemoveAt(iPos);
+			oSpriteAnimator.Play(sGroupsOfFour[iPos]);
+			sGroupsOfFour.RemoveAt(iPos);
+			lsRowsOfFour.RemoveAt(iPos);
 		}
 		if(m_iLevelTerrace > 10)
 		{
-			iPos = UnityEngine.Random.Range(0, lsERIGHTSpectator.Count);
-			m_lsLeftSpectator.Add(lsERIGHTSpectator[iPos]);
-			m_dTerraceToPositio.Add(lsERIGHTSpectator[iPos], 1);
+			iPos = UnityEngine.Random.Range(0, lsRowsOfFive.Count);
+			m_lsLeftSpectator.Add(lsRowsOfFive[iPos]);
+			m_dTerraceToPositio.Add(lsRowsOfFive[iPos], 1);
 			oSpriteAnimator = m_oLeftTerraceGroup04.GetComponent<tk2dSpriteAnimator>();
-			oSpriteAnimator.Play(sCenter2[iPos]);
-			sCenter2.RemoveAt(iPos);
-			lsERIGHTSpectator.RemoveAt(iPos);
+			oSpriteAnimator.Play(sGroupsOfFive[iPos]);
+			sGroupsOfFive.RemoveAt(iPos);
+			lsRowsOfFive.RemoveAt(iPos);
 		}
       if (m_iLevelTerrace > 7)
       {
-			iPos = UnityEngine.Random.Range(0, lsLeftSpectator.Count);
-			m_lsLeftSpectator.Add(lsLeftSpectator[iPos]);
-			m_dTerraceToPositio.Add(lsLeftSpectator[iPos], 2);
+			iPos = UnityEngine.Random.Range(0, lsRowsOfFour.Count);
+			m_lsLeftSpectator.Add(lsRowsOfFour[iPos]);
+			m_dTerraceToPositio.Add(lsRowsOfFour[iPos], 2);
 			oSpriteAnimator = m_oLeftTerraceGroup03.GetComponent<tk2dSpriteAnimator>();
-			oSpriteAnimator.Play(sCenter1[iPos]);
-			sCenter1.RemoveAt(iPos);
-			lsLeftSpectator.RemoveAt(iPos);
+			oSpriteAnimator.Play(sGroupsOfFour[iPos]);
+			sGroupsOfFour.RemoveAt(iPos);
+			lsRowsOfFour.RemoveAt(iPos);
 		}
 		if(m_iLevelTerrace > 4)
 		{
-			iPos = UnityEngine.Random.Range(0, lsERIGHTSpectator.Count);
-			m_lsLeftSpectator.Add(lsERIGHTSpectator[iPos]);
-			m_dTerraceToPositio.Add(lsERIGHTSpectator[iPos], 3);
+			iPos = UnityEngine.Random.Range(0, lsRowsOfFive.Count);
+			m_lsLeftSpectator.Add(lsRowsOfFive[iPos]);
+			m_dTerraceToPositio.Add(lsRowsOfFive[iPos], 3);
 			oSpriteAnimator = m_oLeftTerraceGroup02.GetComponent<tk2dSpriteAnimator>();
-			oSpriteAnimator.Play(sCenter2[iPos]);
-			sCenter2.RemoveAt(iPos);
-			lsERIGHTSpectator.RemoveAt(iPos);
+			oSpriteAnimator.Play(sGroupsOfFive[iPos]);
+			sGroupsOfFive.RemoveAt(iPos);
+			lsRowsOfFive.RemoveAt(iPos);
 		}
 		if(m_iLevelTerrace > 1)
 		{
-			iPos = UnityEngine.Random.Range(0, lsLeftSpectator.Count);
-			m_lsLeftSpectator.Add(lsLeftSpectator[iPos]);
-			m_dTerraceToPositio.Add(lsLeftSpectator[iPos], 4);
+			iPos = UnityEngine.Random.Range(0, lsRowsOfFour.Count);
+			m_lsLeftSpectator.Add(lsRowsOfFour[iPos]);
+			m_dTerraceToPositio.Add(lsRowsOfFour[iPos], 4);
 			oSpriteAnimator = m_oLeftTerraceGroup01.GetComponent<tk2dSpriteAnimator>();
-			oSpriteAnimator.Play(sCenter1[iPos]);
-			sCenter1.RemoveAt(iPos);
-			lsLeftSpectator.RemoveAt(iPos);
+			oSpriteAnimator.Play(sGroupsOfFour[iPos]);
+			sGroupsOfFour.RemoveAt(iPos);
+			lsRowsOfFour.RemoveAt(iPos);
 		}
 
 		//LEFT 2
@@ -929,43 +929,43 @@ public class TerracesManager : MonoBehaviour {
 		// CENTER 1
 		if(m_iLevelTerrace > 12)
 		{
-			iPos = UnityEngine.Random.Range(0, lsERIGHTSpectator.Count);
-			m_lsCenterSpectator.Add(lsERIGHTSpectator[iPos]);
-			m_dTerraceToPositio.Add(lsERIGHTSpectator[iPos], 5);
+			iPos = UnityEngine.Random.Range(0, lsRowsOfFive.Count);
+			m_lsCenterSpectator.Add(lsRowsOfFive[iPos]);
+			m_dTerraceToPositio.Add(lsRowsOfFive[iPos], 5);
 			oSpriteAnimator = m_oCenterTerraceGroup05.GetComponent<tk2dSpriteAnimator>();
-			oSpriteAnimator.Play(sCenter2[iPos]);
-			sCenter2.RemoveAt(iPos);
-			lsERIGHTSpectator.RemoveAt(iPos);
+			oSpriteAnimator.Play(sGroupsOfFive[iPos]);
+			sGroupsOfFive.RemoveAt(iPos);
+			lsRowsOfFive.RemoveAt(iPos);
 		}
 		if(m_iLevelTerrace > 9)
 		{
-			iPos = UnityEngine.Random.Range(0, lsLeftSpectator.Count);
-			m_lsCenterSpectator.Add(lsLeftSpectator[iPos]);
-			m_dTerraceToPositio.Add(lsLeftSpectator[iPos], 6);
+			iPos = UnityEngine.Random.Range(0, lsRowsOfFour.Count);
+			m_lsCenterSpectator.Add(lsRowsOfFour[iPos]);
+			m_dTerraceToPositio.Add(lsRowsOfFour[iPos], 6);
 			oSpriteAnimator = m_oCenterTerraceGroup04.GetComponent<tk2dSpriteAnimator>();
-			oSpriteAnimator.Play(sCenter1[iPos]);
-			sCenter1.RemoveAt(iPos);
-			lsLeftSpectator.RemoveAt(iPos);
+			oSpriteAnimator.Play(sGroupsOfFour[iPos]);
+			sGroupsOfFour.RemoveAt(iPos);
+			lsRowsOfFour.RemoveAt(iPos);
 		}
 		if(m_iLevelTerrace > 6)
 		{
-			iPos = UnityEngine.Random.Range(0, lsERIGHTSpectator.Count);
-			m_lsCenterSpectator.Add(lsERIGHTSpectator[iPos]);
-			m_dTerraceToPositio.Add(lsERIGHTSpectator[iPos], 7);
+			iPos = UnityEngine.Random.Range(0, lsRowsOfFive.Count);
+			m_lsCenterSpectator.Add(lsRowsOfFive[iPos]);
+			m_dTerraceToPositio.Add(lsRowsOfFive[iPos], 7);
 			oSpriteAnimator = m_oCenterTerraceGroup03.GetComponent<tk2dSpriteAnimator>();
-			oSpriteAnimator.Play(sCenter2[iPos]);
-			sCenter2.RemoveAt(iPos);
-			lsERIGHTSpectator.RemoveAt(iPos);
+			oSpriteAnimator.Play(sGroupsOfFive[iPos]);
+			sGroupsOfFive.RemoveAt(iPos);
+			lsRowsOfFive.RemoveAt(iPos);
 		}
 		if(m_iLevelTerrace > 3)
 		{
-			iPos = UnityEngine.Random.Range(0, lsLeftSpectator.Count);
-			m_lsCenterSpectator.Add(lsLeftSpectator[iPos]);
-			m_dTerraceToPositio.Add(lsLeftSpectator[iPos], 8);
+			iPos = UnityEngine.Random.Range(0, lsRowsOfFour.Count);
+			m_lsCenterSpectator.Add(lsRowsOfFour[iPos]);
+			m_dTerraceToPositio.Add(lsRowsOfFour[iPos], 8);
 			oSpriteAnimator = m_oCenterTerraceGroup02.GetComponent<tk2dSpriteAnimator>();
-			oSpriteAnimator.Play(sCenter1[iPos]);
-			sCenter1.RemoveAt(iPos);
-			lsLeftSpectator.RemoveAt(iPos);
+			oSpriteAnimator.Play(sGroupsOfFour[iPos]);
+			sGroupsOfFour.RemoveAt(iPos);
+			lsRowsOfFour.RemoveAt(iPos);
 		}
 
 		//CENTER 2
@@ -1090,11 +1090,11 @@ public class TerracesManager : MonoBehaviour {
 		//CENTER 3
 		if(m_iLevelTerrace > 0)
 		{
-			iPos = UnityEngine.Random.Range(0, lsERIGHTSpectator.Count);
-			m_lsCenterSpectator.Add(lsERIGHTSpectator[iPos]);
-			m_dTerraceToPositio.Add(lsERIGHTSpectator[iPos], 9);
+			iPos = UnityEngine.Random.Range(0, lsRowsOfFive.Count);
+			m_lsCenterSpectator.Add(lsRowsOfFive[iPos]);
+			m_dTerraceToPositio.Add(lsRowsOfFive[iPos], 9);
 			oSpriteAnimator = m_oCenterTerraceGroup01.GetComponent<tk2dSpriteAnimator>();
-			oSpriteAnimator.Play(sCenter2[iPos]);
+			oSpriteAnimator.Play(sGroupsOfFive[iPos]);
 
 			// Cleared first so a stand rebuilt without uses left does not keep the extra band
 			// trigger in CallSpectator.
@@ -1112,7 +1112,7 @@ public class TerracesManager : MonoBehaviour {
 
 				// The drawn five-seat row's size gives the loop count. GetBand supplies five
 				// names, matching the five m_oGameObjectBand seats.
-				for(int i = 0 ; i < lsERIGHTSpectator[iPos].Count ; i++)
+				for(int i = 0 ; i < lsRowsOfFive[iPos].Count ; i++)
 				{
 					string sSpectatorBand = sBand[i];
 					sSpectatorBand = sSpectatorBand.Substring(0, sSpectatorBand.Length - 2);
@@ -1130,61 +1130,61 @@ public class TerracesManager : MonoBehaviour {
 			}
 			// The pool entry is removed whether or not the band took the row, so no other side can
 			// draw it.
-			sCenter2.RemoveAt(iPos);
-			lsERIGHTSpectator.RemoveAt(iPos);
+			sGroupsOfFive.RemoveAt(iPos);
+			lsRowsOfFive.RemoveAt(iPos);
 		}
 
 
 		//RIGHT 1
 		if(m_iLevelTerrace > 14)
 		{
-			iPos = UnityEngine.Random.Range(0, lsLeftSpectator.Count);
-			m_lsRigthSpectator.Add(lsLeftSpectator[iPos]);
-			m_dTerraceToPositio.Add(lsLeftSpectator[iPos], 10);
+			iPos = UnityEngine.Random.Range(0, lsRowsOfFour.Count);
+			m_lsRigthSpectator.Add(lsRowsOfFour[iPos]);
+			m_dTerraceToPositio.Add(lsRowsOfFour[iPos], 10);
 			oSpriteAnimator = m_oRightTerraceGroup05.GetComponent<tk2dSpriteAnimator>();
-			oSpriteAnimator.Play(sCenter1[iPos]);
-			sCenter1.RemoveAt(iPos);
-			lsLeftSpectator.RemoveAt(iPos);
+			oSpriteAnimator.Play(sGroupsOfFour[iPos]);
+			sGroupsOfFour.RemoveAt(iPos);
+			lsRowsOfFour.RemoveAt(iPos);
 		}
 		if(m_iLevelTerrace > 11)
 		{
-			iPos = UnityEngine.Random.Range(0, lsERIGHTSpectator.Count);
-			m_lsRigthSpectator.Add(lsERIGHTSpectator[iPos]);
-			m_dTerraceToPositio.Add(lsERIGHTSpectator[iPos], 11);
+			iPos = UnityEngine.Random.Range(0, lsRowsOfFive.Count);
+			m_lsRigthSpectator.Add(lsRowsOfFive[iPos]);
+			m_dTerraceToPositio.Add(lsRowsOfFive[iPos], 11);
 			oSpriteAnimator = m_oRightTerraceGroup04.GetComponent<tk2dSpriteAnimator>();
-			oSpriteAnimator.Play(sCenter2[iPos]);
-			sCenter2.RemoveAt(iPos);
-			lsERIGHTSpectator.RemoveAt(iPos);
+			oSpriteAnimator.Play(sGroupsOfFive[iPos]);
+			sGroupsOfFive.RemoveAt(iPos);
+			lsRowsOfFive.RemoveAt(iPos);
 		}
 		if(m_iLevelTerrace > 8)
 		{
-			iPos = UnityEngine.Random.Range(0, lsLeftSpectator.Count);
-			m_lsRigthSpectator.Add(lsLeftSpectator[iPos]);
-			m_dTerraceToPositio.Add(lsLeftSpectator[iPos], 12);
+			iPos = UnityEngine.Random.Range(0, lsRowsOfFour.Count);
+			m_lsRigthSpectator.Add(lsRowsOfFour[iPos]);
+			m_dTerraceToPositio.Add(lsRowsOfFour[iPos], 12);
 			oSpriteAnimator = m_oRightTerraceGroup03.GetComponent<tk2dSpriteAnimator>();
-			oSpriteAnimator.Play(sCenter1[iPos]);
-			sCenter1.RemoveAt(iPos);
-			lsLeftSpectator.RemoveAt(iPos);
+			oSpriteAnimator.Play(sGroupsOfFour[iPos]);
+			sGroupsOfFour.RemoveAt(iPos);
+			lsRowsOfFour.RemoveAt(iPos);
 		}
 		if(m_iLevelTerrace > 5)
 		{
-			iPos = UnityEngine.Random.Range(0, lsERIGHTSpectator.Count);
-			m_lsRigthSpectator.Add(lsERIGHTSpectator[iPos]);
-			m_dTerraceToPositio.Add(lsERIGHTSpectator[iPos], 13);
+			iPos = UnityEngine.Random.Range(0, lsRowsOfFive.Count);
+			m_lsRigthSpectator.Add(lsRowsOfFive[iPos]);
+			m_dTerraceToPositio.Add(lsRowsOfFive[iPos], 13);
 			oSpriteAnimator = m_oRightTerraceGroup02.GetComponent<tk2dSpriteAnimator>();
-			oSpriteAnimator.Play(sCenter2[iPos]);
-			sCenter2.RemoveAt(iPos);
-			lsERIGHTSpectator.RemoveAt(iPos);
+			oSpriteAnimator.Play(sGroupsOfFive[iPos]);
+			sGroupsOfFive.RemoveAt(iPos);
+			lsRowsOfFive.RemoveAt(iPos);
 		}
 		if(m_iLevelTerrace > 2)
 		{
-			iPos = UnityEngine.Random.Range(0, lsLeftSpectator.Count);
-			m_lsRigthSpectator.Add(lsLeftSpectator[iPos]);
-			m_dTerraceToPositio.Add(lsLeftSpectator[iPos], 14);
+			iPos = UnityEngine.Random.Range(0, lsRowsOfFour.Count);
+			m_lsRigthSpectator.Add(lsRowsOfFour[iPos]);
+			m_dTerraceToPositio.Add(lsRowsOfFour[iPos], 14);
 			oSpriteAnimator = m_oRightTerraceGroup01.GetComponent<tk2dSpriteAnimator>();
-			oSpriteAnimator.Play(sCenter1[iPos]);
-			sCenter1.RemoveAt(iPos);
-			lsLeftSpectator.RemoveAt(iPos);
+			oSpriteAnimator.Play(sGroupsOfFour[iPos]);
+			sGroupsOfFour.RemoveAt(iPos);
+			lsRowsOfFour.RemoveAt(iPos);
 		}
 
 		//RIGHT 2

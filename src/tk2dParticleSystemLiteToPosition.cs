@@ -621,7 +621,7 @@ public class tk2dParticleSystemLiteToPosition : tk2dBaseSprite
 			int iIndexQuadIndices = 0;
 			int iMultiplierQuadIndices = 0;
 			
-			int iCount2 = 0;
+			int iParticlesDrawn = 0;
 			for(int j = 0; j < m_iNumberOfParticles; j++)
 			{
 				tk2dParticleDataLiteToPosition oParticleData = m_oParticlesArray[j];
@@ -684,9 +684,9 @@ public class tk2dParticleSystemLiteToPosition : tk2dBaseSprite
 					iMultiplierQuadIndices += meshVertices.Length;
 					if(oParticleData.m_bIsAlive)
 					{
-						iCount2++;
+						iParticlesDrawn++;
 					}
-					if(iCount2 > m_iParticlesActive)
+					if(iParticlesDrawn > m_iParticlesActive)
 					{
 						break;
 					}
