@@ -22,7 +22,6 @@ public partial class GameHost
 	// The classes of the game's own script files (src/), as listed by Host.csproj.
 	public static readonly HashSet<string> Scripts = new HashSet<string>(typeof(GameHost).Assembly
 		.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "GameScripts").Value.Split(' '));
-	static readonly string[] States = { "INTRO", "RUNNING", "PAUSE", "END" };
 	static readonly CultureInfo IC = CultureInfo.InvariantCulture;
 
 	public static Type TypeOf(string name) => Game.GetType(name) ?? Game.GetType("UnityEngine." + name);
@@ -153,7 +152,7 @@ public partial class GameHost
 		if (m != null)
 		{
 			int st = m.GameState;
-			sb.AppendLine("state " + (st >= (int)DEFS.GAME_STATE.INTRO && st <= (int)DEFS.GAME_STATE.END ? States[st - (int)DEFS.GAME_STATE.INTRO] : st.ToString(IC)));
+			sb.AppendLine("state " + (st >= (int)DEFS.GAME_STATE.INTRO && st <= (int)DEFS.GAME_STATE.END ? ((DEFS.GAME_STATE)st).ToString() : st.ToString(IC)));
 			if (m.m_oPlayerData != null) sb.AppendLine("coins " + m.GetCurrentCoins());
 		}
 		var objs = new List<(string cls, string where)>();
